@@ -1,0 +1,58 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BulletBase : BaseMonoBehaviour
+{
+    private float currentTimer;
+    private float flyTime;
+    private Coroutine lifeTimeCoroutine;
+    private IEnumerator LifeCoroutine(Action<Vector3> completeAction)
+    {
+        currentTimer = 0f;
+        var wPos = Vector3.zero;
+        Break = false;
+        do
+        {
+            yield return _Yield.None;
+            Transform.position += Transform.up * GameConstants.BulletFlySpeed * Time.deltaTime;
+            currentTimer += Time.deltaTime;
+            wPos = Transform.position;
+            var wPos2D = Camera.main.WorldToScreenPoint(wPos);
+            if (wPos2D.x <= 0f || wPos2D.x >= Screen.width ||
+                wPos2D.y <= 0f || wPos2D.y >= Screen.height)
+            {
+                break;
+            }
+        } while (currentTimer < flyTime && Break == false);
+        
+        
+        OnMoveToPool();
+        completeAction?.Invoke(wPos);
+    }
+
+    public void OnCreateFromPool(Action<Vector3> onComplete, Vector3 toWorldPos, float flyTimer)
+    {
+        Transform.GetChild(0).gameObject.SetActive(true);
+        
+        var pos = Transform.position;
+        pos = new Vector3(pos.x, 0f, pos.z);
+        var toWorldPos2D = new Vector2(toWorldPos.x, toWorldPos.z);
+        var from2D = new Vector2(pos.x, pos.z);
+        var diff = toWorldPos2D - from2D;
+        var normalized = diff.normalized;
+        var dist = diff.magnitude;
+        flyTime = flyTimer;
+
+        Transform.LookAt(pos + new Vector3(normalized.x, 0f, normalized.y) * dist);
+        lifeTimeCoroutine = StartCoroutine(LifeCoroutine(onComplete));
+
+    }
+
+    private void OnMoveToPool()
+    {
+        StopCoroutine(lifeTimeCoroutine);
+        Transform.GetChild(0).gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,195 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Полезные методы для вычисления
+/// </summary>
+public static class ExtensionMethods
+{
+	#region Поля
+
+	private static Dictionary<int, string> divisors = new Dictionary<int, string> {
+
+		{ 1, "k" },
+		{ 2, "m" },
+		{ 3, "b" },
+		{ 4, "t" },
+		{ 5, "q" },
+		{ 6, "Q" },
+		{ 7, "s" },
+		{ 8, "S" },
+		{ 9, "o" },
+		{ 10, "n" },
+		{ 11, "d" },
+		{ 12, "A" },
+		{ 13, "B" },
+		{ 14, "C" },
+		{ 15, "D" },
+		{ 16, "E" },
+		{ 17, "F" },
+		{ 18, "G" },
+		{ 19, "H" },
+		{ 20, "I" },
+		{ 21, "J" },
+		{ 22, "K" },
+		{ 23, "L" },
+		{ 24, "M" },
+		{ 25, "N" },
+		{ 26, "O" },
+		{ 27, "P" },
+		{ 28, "R" },
+		{ 29, "T" },
+		{ 30, "U" },
+		{ 31, "V" },
+		{ 32, "W" },
+		{ 33, "X" },
+		{ 34, "Y" },
+
+	};
+
+	#endregion
+
+	#region Эффекты
+
+	/// <summary>
+	/// Общий бунсинг в одну сторону, через iTween, до возвращения в ту же позицию
+	/// Бунсинг ректтрансформа
+	/// </summary>
+	/// <param name="rt"></param>
+	public static void BounceOnce(this RectTransform rt, Vector3 bounce, float duration, float delay = 0, System.Action onComplete = null)
+	{
+		Vector3 curPos = new Vector3(rt.transform.localPosition.x, rt.transform.localPosition.y, rt.transform.localPosition.z);
+		Vector3 pos = new Vector3(curPos.x + bounce.x, curPos.y + bounce.y, curPos.z + bounce.z);
+
+		Hashtable hash = new Hashtable
+		{
+			{ "position", pos },
+			{ "time", duration * 0.5f},
+			{ "easetype", iTween.EaseType.easeOutBack},
+			{ "islocal", true }
+		};
+		Hashtable hash2 = new Hashtable
+		{ 
+			{ "position", curPos },
+			{ "time", duration * 0.5f},
+			{ "easetype", iTween.EaseType.easeOutBack},
+			{ "islocal", true }
+		};
+
+		if (onComplete != null)
+			hash2.Add("oncomplete", onComplete);
+
+		if (delay > 0)
+		{
+			hash.Add("delay", delay);
+		}
+
+		iTween.MoveTo(rt.gameObject, hash);
+		iTween.MoveTo(rt.gameObject, hash2);
+	}
+
+	/// <summary>
+	/// Видимый бунсинг через iTection
+	/// </summary>
+	/// <param name="rt"></param>
+	/// <param name="delay"></param>
+	public static void BounceOnce(this RectTransform rt, float delay = 0f)
+	{
+		Vector3 bounce = new Vector3(4, 4, 0);
+		BounceOnce(rt, bounce, 0.1f, delay);
+	}
+
+	/// <summary>
+	/// Бунсинг видимый, юнити стандарт
+	/// </summary>
+	/// <param name="tr"></param>
+	public static void BounceOnce(this Transform tr)
+	{
+		Vector3 curPos = new Vector3(tr.localPosition.x, tr.localPosition.y, tr.localPosition.z);
+		Vector3 pos = new Vector3(curPos.x, curPos.y + 4f, curPos.z);
+
+		Hashtable hash = new Hashtable
+		{
+			{ "position", pos },
+			{ "time", 0.05f},
+			{ "easetype", iTween.EaseType.linear},
+			{ "islocal", true }
+		};
+		Hashtable hash2 = new Hashtable
+		{
+			{ "position", curPos },
+			{ "time", 0.05f},
+			{ "easetype", iTween.EaseType.linear},
+			{ "islocal", true }
+		};
+
+		iTween.MoveTo(tr.gameObject, hash);
+		iTween.MoveTo(tr.gameObject, hash2);
+	}
+
+	#endregion
+
+	#region << Переводы >>
+
+	/// <summary>
+	/// Форматирует с переводом из ключа
+	/// </summary>
+	public static string Translate(this string str,
+		string key, string val1 = null, string val2 = null, string val3 = null, string val4 = null, string val5 = null)
+	{
+		string result = LocalizationManager.Instance.GetKey(key);
+
+		if (string.IsNullOrEmpty(val1))
+			return result;
+
+		result = result.SafeFormat(val1);
+
+		if (string.IsNullOrEmpty(val2))
+			return result;
+		result = result.Replace("{1}", val2);
+
+		if (string.IsNullOrEmpty(val3))
+			return result;
+		result = result.Replace("{2}", val3);
+
+		if (string.IsNullOrEmpty(val4))
+			return result;
+		result = result.Replace("{3}", val4);
+
+		if (string.IsNullOrEmpty(val5))
+			return result;
+		result = result.Replace("{4}", val5);
+
+		return result;
+	}
+
+	/// <summary>
+	/// Переводит большое число в strng-стилизованный вариант
+	/// </summary>
+	public static string BigValueToString(this double val)
+	{
+		float valueLogBin = Mathf.Floor(Mathf.Log((float)val) / Mathf.Log(1000f));
+
+		if (valueLogBin <= 1)
+		{
+			int res = (int)val;
+			return res.ToString();
+		}
+
+		string result = string.Format("01234", val);
+
+		// Если мы сильно ебанули - ставим предел великой вхуйни 
+		if (result.Length > 36 || valueLogBin > 34)
+			valueLogBin = 34;
+
+		int divNum = (int)valueLogBin;
+		double divVal = val / System.Math.Pow(1000, valueLogBin);
+
+		result = System.Math.Round(divVal, 1) + divisors[divNum];
+
+		return result;
+	}
+
+	#endregion
+}

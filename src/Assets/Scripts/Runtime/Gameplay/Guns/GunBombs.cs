@@ -1,0 +1,10 @@
+public class GunBombs : GunRocketLauncher
+{
+	public override void PlayBeforeShotSound()
+	{
+	}
+
+	protected override void PlayBulletSound()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class GunFlameThrower : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class GunFreezer : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

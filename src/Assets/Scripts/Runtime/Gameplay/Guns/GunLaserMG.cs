@@ -1,0 +1,6 @@
+public class GunLaserMG : GunMinigun
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

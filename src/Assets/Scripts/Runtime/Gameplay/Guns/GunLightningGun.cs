@@ -1,0 +1,6 @@
+public class GunLightningGun : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class GunMachinegun : GunWithBullets
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

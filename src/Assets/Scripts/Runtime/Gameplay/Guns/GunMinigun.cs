@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GunMinigun : GunWithBullets
+{
+	[SerializeField]
+	private Transform spinRoot;
+
+	protected override void Update()
+	{
+	}
+
+	protected override void PlayBulletSound()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class GunPlasmagun : GunWithBullets
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class GunPulse : GunWithBullets
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

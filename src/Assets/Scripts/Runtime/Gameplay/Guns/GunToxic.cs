@@ -1,0 +1,6 @@
+public class GunToxic : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

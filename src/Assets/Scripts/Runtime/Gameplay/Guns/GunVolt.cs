@@ -1,0 +1,6 @@
+public class GunVolt : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

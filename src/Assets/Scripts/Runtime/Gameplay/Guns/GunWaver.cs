@@ -1,0 +1,6 @@
+public class GunWaver : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class GunZBeam : GunChanneling
+{
+	protected override void PlayBulletSound()
+	{
+	}
+}

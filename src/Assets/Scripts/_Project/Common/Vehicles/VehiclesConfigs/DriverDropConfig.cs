@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class DriverDropConfig
+{
+	public Vector3 dropVectorMin;
+	public Vector3 dropVectorMax;
+	public float dropForceMin;
+	public float dropForceMax;
+	public Vector3 DropVector => default(Vector3);
+	public float DropForce
+	{
+		get
+		{
+			float result = default(float);
+			return result;
+		}
+	}
+}

@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PrideRen;
+using ScriptableData;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class CarViewBase : BaseMonoBehaviour
+{
+    protected CarHealth CurrentCarConfig { get; set; }
+    private static SupDropType PreviousSupDropType { get; set; }
+
+    [SerializeField] protected ParticleSystem smoke;
+    [SerializeField] protected ParticleSystem sparks;
+    [Space]
+    [SerializeField]
+    protected List<GameObject> allThorns;
+
+    [Space]
+    [SerializeField]
+    protected BoxCollider carCollider;
+    public BoxCollider CarCollider => carCollider;
+    [Space]
+    [SerializeField]
+    protected List<CarParts> currentParts;
+    public List<CarParts> CurrentParts => currentParts;
+    [SerializeField]
+    protected List<MeshRenderer> changeCarMatsHere;
+    [Space]
+    [SerializeField]
+    private Transform partsRoot;
+    [SerializeField]
+    private List<Transform> disableOnBlow;
+
+    [SerializeField] private List<EnemyCarGunBase> carGuns;
+    [SerializeField] private List<SupDropConfig> _supDropConfigs;
+
+    [Space]
+    [SerializeField]
+    private FakeDrop carCaseRoot;
+
+    [Space]
+    [SerializeField]
+    protected Animator carAnimator;
+    public Animator CarAnimator => carAnimator;
+
+    [Space]
+    [SerializeField]
+    protected List<CarCharSlot> charSlots;
+
+    
+    
+    public virtual Transform GunRoot => null;
+    public virtual Transform FakeGunRoot => null;
+    public virtual Transform BulletStartRoot => null;
+    public List<MeshRenderer> ChangeCarMatsHere => changeCarMatsHere;
+    
+    public virtual GunBase CurrentSelectedGun { get; protected set; }
+
+    public virtual float GunDamage => 0;
+    public virtual float ShotCd => 0;
+    public virtual float ShotFlyTime => 0;
+
+    public virtual int ClipSize => 0;
+    public virtual float ReloadCd => 0;
+    public virtual CarType CurrentCarType => default;
+    public virtual float ShotDelay => 0;
+    public virtual float PushDamage => 0;
+    
+    private bool IsThornsOn { get; set; }
+
+    public virtual float PushCdMin => 0;
+    public virtual float PushCdMax => 0;
+    public virtual float CurrentCarHP
+    {
+        get => currentHp;
+        set => currentHp = value;
+    }
+    public virtual float FullCarHp => 0;
+
+    private bool IsDestoyed { get; set; }
+    private List<CarDriverBase> _generatedChars=new List<CarDriverBase>();
+
+    private float currentHp;
+    
+    public static event Action<bool, float> OnCarDamaged;
+    private float DamageMp;
+
+    protected virtual void OnEnable()
+    {
+    }
+
+    protected virtual void OnDisable()
+    {
+        
+    }
+
+    public virtual void OnCarCreated(CarHealth cfg)
+    {
+        
+    }
+
+    public void UpdateColor()
+    {
+        ChangeCarColor();
+    }
+
+    protected virtual void ChangeCarColor()
+    {
+        
+    }
+
+    private void CheckThorns()
+    {
+    }
+
+    public void CheckForRoofJumper()
+    {
+    }
+
+  
+
+    private void ConnectParts()
+    {
+    }
+
+    private void CheckGasCans()
+    {
+        try
+        {
+            foreach (var car in GameController.enemyCars)
+            {
+                try
+                {
+                    if (!car.triggerByPlayerOrCar) continue;
+                    foreach (var gC in car.carView.disableOnBlow)
+                        try
+                        {
+                            if (!gC) continue;
+                            if (!gC.gameObject.activeSelf)
+                            {
+                                if (!car.IsExplode) continue;
+
+                                car.carView.disableOnBlow.Remove(gC);
+                                break;
+                            }
+                        }
+                        catch (Exception e)
+                        {
+                            DebugTools.LogError(e);
+                        }
+                }
+                catch (Exception e)
+                {
+                    DebugTools.LogError("zz");
+                    DebugTools.LogError(e);
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            DebugTools.LogError("zzz");
+            DebugTools.LogError(e);
+        }
+    }
+
+    public bool IsThisCarCharacter(CarDriverBase d)
+    {
+        return _generatedChars != null && _generatedChars.Contains(d);
+    }
+
+    public void CreateBlowFx(GameObject flowLink, Vector3 position)
+    {
+    }
+
+    public void UpdateCharAnimations()
+    {
+    }
+
+    public void DropCharacters(DriverDropType type)
+    {
+    }
+
+
+    public virtual bool IsDriverDead()
+    {
+        return false;
+    }
+
+    public void StartCharBehaviours()
+    {
+    }
+
+    public virtual void CleanCarView()
+    {
+    }
+
+    protected virtual void OnPlayedDead()
+    {
+    }
+
+    public bool IsCarDestroyed()
+    {
+        return IsDestoyed;
+    }
+
+    public void DestroyCar()
+    {
+        if (IsDestoyed) return;
+        var isPlayer = tag.Equals("Player");
+
+        if (!IsDriverDead())
+            DriverKilled();
+
+        IsDestoyed = true;
+        CarDestroyed(isPlayer);
+    }
+
+    protected void FireOnCarDamage(bool isBot)
+    {
+        try
+        {
+            OnCarDamaged?.Invoke(isBot, CurrentCarHP / FullCarHp);
+        }
+        catch
+        {
+        }
+    }
+
+    protected void CheckFXDamage()
+    {
+        var hpPercent = CurrentCarHP / FullCarHp;
+        smoke.gameObject.SetActive(hpPercent > 0.3f && hpPercent < 0.5f);
+        if (hpPercent <= 0.3f)
+            if (!sparks.gameObject.activeSelf)
+                sparks.gameObject.SetActive(true);
+    }
+
+    public void CheckCarChars()
+    {
+        for (var i = 0; i < charSlots.Count; i++)
+        {
+            var c = charSlots[i];
+            if (!c.IsHit) continue;
+
+            c.SetHit(false);
+
+            var d = _generatedChars[i];
+            if (!d || d.Health <= 0) continue;
+
+            var node = d.Class.Health;
+            var driverHit = node - GameController.Instance.playerCustomization.DamageReducedByCharacter;
+            if (driverHit <= 0) driverHit = 1;
+            d.TakeHit(d.CurrentHpPercent * driverHit);
+
+            try
+            {
+                if (d.Class.Health <= 0)
+                    d.DropCar();
+            }
+            catch (Exception e)
+            {
+                DebugTools.LogError(e);
+            }
+        }
+    }
+
+    public virtual bool DamageCar(float damage)
+    {
+        return false;
+    }
+
+    public virtual void OnCarRoadPush()
+    {
+
+    }
+
+    public virtual void StartCurrentGunBullet(Vector3 toPos, ShootListener hittedListener, ShootHitType type, bool target)
+    {
+    }
+
+
+    public virtual void StartBehaviour()
+    {
+
+    }
+
+
+    public virtual void StopBehaviour()
+    {
+
+    }
+
+
+    public void DropAllParts(bool isDriverKilled, bool isPlayer)
+    {
+
+    }
+
+
+    private void DriverKilled()
+    {
+
+    }
+
+
+    private void CarDestroyed(bool isPlayer)
+    {
+
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+
+public class CarBoosterShop : CarBase
+{
+	public static event Action OnDisplayBoosterShop;    
+
+	private Vector3 offsetMain;
+
+	private Vector3 defPosMain;
+    
+	protected override void OnEnable()
+	{
+		ShopMenu.OnTitleAction += OnBoosterShopClosed;
+		CarBase.OnCarDestroyed += CheckCarHp;
+		CarViewBase.OnAbilityActiveState += OnAbility;
+	}
+
+	protected override void OnDisable()
+	{
+		ShopMenu.OnTitleAction -= OnBoosterShopClosed;
+		CarBase.OnCarDestroyed -= CheckCarHp;
+		CarViewBase.OnAbilityActiveState -= OnAbility;
+	}
+
+	public override void CreateCarView(CarViewBase carViewLink, CarHealth cfg)
+	{
+		OverrideCarViewLink = carViewLink;
+		OverrideCarViewLink.ChangeMainGoState(true);
+		Rotate.Instance.SetMainCar(OverrideCarViewLink);
+		UpdateCarView(cfg);
+	}
+
+	public override void OnLevelStarted(float delay = 0f, bool firstCar = false)
+	{
+		if (delay > 0f)
+			return;
+		walkDoneAction();
+	}
+
+	private void MoveCarOffsetToDefaultPos(Action onComplete, Action onStart = null, float delay = 0f)
+	{
+		offsetMain = OverrideCarViewLink.StartPos;
+		defPosMain = OverrideCarViewLink.EndPos;
+		Vector2 Offset = offsetMain;
+		DOTween.To(() => Offset, delegate (Vector2 x)
+		{
+			Offset = x;
+			OverrideCarViewLink.StartPos = new Vector3(Offset.x, 0f, Offset.y);
+		}, defPosMain, 0.1f).ChangeStartValue(Offset).SetDelay(delay)
+			.OnStart(delegate
+			{
+				if (onStart != null)
+				{
+					onStart();
+				}
+			})
+			.OnComplete(delegate
+			{
+				if (onComplete != null)
+				{
+					onComplete();
+				}
+			});
+	}
+
+	private void OnBoosterShopClosed()
+	{
+		float num = 0.25f;
+		Vector2 offset = offsetMain;
+		DOTween.To(() => offset, delegate (Vector2 x)
+		{
+			offset = x;
+			OverrideCarViewLink.StartPos = new Vector3(offset.x, 0f, offset.y);
+		}, offset, 0.1f).ChangeStartValue(defPosMain).SetDelay(num - 0.1f)
+			.OnStart(delegate
+			{
+				OverrideCarViewLink.CarWalk();
+			})
+			.OnComplete(delegate
+			{
+				OverrideCarViewLink.CarStop();
+				offsetMain = Vector2.zero;
+			});
+	}
+
+	public override void CleanCars()
+	{
+	}
+
+	public override void CheckCarHp()
+	{
+	}
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+[Serializable]
+public class LevelConfig {
+
+    public int                  enemyCarsCount;
+    public int                  destroyedCars;
+    public int                  addCoins;
+    public CarType              CurrentCarType { get; private set; }
+    public LevelFlow            flow;
+    public bool                 IsLevelComplete;
+    public LevelSummary         LevelInfo;
+    
+    public void UpdateFlowType() {
+        var carNumbers = new Dictionary<CarType, int>();
+        foreach (var carConfigSO in CarsManager.I.CarsSettings)
+        {
+            carNumbers.Add(carConfigSO.type, CarsManager.I.Cars[carConfigSO.type].Count);
+        }
+
+        var counter = 0;
+        foreach (var car in carNumbers)
+        {
+            if (car.Value > 0)
+            {
+                counter++;
+            }
+        }
+
+        if (counter <= 1)
+        {
+            foreach (var carSeq in Seq.Instance.Sequence)
+            {
+                foreach (var car in carSeq.Element)
+                {
+                    if (carNumbers[car] > 0)
+                    {
+                        CurrentCarType = car;
+                        return;
+                    }
+                } 
+            }
+        }
+
+        var number = Random.Range(0, counter);
+        var i = 0;
+        foreach (var car in carNumbers)
+        {
+            if (car.Value > 0)
+            {
+                if (i == number)
+                {
+                    CurrentCarType = car.Key;   
+                }
+                i++;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum PlayerCarState
+{
+    None,
+    Dodge,
+    Counter
+}

@@ -1,0 +1,10 @@
+public enum PopupId
+{
+    None,
+    Failed,
+    Settings,
+    CarPaint,
+    CarsGarage,
+    Rate,
+    Missions
+}

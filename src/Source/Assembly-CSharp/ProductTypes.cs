@@ -1,0 +1,5 @@
+public enum ProductTypes
+{
+    None,
+    NoAds
+}

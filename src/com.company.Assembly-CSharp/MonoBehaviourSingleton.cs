@@ -7,6 +7,8 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour
     public static T Instance {
         get
         {
+            if (instance as Object == null)
+                instance = (T)(object)FindObjectOfType(typeof(T));
             return instance;;
         }
 
@@ -14,6 +16,11 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour
         {
             instance = value;
         }
+    }
+
+    protected void Awake()
+    {
+        instance = (T)(object)this;
     }
 
     private Transform cachedTransform;

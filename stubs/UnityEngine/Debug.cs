@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine.Debug: log messages go to the console; debug lines draw nothing.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
+
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+
+        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color)
+        {
+        }
+    }
+}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using DG.Tweening;
 
 // Class that manage cursor aka circle on screen that touch is applied to.
 public class CursorManager: MonoBehaviourSingleton<CursorManager>

@@ -54,6 +54,7 @@ public class PlayerInputManager : MonoBehaviourSingleton<PlayerInputManager>
     {
         EasyTouch.On_TouchStart2Fingers -= On_SwipeStart;
         EasyTouch.On_Swipe2Fingers -= On_Swipe;
+        EasyTouch.On_Swipe -= On_Swipe;
         EasyTouch.On_TouchUp2Fingers -= On_SwipeEnd;
 
         EasyTouch.On_SimpleTap -= OnSimpleTap;

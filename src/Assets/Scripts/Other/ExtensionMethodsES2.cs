@@ -192,4 +192,60 @@ public static class ExtensionMethods
 	}
 
 	#endregion
+
+	#region << Общие >>
+
+	public static TValue Get<TKey, TValue>(this Dictionary<TKey, TValue> dict, TKey key)
+	{
+		TValue value;
+		dict.TryGetValue(key, out value);
+		return value;
+	}
+
+	public static T GetSafe<T>(this List<T> list, int index)
+	{
+		return list != null && index >= 0 && index < list.Count ? list[index] : default(T);
+	}
+
+	public static T PickRandom<T>(this List<T> list)
+	{
+		return list[Random.Range(0, list.Count)];
+	}
+
+	public static WaitForSeconds Sec(this float seconds)
+	{
+		return new WaitForSeconds(seconds);
+	}
+
+	public static void SetChildrenActive(this Transform tr, bool active)
+	{
+		foreach (Transform child in tr)
+			child.gameObject.SetActive(active);
+	}
+
+	public static Transform SetRigidBodyLocalRot(this Transform tr, Quaternion rot)
+	{
+		tr.localRotation = rot;
+		return tr;
+	}
+
+	/// <summary>
+	/// Точка экрана с глубиной z
+	/// </summary>
+	public static Vector3 WithZ<T>(this Vector3 v, float z)
+	{
+		return new Vector3(v.x, v.y, z);
+	}
+
+	public static Vector3 WithZ<T>(this Vector2 v, float z)
+	{
+		return new Vector3(v.x, v.y, z);
+	}
+
+	public static Color WithAlpha(this Color c, float alpha)
+	{
+		return new Color(c.r, c.g, c.b, alpha);
+	}
+
+	#endregion
 }

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class NoAd : MonoBehaviourSingleton<NoAd>
+{
+    private const string NO_ADS_KEY = "NoAds";
+
+    private float interstitialCooldownEnd;
+
+    public bool CanShowInterstitial =>
+        PlayerPrefs.GetInt(NO_ADS_KEY, 0) == 0 && Time.unscaledTime >= interstitialCooldownEnd;
+
+    public void MakeInterstitialCooldown(float seconds)
+    {
+        interstitialCooldownEnd = Time.unscaledTime + seconds;
+    }
+
+    public void Remove()
+    {
+        PlayerPrefs.SetInt(NO_ADS_KEY, 1);
+    }
+}

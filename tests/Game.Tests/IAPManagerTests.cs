@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+public class IAPManagerTests
+{
+    public IAPManagerTests()
+    {
+        UnityHost.Reset();
+        PlayerPrefs.DeleteAll();
+        // The store lives in statics: start each test uninitialized.
+        foreach (var name in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+            typeof(IAPManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    private static IAPManager MakeStore()
+    {
+        var go = new GameObject("Shop", typeof(NoAd), typeof(EnergyController), typeof(DraftHandler), typeof(MainMenuController));
+        go.SetActive(false);
+        var iap = go.AddComponent<IAPManager>();
+        UnityHost.SetField(iap, "products", new List<IAPManager.InAppProduct>
+        {
+            new IAPManager.InAppProduct { type = ProductTypes.NoAds, productId = "noads" },
+            new IAPManager.InAppProduct { productId = "enchantment_crystal_product" },
+            new IAPManager.InAppCharacters { productId = "character_golden_muerta", character = new Mesh { name = "Muerta" } },
+            new IAPManager.InAppProduct { productId = "skin_red" },
+        });
+        go.SetActive(true);
+        return iap;
+    }
+
+    [Fact]
+    public void BuyingStartsAnUnpaidPurchaseAfterACooldownAndRestoreOffAppleIsFalse()
+    {
+        var iap = MakeStore();
+        Assert.Equal("", iap.GetLocalizedPriceString(ProductTypes.NoAds));
+        var raised = new List<string>();
+        Action onBought = () => raised.Add("noads");
+        Action<bool> onRestore = ok => raised.Add("restore " + ok);
+        IAPManager.OnNoAdsBought += onBought;
+        IAPManager.OnRestoreComplete += onRestore;
+
+        iap.BuyProductWithId(ProductTypes.NoAds);
+        iap.RestorePurchases();
+
+        IAPManager.OnNoAdsBought -= onBought;
+        IAPManager.OnRestoreComplete -= onRestore;
+        Assert.Equal(new[] { "restore False" }, raised);
+        Assert.False(NoAd.Instance.CanShowInterstitial);
+        Assert.False(PlayerPrefs.HasKey("NoAds"));
+        UnityHost.Run(10f);
+        Assert.True(NoAd.Instance.CanShowInterstitial);
+    }
+
+    private static PurchaseProcessingResult Pay(IAPManager iap, string id) =>
+        iap.ProcessPurchase(new PurchaseEventArgs(new Product(id, ProductType.Consumable)));
+
+    [Fact]
+    public void PaidPurchasesAreGrantedByProduct()
+    {
+        var iap = MakeStore();
+        int bought = 0;
+        Action onBought = () => bought++;
+        IAPManager.OnNoAdsBought += onBought;
+
+        Assert.Equal(PurchaseProcessingResult.Complete, Pay(iap, "noads"));
+        Pay(iap, "enchantment_crystal_product");
+        Pay(iap, "unknown");
+        Assert.False(PlayerPrefs.HasKey("EquippedItem"));
+        Assert.False(PlayerPrefs.HasKey("DraftCharacters"));
+        Pay(iap, "character_golden_muerta");
+        Pay(iap, "skin_red");
+
+        IAPManager.OnNoAdsBought -= onBought;
+        Assert.Equal(1, bought);
+        Assert.False(NoAd.Instance.CanShowInterstitial);
+        Assert.Equal(5, PlayerPrefs.GetInt("Energy"));
+        Assert.Equal("Muerta;", PlayerPrefs.GetString("DraftCharacters"));
+        Assert.Equal((int)ProductTypes.None, PlayerPrefs.GetInt("EquippedItem", -1));
+    }
+}

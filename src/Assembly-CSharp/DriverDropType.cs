@@ -6,5 +6,6 @@ public enum DriverDropType
 	// Token: 0x040004D6 RID: 1238
 	Driver,
 	// Token: 0x040004D7 RID: 1239
-	Base
+	Base,
+	Blow
 }

@@ -138,6 +138,12 @@ public class FakeDrop : BaseMonoBehaviour
         }
     }
 
+    protected void DropFX()
+    {
+        foreach (var fx in GetComponentsInChildren<ParticleSystem>())
+            fx.Play();
+    }
+
     #region Necessary For Prefab
 
     protected void Init(GameObject drop, MeshRenderer render)
@@ -209,6 +215,12 @@ public class FakeDropCollectorBox : FakeDrop
                 item.gameObject.SetActive(false);
             }
         }
+    }
+
+    protected IEnumerator Delay<T>(T arg, float seconds, Action<T> action)
+    {
+        yield return new WaitForSeconds(seconds);
+        action(arg);
     }
 
     protected void FireAddCoins()

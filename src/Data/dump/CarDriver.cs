@@ -24,4 +24,8 @@ public class CarDriverConfig
 	}
 
 	public bool IsDroped { get; private set; }
+
+	public float Health => currentHealth;
+
+	public float MaxShotCd => shootCd;
 }

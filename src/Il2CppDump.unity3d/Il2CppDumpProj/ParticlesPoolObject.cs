@@ -8,7 +8,7 @@ public class ParticlesPoolObject : BaseMonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _pSystems ?? (_pSystems = GetComponentsInChildren<ParticleSystem>());
 		}
 	}
 
@@ -18,11 +18,31 @@ public class ParticlesPoolObject : BaseMonoBehaviour
 
 	private IEnumerator LifeCoroutine(Action completeAction)
 	{
-		return null;
+		yield return new WaitForSeconds(lifeTime);
+		completeAction();
+	}
+
+	public void Init(Action<ParticlesPoolObject> onComplete)
+	{
+		onLifeEnd = onComplete;
+	}
+
+	public void PlayFx()
+	{
+		StartParticle(transform.position);
+		lifeTimeCoroutine = StartCoroutine(LifeCoroutine(() => onLifeEnd(this)));
 	}
 
 	public void OnCreateFromPool(Action onComplete)
 	{
+	}
+
+	public void StartParticle(Vector3 position)
+	{
+		transform.position = position;
+		gameObject.SetActive(true);
+		foreach (var ps in PSystems)
+			ps.Play();
 	}
 
 	private void OnMoveToPool()
@@ -41,4 +61,6 @@ public class ParticlesPoolObject : BaseMonoBehaviour
 	private ParticleSystem[] _pSystems;
 
 	private Coroutine lifeTimeCoroutine;
+
+	private Action<ParticlesPoolObject> onLifeEnd;
 }

@@ -8,6 +8,13 @@ public class BulletBase : BaseMonoBehaviour
     private float currentTimer;
     private float flyTime;
     private Coroutine lifeTimeCoroutine;
+    private Action<BulletBase> returnToPool;
+    private Transform target;
+    private CarViewBase owner;
+
+    public bool Break { get; set; }
+    public Transform Transform => CachedTransform;
+
     private IEnumerator LifeCoroutine(Action<Vector3> completeAction)
     {
         currentTimer = 0f;
@@ -48,6 +55,48 @@ public class BulletBase : BaseMonoBehaviour
         Transform.LookAt(pos + new Vector3(normalized.x, 0f, normalized.y) * dist);
         lifeTimeCoroutine = StartCoroutine(LifeCoroutine(onComplete));
 
+    }
+
+    public void Init(Action<BulletBase> onReturn)
+    {
+        returnToPool = onReturn;
+    }
+
+    public void Starter()
+    {
+        gameObject.SetActive(true);
+        Transform.GetChild(0).gameObject.SetActive(true);
+        flyTime = float.MaxValue;
+        lifeTimeCoroutine = StartCoroutine(LifeCoroutine(p => returnToPool?.Invoke(this)));
+    }
+
+    public void StartAim(Vector3 from, Vector3 to)
+    {
+        Transform.position = from;
+        Transform.up = to - from;
+        Starter();
+    }
+
+    public BulletBase SetTarget(Transform newTarget)
+    {
+        target = newTarget;
+        return this;
+    }
+
+    public BulletBase SetDirection(Vector3 direction)
+    {
+        Transform.up = direction;
+        return this;
+    }
+
+    public void ClaimBullet(CarViewBase carView)
+    {
+        owner = carView;
+    }
+
+    public CarViewBase GetOwnerPlayer()
+    {
+        return owner;
     }
 
     private void OnMoveToPool()

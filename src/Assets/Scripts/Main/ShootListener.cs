@@ -2,6 +2,10 @@ public class ShootListener : BaseMonoBehaviour
 {
 	public float CurrentHp { get; protected set; }
 
+	public bool CanHit { get; set; }
+
+	public System.Action<UnityEngine.Vector3> OnCollisionEnterAction { get; set; }
+
 	public virtual float HitMPPart
 	{
 		get
@@ -40,5 +44,12 @@ public class ShootListener : BaseMonoBehaviour
 
 	public virtual void CleanListener()
 	{
+	}
+
+	public void StartHit()
+	{
+		if (!CanHit) return;
+		OnCollisionEnterAction(transform.position);
+		CanHit = false;
 	}
 }

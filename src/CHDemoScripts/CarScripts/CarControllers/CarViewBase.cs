@@ -81,11 +81,89 @@ public class CarViewBase : BaseMonoBehaviour
 
     private bool IsDestoyed { get; set; }
     private List<CarDriverBase> _generatedChars=new List<CarDriverBase>();
+    public List<CarDriverBase> drivers => _generatedChars;
+
+    [SerializeField] private List<DestroyableCarPartBase> parts;
+    public List<DestroyableCarPartBase> Parts => parts;
+    public CarParts driverPart;
+    public int myId;
+    public bool outOfControl;
+    public bool overHit;
 
     private float currentHp;
     
     public static event Action<bool, float> OnCarDamaged;
     private float DamageMp;
+
+    [SerializeField] private Transform carModel;
+    [SerializeField] private Rigidbody rb;
+    [SerializeField] private Vector3 endPos;
+    [SerializeField] private float runDelay;
+    private Action jumperAction;
+
+    public static event Action<bool> OnAbilityActiveState;
+    public event Action OnDeathAnimationComplete;
+
+    public CarHealth Cfg => CurrentCarConfig;
+    public float CurrentBaseHp { get; private set; }
+    public float CurrentDriverHp { get; private set; }
+    public float CurrentGunHp { get; private set; }
+    public Transform CarModel => carModel;
+    public Rigidbody Rb => rb;
+    public Transform Transform => CachedTransform;
+    public string Str => ZPool.Link(gameObject);
+    public Vector3 EndPos => endPos;
+    [SerializeField] private Vector2 offsetMove;
+    public Vector2 GetOffsetMove() => offsetMove;
+
+    public Vector3 StartPos
+    {
+        get => CachedTransform.localPosition;
+        set => CachedTransform.localPosition = value;
+    }
+
+    public void Init(CarHealth cfg)
+    {
+        CurrentCarConfig = cfg;
+        CurrentBaseHp = cfg.FullBaseContainer;
+        CurrentDriverHp = cfg.FullDriverContainer;
+        CurrentGunHp = cfg.FullGunHp;
+        OnCarCreated(cfg);
+    }
+
+    public void PrepareJumperEvent(Action onJumper) => jumperAction = onJumper;
+
+    public void CarPushed(float damage) => CurrentBaseHp -= damage;
+
+    public void CarShooted(float damage, Vector3 pos) => CurrentBaseHp -= damage;
+
+    public void OnSpeedDown() => carAnimator.SetTrigger("SpeedDown");
+
+    public void OnCarStoped() => carAnimator.SetTrigger("Stop");
+
+    public WaitForSeconds OnCarRunned()
+    {
+        carAnimator.SetTrigger("Run");
+        return runDelay.Sec();
+    }
+
+    public void OnCarBroken() => DestroyCar();
+
+    public void CarWalk() => carAnimator.SetTrigger("Walk");
+
+    public void CarStop() => carAnimator.SetTrigger("Stop");
+
+    public void ChangeMainGoState(bool state) => gameObject.SetActive(state);
+
+    public void PlayBeforeShotSound() => CurrentSelectedGun.PlayBeforeShotSound();
+
+    public void StartFollow()
+    {
+        CameraController.Instance.FollowTarget = CachedTransform;
+        CameraController.Instance.SetCameraFollow(true);
+    }
+
+    public void Destroy() => GetComponent<ZPool>().Release();
 
     protected virtual void OnEnable()
     {
@@ -165,6 +243,11 @@ public class CarViewBase : BaseMonoBehaviour
         }
     }
 
+    public void ClearOwner(BulletBase bullet)
+    {
+        bullet.ClaimBullet(null);
+    }
+
     public bool IsThisCarCharacter(CarDriverBase d)
     {
         return _generatedChars != null && _generatedChars.Contains(d);
@@ -180,6 +263,8 @@ public class CarViewBase : BaseMonoBehaviour
 
     public void DropCharacters(DriverDropType type)
     {
+        foreach (var d in _generatedChars.ToList())
+            d.DropDriver(type);
     }
 
 
@@ -301,7 +386,7 @@ public class CarViewBase : BaseMonoBehaviour
 
     private void DriverKilled()
     {
-
+        DropCharacters(DriverDropType.Car);
     }
 
 

@@ -24,10 +24,12 @@ public class CarDriverBase : BaseMonoBehaviour
 	public CarDriverConfig CurrentDriverConfig { get; private set; }
 	public CharacterSocketBase CurrentSocket { get; set; }
 	public ShootListener WaitForPart { get; set; }
+	public bool isDroped;
+	public PartsAgregator partsAgregator;
 
 	public CarViewBase ConnectedToCar { get; set; }
 
-	private Outline _outline;
+	[SerializeField] private Outline _outline;
 	private bool displayOutline;
 
 	private float HitMaxCd = 1f;
@@ -121,6 +123,20 @@ public class CarDriverBase : BaseMonoBehaviour
 		return false;
 	}
 
+	public CarDriverConfig Class => CurrentDriverConfig;
+	public float Health => Class.Health;
+	public float CurrentHpPercent => Class.currentHealth / Class.fullHealth;
+
+	public void TakeHit(float damage)
+	{
+		Class.currentHealth -= damage;
+	}
+
+	public void DropCar()
+	{
+		DropDriver(DriverDropType.Driver);
+	}
+
 	#endregion
 
 	#region Animation callback
@@ -151,7 +167,7 @@ public class CarDriverBase : BaseMonoBehaviour
 	{
 		var driverTransform = _rootBody.transform;
 		var driverForward = driverTransform.forward + driverTransform.up;
-		var direction = (blowPosition - driverTransform.position - driverForward).normalized;
+		var direction = (driverTransform.position - blowPosition + driverForward).normalized;
 		_rootBody.AddForce(direction * force, ForceMode.Impulse);
 	}
 

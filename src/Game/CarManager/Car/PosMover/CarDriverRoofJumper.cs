@@ -17,6 +17,9 @@ public class CarDriverRoofJumper : CarDriverBase
 
     private Transform jumpRoot;
 
+    [SerializeField]
+    private Collider2D bodyCollider;
+
     protected override void Start()
     {
         base.Start();
@@ -87,6 +90,11 @@ public class CarDriverRoofJumper : CarDriverBase
 
         LeanTween.move(gameObject, end, 0.6f)
             .setEase(LeanTweenType.easeInSine).setDelay(0.4f);
+    }
+
+    private void DestroyDriver()
+    {
+        Destroy(gameObject);
     }
 
     private void StopUnparent()

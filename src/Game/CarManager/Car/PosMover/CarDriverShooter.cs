@@ -11,6 +11,14 @@ public class CarDriverShooter : CarDriverBase
 	private BulletBase _bulletLink;
 	private Stack<BulletBase> _bulletsPool = new Stack<BulletBase>();
 
+	[SerializeField]
+	private Animator handsAnimator;
+	[SerializeField]
+	private Transform exhaustEffect;
+	[SerializeField]
+	private CarViewBase bodyLink;
+	private List<BulletBase> _currentBullets = new List<BulletBase>();
+
 	private float shootCdTimer = 1.5f;
     private Coroutine shootCoroutine;
 
@@ -61,6 +69,11 @@ public class CarDriverShooter : CarDriverBase
             bullet.Starter();
         });
 	}
+
+    private void StopUsingGun()
+    {
+        StopShootCoroutine();
+    }
 
     private void StopShootCoroutine()
     {

@@ -17,4 +17,8 @@ public class OutfitController : BaseMonoBehaviour
 	public void SetupOutfit(AnimationType type)
 	{
 	}
+	public bool IsSaveableMaterialEquipped(CharacterOutfitSaveData.MaterialTypes type)
+	{
+		return _configs.Exists(c => c.material == type);
+	}
 }

@@ -1,0 +1,7 @@
+public enum AnimationType
+{
+	Driver,
+	Shooter,
+	RoofJumper,
+	BigBoss
+}

@@ -1,0 +1,4 @@
+public static class _Yield
+{
+    public static readonly object None = null;
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class OutfitConfig
+{
+	public CharacterOutfitSaveData.MaterialTypes material;
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ScriptableData
+{
+    [Serializable]
+    public class SupDropConfig
+    {
+        public SupDropType type;
+    }
+}

@@ -1,0 +1,6 @@
+public enum SupDropType
+{
+    None,
+    Money,
+    Nitro
+}

@@ -1,0 +1,5 @@
+public enum PartType
+{
+	Active,
+	Destroyed
+}

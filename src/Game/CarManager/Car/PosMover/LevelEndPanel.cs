@@ -1,0 +1,4 @@
+public class LevelEndPanel : BaseMonoBehaviour
+{
+	public bool IsWin { get; set; }
+}

@@ -1,0 +1,7 @@
+public class PanelField : BaseMonoBehaviour
+{
+	public T GetBehaviour<T>()
+	{
+		return GetComponentInChildren<T>(true);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PanelManager : MonoBehaviourSingleton<PanelManager>
+{
+	[SerializeField] private GameplayPanel gameplay;
+	[SerializeField] private LevelEndPanel levelEnd;
+
+	public GameplayPanel Gameplay => gameplay;
+	public LevelEndPanel LevelEnd => levelEnd;
+}

@@ -1,0 +1,6 @@
+public enum ShootHitType
+{
+	Normal,
+	Driver,
+	Part
+}

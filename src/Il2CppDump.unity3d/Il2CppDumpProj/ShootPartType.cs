@@ -1,0 +1,6 @@
+public enum ShootPartType
+{
+	Part,
+	GasCan,
+	MoneyBox
+}

@@ -1,0 +1,7 @@
+public class GaragePlayerData
+{
+    public void DamageSelectedCar(float damage)
+    {
+        PlayerManager.Instance.DamagePlayer(damage);
+    }
+}

@@ -1,0 +1,8 @@
+public class CharacterOutfitSaveData
+{
+	public enum MaterialTypes
+	{
+		Default,
+		Blood
+	}
+}

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public static class GameConstants
 {
+    public static int BoostersToSpawn = 3;
+    public static float BulletFlySpeed = 30f;
+    public static float SpeedStart = 1f;
+
     public class IncomePlaces
     {
         public static string LevelComplete = "LEVEL_COMPLETE";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
@@ -9,6 +10,8 @@ public class CarBoosterShop : CarBase
 	private Vector3 offsetMain;
 
 	private Vector3 defPosMain;
+
+	private CarViewBase OverrideCarViewLink { get; set; }
     
 	protected override void OnEnable()
 	{
@@ -37,6 +40,21 @@ public class CarBoosterShop : CarBase
 		if (delay > 0f)
 			return;
 		walkDoneAction();
+	}
+
+	private void walkDoneAction()
+	{
+		MoveCarOffsetToDefaultPos(OverrideCarViewLink.CarStop, OverrideCarViewLink.CarWalk);
+	}
+
+	private void UpdateCarView(CarHealth cfg)
+	{
+		CurrentCarView = new List<CarViewBase> { OverrideCarViewLink };
+		OverrideCarViewLink.Init(cfg);
+	}
+
+	private void OnAbility(bool active)
+	{
 	}
 
 	private void MoveCarOffsetToDefaultPos(Action onComplete, Action onStart = null, float delay = 0f)

@@ -10,7 +10,20 @@ public class CarBase : BaseMonoBehaviour
     protected float BaseSpeed;
     protected float ShopSpeed;
     [SerializeField] protected CustomLaneRunner _laneRunner;
+    [SerializeField] private AnimationCurve speedCurve;
     protected List<CarViewBase> CurrentCarView { get; set; }
+    [SerializeField] protected CarDriverBase driverViewLink;
+    [SerializeField] protected CarDriverBase currentDriverView;
+    [SerializeField] protected CarParts driverPart;
+    [SerializeField] protected DriverDropType driverDropType;
+    [SerializeField] protected Transform exhaustEffect;
+    protected List<BulletBase> _currentBullets = new List<BulletBase>();
+    protected CarState state;
+    protected bool isJumper;
+    protected LTDescr bounceDodgeHandler;
+    protected CarViewBase carViewLink => MainCarView;
+    protected CarHealth carHealthView => MainCarView.Cfg;
+    protected bool isPlayerDead => MonoBehaviourSingleton<PlayerManager>.Instance.CurrentData.IsPlayerDead();
 
     public bool IsCarActive
     {
@@ -23,6 +36,12 @@ public class CarBase : BaseMonoBehaviour
     public bool CanShoot { get; protected set; }
     public CustomLaneRunner LaneRunner => _laneRunner;
     protected float RunnerSpeedEvaluate => Evaluate(RunSpeed);
+    public Transform Transform => CachedTransform;
+    protected bool IsEnemyCarDestroyed => GetCurrentHp() <= 0f;
+
+    public static event System.Action OnCarDestroyed;
+
+    protected float Evaluate(float speed) => speedCurve.Evaluate(speed);
 
     protected virtual void Start()
     {
@@ -96,6 +115,17 @@ public class CarBase : BaseMonoBehaviour
 
     }
 
+    protected void FindBoss()
+    {
+        var boss = FindObjectOfType<CarDriverBigBoss>();
+        if (boss != null)
+            boss.StartBehaviour();
+    }
+
+    protected void OnCar30Percents() => MainCarView.CarAnimator.SetTrigger("Car30Percents");
+
+    protected void OnCar10Percents() => MainCarView.CarAnimator.SetTrigger("Car10Percents");
+
     public virtual void OnJumperCD()
     {
         
@@ -105,7 +135,7 @@ public class CarBase : BaseMonoBehaviour
         var bol = true;
         foreach (var car in CurrentCarView)
         {
-            bol = car.IsCarDestroyed;
+            bol = car.IsCarDestroyed();
             if(bol == false)
                 break;
         }
@@ -201,7 +231,7 @@ public class CarBase : BaseMonoBehaviour
         
         foreach (var el in CurrentCarView)
         {
-            if (el.IsCarDestroyed == false)
+            if (el.IsCarDestroyed() == false)
             {
                 el.OnCarBroken();
                 el.Transform.DOScale(Vector3.up * el.Cfg.BaseScale, 1f);

@@ -1,0 +1,11 @@
+using System;
+
+public class ShopMenu : BaseMonoBehaviour
+{
+	public static event Action OnTitleAction;
+
+	public void OnTitleClick()
+	{
+		OnTitleAction?.Invoke();
+	}
+}

@@ -1,0 +1,7 @@
+public class Boss2CarView : EnemyCarViewBase
+{
+	public void EnterOfShoot()
+	{
+		carAnimator.SetTrigger("EnterOfShoot");
+	}
+}

@@ -1,0 +1,7 @@
+public class BossOneCarView : EnemyCarViewBase
+{
+	public void EnterOfShoot()
+	{
+		carAnimator.SetTrigger("EnterOfShoot");
+	}
+}

@@ -1,0 +1,6 @@
+public enum ShopState
+{
+    Empty,
+    Ready,
+    Removed
+}

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using UnityEngine;
 
 // Token: 0x020000F6 RID: 246
 public class GunCd
@@ -11,4 +12,12 @@ public class GunCd
 
 	// Token: 0x04000677 RID: 1655
 	public float leftCd;
+
+	public Coroutine link;
+
+	public GunCd(GunType type, Coroutine link)
+	{
+		this.type = type;
+		this.link = link;
+	}
 }

@@ -35,4 +35,33 @@ public class GunConfig
 
 	// Token: 0x04000674 RID: 1652
 	public float shotDelay;
+
+	public int cost;
+
+	public float cooldown;
+
+	public GunProgress Progress;
+
+	public int Stars;
+
+	public string GunName;
+
+	public WeaponType WeaponType;
+
+	public bool Allowed;
+
+	[JsonIgnore]
+	public GunBase link;
+
+	public GunConfig()
+	{
+	}
+
+	public GunConfig(GunType type, int cost, float cooldown, GunBase link)
+	{
+		this.type = type;
+		this.cost = cost;
+		this.cooldown = cooldown;
+		this.link = link;
+	}
 }

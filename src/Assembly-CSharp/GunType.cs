@@ -38,5 +38,10 @@ public enum GunType
 	// Token: 0x0400066A RID: 1642
 	Volt,
 	// Token: 0x0400066B RID: 1643
-	Waver
+	Waver,
+	Stock,
+	Gun1,
+	Gun2,
+	Gun3,
+	Gun4
 }

@@ -62,7 +62,7 @@ public class GunsManager : MonoBehaviourSingleton<GunsManager> {
       RemoveGunsCd();
       gunsCdCoroutine = StartCoroutine(ReloadCD());
       onCd.Add(new GunCd(type, gunsCdCoroutine));
-      GameAudioManager.I.Sounds.PlayOneShot(Sound.GunCdOver);
+      GameAudioManager.Instance.Sounds.PlayOneShot(Sound.GunCdOver);
    }
 
    private IEnumerator ReloadCD() {

@@ -13,12 +13,23 @@ public class LevelConfig {
     public LevelFlow            flow;
     public bool                 IsLevelComplete;
     public LevelSummary         LevelInfo;
+    public LevelFlowConfig      levelConfig;
+    public List<int>            boosterCarLevels;
+    public List<int>            decorShopLevels;
+    public int                  progressPerLevel;
+    public int                  levelsBeforeYellow;
+    public int                  levelsBeforeRed;
+    public int                  addYellowRoads;
+    public int                  addRedRoads;
+    public int                  yellowRoadStrat;
+    public int                  redRoadStrat;
+    public List<LevelEnemy>     enemies;
     
     public void UpdateFlowType() {
         var carNumbers = new Dictionary<CarType, int>();
-        foreach (var carConfigSO in CarsManager.I.CarsSettings)
+        foreach (var carConfigSO in CarsManager.Instance.CarsSettings)
         {
-            carNumbers.Add(carConfigSO.type, CarsManager.I.Cars[carConfigSO.type].Count);
+            carNumbers.Add(carConfigSO.type, CarsManager.Instance.Cars[carConfigSO.type].Count);
         }
 
         var counter = 0;

@@ -18,7 +18,7 @@ public class LevelSummary {
             return;
         }
         var gunCount = 0;
-        var gunConfigs = GunsManager.I.GetAllLockedGuns();
+        var gunConfigs = GunsManager.Instance.GetAllLockedGuns();
         if (gunConfigs.Count > 0) {
             foreach (var gun in gunConfigs) {
                 gunCount += gun.cost - (int)gun.Progress.Progress;

@@ -108,6 +108,11 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
 	{
 	}
 
+	public void PlayOneShot(Sound sound)
+	{
+		PlaySound(sound.ToString(), true);
+	}
+
 	private const string SOUND_KEY = "soundOn";
 
 	private const string MUSIC_KEY = "musicOn";

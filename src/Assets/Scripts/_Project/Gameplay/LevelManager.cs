@@ -402,6 +402,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	public void LevelStart()
 	{
 		IsLevelStarted = true;
+		IsCarSpawned = true;
 		if (LevelManager.OnLevelStart != null)
 		{
 			LevelManager.OnLevelStart();
@@ -513,5 +514,11 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		{
 			LevelManager.OnPerfect(type);
 		}
+	}
+	[SerializeField]
+	private GameObject restartLevelButton;
+	public void SetRestartLevelButtonVisibility(bool visible)
+	{
+		restartLevelButton.SetActive(visible);
 	}
 }

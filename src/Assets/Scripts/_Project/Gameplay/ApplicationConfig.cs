@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ApplicationConfig
+{
+	public ProgressConfig uiConfig;
+	public string abConfigVersion;
+}

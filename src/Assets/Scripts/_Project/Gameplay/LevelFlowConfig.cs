@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LevelFlowConfig : MonoBehaviour
+{
+	public LevelConfig levelConfig;
+	public int flowLength;
+}

@@ -1,0 +1,8 @@
+public static class Trace
+{
+	public enum Direction
+	{
+		Forward,
+		Backward
+	}
+}

@@ -1,0 +1,4 @@
+public class GameAudioManager : MonoBehaviourSingleton<GameAudioManager>
+{
+    public SoundManager Sounds => SoundManager.Instance;
+}

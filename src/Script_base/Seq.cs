@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Seq : MonoBehaviourSingleton<Seq>
+{
+    [SerializeField] private List<CarSequence> sequence;
+
+    public List<CarSequence> Sequence => sequence;
+}

@@ -1,0 +1,4 @@
+public class TutorialState
+{
+    public bool NotFinished => !ApplicationManager.IsTutorialCompleted;
+}

@@ -1,0 +1,6 @@
+public enum LevelType
+{
+    Level,
+    Finish,
+    World
+}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -14,4 +15,10 @@ public class ColorPreset
 
 	// Token: 0x04000939 RID: 2361
 	public Color botColorShadow;
+
+	public string name;
+
+	public LocationType Location;
+
+	public Dictionary<Color, Material> CarBodyAssets = new Dictionary<Color, Material>();
 }

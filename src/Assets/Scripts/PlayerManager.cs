@@ -1,6 +1,5 @@
 using System;
-using _Scripts.DataTypes;
-using _Scripts.NativeBridge;
+using Newtonsoft.Json;
 using UnityEngine;
 
 public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
@@ -15,6 +14,9 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
     public static event Action<int, int> OnBestScoreChanged;
     public static event Action<int> OnKeysCountChanged;
     public static event Action OnLevelChanged;
+
+    [SerializeField] private int levelsCount;
+    [SerializeField] private int difficultyLevelsCount;
 
     private PlayerData currentData;
 
@@ -45,8 +47,11 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
     public int Coins
     {
         get => PlayerPrefs.GetInt(COINS_KEY, 1000);
-        private set => PlayerPrefs.SetInt(COINS_KEY, value);
+        set => PlayerPrefs.SetInt(COINS_KEY, value);
     }
+
+    public float HpValue => CurrentData.VehicleHealth;
+    public float HpMax => CurrentData.CurrentMaxHP;
 
     public PlayerData CurrentData
     {
@@ -55,13 +60,18 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
             if (currentData == null) return null;
             else return currentData;
         }
-        private set => currentData = value;
+        private set
+        {
+            currentData = value;
+            PlayerPrefs.SetString(CURRENT_DATA, JsonConvert.SerializeObject(value));
+        }
     }
 
     private void Awake()
     {
         Coins = PlayerPrefs.GetInt(COINS_KEY, 1000);
         TotalKeys = PlayerPrefs.GetInt(KEYS_KEY, 0);        
+        CurrentData = JsonConvert.DeserializeObject<PlayerData>(PlayerPrefs.GetString(CURRENT_DATA, "{}"));
         var levelsHardComplete = DifficultyLevelsComplete;
 
         if (levelsHardComplete == 0 && PlayerLevel > 1)
@@ -88,6 +98,10 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
         MonoBehaviourSingleton<CheckpointManager>.Instance.ResetAllCheckpoints();
         OnLevelChanged?.Invoke();
     }
+
+    private int? GetLevel(int level) => level <= levelsCount ? level : (int?)null;
+
+    private int? GetDiffLevel(int level) => level <= difficultyLevelsCount ? level : (int?)null;
 
     public void RecalculatePlayerHp()
     {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using _Scripts.NativeBridge;
 using UnityEngine;
 
 public class PresetManager : MonoBehaviourSingleton<PresetManager>
@@ -17,7 +16,7 @@ public class PresetManager : MonoBehaviourSingleton<PresetManager>
     private List<Material> botColorVariants;
     private List<Material> botCharColorVariants;
     
-    private ColorPreset CurrentPreset { get; set; }
+    public ColorPreset CurrentPreset { get; private set; }
 
     public Material BotMat => botMat;
     
@@ -136,7 +135,7 @@ public class PresetManager : MonoBehaviourSingleton<PresetManager>
         for (int i = 0; i < charPresets.Count; i++)
         {
             Material m = new Material(botCharMat);
-            m.color = charPresets[i].BotColor;
+            m.color = charPresets[i].botColor;
             botCharColorVariants.Add(m);
             Debug.Log($"Bot Char {i} color: {m.color}");
         }

@@ -85,11 +85,12 @@ public partial class MissionManager : MonoBehaviourSingleton<MissionManager>
             MissionConfig newMission = ReturnNewMission(i);
             CurrentMissions.Add(newMission);
         }
+        CurrentMissions = currentMissions;
     }
     
     public int GetRewardForDifficulty(MissionDifficulty type)
     {
-        var data = difficultyReward.FirstOrDefault((x) => x.difficulty == type);
+        var data = difficultyReward.FirstOrDefault((x) => x.type == type);
         if (data != null)
             return data.reward;
 

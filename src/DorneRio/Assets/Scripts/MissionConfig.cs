@@ -3,17 +3,20 @@ using Newtonsoft.Json;
 [System.Serializable]
 public class MissionConfig
 {
-    public MissionType Type;
+    public MissionType type;
     public MissionDifficulty difficulty;
-    public int CurrentValue;
-    public int NeedValue;
+    public int value;
+    public int targetValue;
+    public int reward;
+    public string hint;
+    public bool completed;
 
     [JsonIgnore]
     public bool IsComplete
     {
         get
         {
-            return CurrentValue >= NeedValue;
+            return value >= targetValue;
         }
     }
 
@@ -22,8 +25,8 @@ public class MissionConfig
     {
         get
         {
-            if (IsComplete) return (float)NeedValue/ (float)NeedValue;
-            else return (float)CurrentValue / (float)NeedValue;
+            if (IsComplete) return (float)targetValue/ (float)targetValue;
+            else return (float)value / (float)targetValue;
         }
     }
 }

@@ -277,6 +277,7 @@ public class CarEnemy : CarBase
             part.CreateDamage(PlayerDamage(gType));
             part.CheckPart();
             listener.StartHit();
+            PlayHitFx(pos);
 		}
     }
 
@@ -289,7 +290,7 @@ public class CarEnemy : CarBase
 			bool destroy = false;
 			if (driverDropType == DriverDropType.Blow)
 			{
-				driverViewLink.DropService.DropBlowDriver((pos - currentDriverView.transform.position).normalized, 20);
+				driverViewLink.DropDriverBlow((pos - currentDriverView.transform.position).normalized, 20);
 				var driverLink = currentDriverView.transform;
 				if (gun == GunType.Gun1)
 				{
@@ -358,7 +359,7 @@ public class CarEnemy : CarBase
 			else
 			{
 				
-				driverViewLink.DropService.SimpleDrop();
+				driverViewLink.DropDriver(driverDropType);
 				var driverLink = currentDriverView.transform;
 				if (gun == GunType.Gun1)
 				{
@@ -534,7 +535,7 @@ public class CarEnemy : CarBase
                     OnCar30Percents();
                 }
             }
-            else if (percent <= StaticVariables.DEAD_LIMIT_2)
+            if (percent <= StaticVariables.DEAD_LIMIT_2)
             {
                 if (state == CarState.First)
                 {
@@ -552,8 +553,8 @@ public class CarEnemy : CarBase
                         {
                             isJumper = true;
                             driverPart.type = PartType.Destroyed;
-                            CarDriverJumper jumper = currentDriverView as CarDriverJumper;
-                            jumper.DropJumper();
+                            CarDriverRoofJumper jumper = currentDriverView as CarDriverRoofJumper;
+                            jumper.Jump();
 
                         }
                     }

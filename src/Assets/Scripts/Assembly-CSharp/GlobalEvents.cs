@@ -1,0 +1,6 @@
+using System;
+
+public static class GlobalEvents
+{
+    public static Action CurrenciesChanged;
+}

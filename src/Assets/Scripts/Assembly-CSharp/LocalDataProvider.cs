@@ -1,0 +1,6 @@
+public static class LocalDataProvider
+{
+    public static PlayerData PlayerData => PlayerData.GetData();
+
+    public static PlayerData Profile => PlayerData.GetData();
+}

@@ -1,0 +1,6 @@
+public enum MissionDifficulty
+{
+    Easy = 1,
+    Medium = 2,
+    Hard = 3
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class MissionTypeScore
+{
+    public MissionDifficulty difficulty;
+    public int points;
+}

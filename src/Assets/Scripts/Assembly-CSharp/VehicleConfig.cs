@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class VehicleConfig
+{
+    public int DefaultTypeArmor = 1000;
+}

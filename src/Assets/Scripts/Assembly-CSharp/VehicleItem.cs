@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class VehicleItem
+{
+    public BoosterType Type;
+    public int BoostersAmount;
+}

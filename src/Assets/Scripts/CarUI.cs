@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CarUI : MonoBehaviour
+{
+    [SerializeField] private HealthSystemManager healthSystemManager;
+
+    public HealthSystemManager HealthSystemManager => healthSystemManager;
+}

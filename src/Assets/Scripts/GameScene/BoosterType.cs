@@ -1,0 +1,9 @@
+public enum BoosterType
+{
+	None,
+	Armor,
+	Health,
+	Vehicle,
+	Money,
+	Gun
+}

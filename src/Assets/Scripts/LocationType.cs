@@ -1,0 +1,7 @@
+public enum LocationType
+{
+    None = -1,
+    Desert,
+    Forest,
+    Snow
+}

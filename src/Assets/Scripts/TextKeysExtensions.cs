@@ -1,0 +1,4 @@
+public static class TextKeysExtensions
+{
+    public const string Armor = "armor";
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BulletVampire : BulletBase
+{
+	[SerializeField]
+	private int driverDamageAdd;
+
+	public int DriverDamageAdd => driverDamageAdd;
+}

@@ -1,0 +1,7 @@
+public enum CarState
+{
+	Full,
+	First,
+	Last,
+	Unlock
+}

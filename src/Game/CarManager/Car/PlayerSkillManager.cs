@@ -1,0 +1,6 @@
+public class PlayerSkillManager : MonoBehaviourSingleton<PlayerSkillManager>
+{
+	public int lightPierce;
+
+	public bool driverFree;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class TargetPop : MonoBehaviourSingleton<TargetPop>
+{
+	public GameObject effectLink;
+
+	[SerializeField]
+	private GameObject target;
+
+	public static TargetPop tp => Instance;
+
+	public void DestroyTarget()
+	{
+		target.SetActive(false);
+		effectLink.SetActive(true);
+	}
+}

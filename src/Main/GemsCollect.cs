@@ -75,9 +75,9 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 		from = textTemplateLink.canvas.transform.parent.InverseTransformPoint(from);
 
 		var _onComplete = onComplete == null ? (Action) (() => {
-			SoundManager.PlaySound("cashOut");
+			SoundManager.Instance.PlaySound("cashOut", true);
 		}) : () => {
-			SoundManager.PlaySound("cashOut");
+			SoundManager.Instance.PlaySound("cashOut", true);
 			onComplete();
 		};
 		
@@ -198,9 +198,9 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 		var wait = 0;
 
 		var _onComplete = onComplete == null ? (Action) (() => {
-			SoundManager.PlaySound("cashOut");
+			SoundManager.Instance.PlaySound("cashOut", true);
 		}) : () => {
-			SoundManager.PlaySound("cashOut");
+			SoundManager.Instance.PlaySound("cashOut", true);
 			onComplete();
 		};
 

@@ -27,6 +27,29 @@ public class CarColorItem : ShopItemBase
 
 	private int CurrentIndex;
 
+	public int SelectedIndex { get; private set; }
+
+	public bool IsUnlock
+	{
+		get { return SelectedIndex == CurrentIndex; }
+	}
+
+	public void InitFromScratch(int index)
+	{
+		SetDefaults(index, GarageManager.instance.CarColors[index], index == GarageManager.instance.CurrentPlayerCar.CurrentColorIndexInResources);
+	}
+
+	public void InitOnFirstRun()
+	{
+		SelectItem(false);
+	}
+
+	public void OnCarColorSelect(int index)
+	{
+		SelectedIndex = index;
+		SelectItem(IsUnlock);
+	}
+
 	public void SetDefaults(int index, CarColor cfg, bool isCurrent)
 	{
 		CurrentIndex = index;

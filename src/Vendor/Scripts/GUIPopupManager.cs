@@ -96,7 +96,7 @@ public class GUIPopupManager : MonoBehaviourSingleton<GUIPopupManager>
 			return;
 		}
 
-		CurrentPopup.Hide(() =>
+		CurrentPopup.Hide(false, () =>
 		{
 			if (OnPopupClosed != null)
 			{
@@ -120,7 +120,7 @@ public class GUIPopupManager : MonoBehaviourSingleton<GUIPopupManager>
 
 	public void ShowPopupWithId(PopupId id, PopupArgs args)
 	{
-		MonoBehaviourSingleton<SoundManager>.Instance.PlayFx("ClickButton");
+		MonoBehaviourSingleton<SoundManager>.Instance.PlaySound("ClickButton", true);
 		if (IsCurrentOrQueued(id))
 		{
 			return;
@@ -141,7 +141,7 @@ public class GUIPopupManager : MonoBehaviourSingleton<GUIPopupManager>
 		{
 			var prefab = popups.Find(x => x.Id == id);
 
-			gameObject.SetActive(true);
+			fade.gameObject.SetActive(true);
 
 			LeanTween.color(fade.rectTransform, fadeColorTo, fadeTime).setEase(fadeType);
 

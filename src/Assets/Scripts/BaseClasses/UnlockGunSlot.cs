@@ -38,12 +38,12 @@ public partial class UnlockGunSlot : BaseMonoBehaviour
 	// Возвращаемся
 	private void OnEnable()
 	{
-		EventController.NewGunUnlocked += OnNewGunUnlocked;
+		GunsManager.OnNewGunUnlocked += OnNewGunUnlocked;
 	}
 	// Покидаем
 	private void OnDisable()
 	{
-		EventController.NewGunUnlocked -= OnNewGunUnlocked;
+		GunsManager.OnNewGunUnlocked -= OnNewGunUnlocked;
 	}
 	// Перечек слота монет если такой есть
 	public void RecheckCoinSlots()

@@ -23,13 +23,13 @@ public class UnlockGunSlotRoot : BaseMonoBehaviour
     // Возвращаемся
     private void OnEnable()
     {
-        EventController.NewGunUnlocked += OnNewGunUnlocked;
+        GunsManager.OnNewGunUnlocked += OnNewGunUnlocked;
     }
 
     // Покидаем
     private void OnDisable()
     {
-        EventController.NewGunUnlocked -= OnNewGunUnlocked;
+        GunsManager.OnNewGunUnlocked -= OnNewGunUnlocked;
     }
 
 

@@ -231,7 +231,7 @@ public class ShopTabCars : ShopTabBase
 		List<CarSelectItem> allCarSelectItems = GarageManager.GetAllCarSelectItems();
 		for (int i = 0; i < this._scrollSnap.PageItems.Count; i++)
 		{
-			this._scrollSnap.ItemsForUnlock = Enumerable.ToArray<CarSelectItem>(Enumerable.OrderBy<CarSelectItem, int>(Enumerable.Where<CarSelectItem>(this._scrollSnap.ItemsForUnlock, (CarSelectItem itemsPage) => itemsPage.SlotId == i), delegate(CarSelectItem itemsPage)
+			this._scrollSnap.ItemsForUnlock = Enumerable.ToArray<CarSelectItem>(Enumerable.OrderBy<CarSelectItem, int>(Enumerable.Where<CarSelectItem>(allCarSelectItems, (CarSelectItem itemsPage) => itemsPage.SlotId == i), delegate(CarSelectItem itemsPage)
 			{
 				return itemsPage.CarSlotOrder;
 			}));

@@ -51,7 +51,7 @@ public class GUIPopup : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return cachedTweenManager ?? (cachedTweenManager = new TweensManager());
 		}
 	}
 
@@ -59,7 +59,10 @@ public class GUIPopup : MonoBehaviour
 	{
 		get
 		{
-			return 0f;
+			float max = 0f;
+			foreach (var transition in transitions)
+				max = Mathf.Max(max, transition.delay + transition.time);
+			return max;
 		}
 	}
 
@@ -73,18 +76,23 @@ public class GUIPopup : MonoBehaviour
 
 	public virtual void Show(PopupArgs args, bool immediately = false, Action action = null)
 	{
+		HideAndShow(true, immediately, action);
 	}
 
 	public virtual void Hide(bool immediately = false, Action action = null)
 	{
+		HideAndShow(false, immediately, action);
 	}
 
 	private void HideAndShow(bool show, bool immediately, Action action = null)
 	{
+		CachedTweenManager.Play(transitions, show, immediately);
+		StartCoroutine(CompleteAction(immediately ? 0f : MaxTransitionTime, action));
 	}
 
 	private IEnumerator CompleteAction(float time, Action action)
 	{
-		return null;
+		yield return new WaitForSeconds(time);
+		action?.Invoke();
 	}
 }

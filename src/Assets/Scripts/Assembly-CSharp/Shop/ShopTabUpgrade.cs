@@ -1,5 +1,3 @@
-using Analytic;
-using CommonGame;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,0 +1,4 @@
+public enum EffectType
+{
+	ZoomIn
+}

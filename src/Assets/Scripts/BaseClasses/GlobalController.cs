@@ -1,0 +1,4 @@
+public static class GlobalController
+{
+	public static RewardPuzzleWinType WatchRewardType { get; set; }
+}

@@ -1,0 +1,5 @@
+public enum RewardPuzzleWinType
+{
+	Light,
+	Hard
+}

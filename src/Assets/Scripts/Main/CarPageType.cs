@@ -1,0 +1,9 @@
+public enum CarPageType
+{
+	WorkShop,
+	Simple,
+	Lamps,
+	Grille,
+	Roof,
+	Special
+}

@@ -1,0 +1,7 @@
+public static class GameData
+{
+	public static string GetString(int id)
+	{
+		return LocalizationManager.GetText(id.ToString());
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GaragePopup : GUIPopup
+{
+	[SerializeField]
+	private string localizePageNameSource;
+
+	public string LocalizePageNameSource
+	{
+		get
+		{
+			return localizePageNameSource;
+		}
+	}
+}

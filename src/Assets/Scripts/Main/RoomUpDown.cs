@@ -1,0 +1,4 @@
+public static class RoomUpDown
+{
+	public static bool check;
+}

@@ -1,0 +1,4 @@
+public static class VehicleDecorsData
+{
+	public static int globalAmount;
+}

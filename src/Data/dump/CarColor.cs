@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CarColor
+{
+	public Color mainColor;
+
+	public int cost;
+}

@@ -1,0 +1,12 @@
+public class CharacterStatsData
+{
+	public static readonly CharacterStatsData Instance = new CharacterStatsData();
+
+	public GBalance CalcClist
+	{
+		get
+		{
+			return GBalance.CurrencyData;
+		}
+	}
+}

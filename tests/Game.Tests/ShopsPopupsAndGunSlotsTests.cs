@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ShopsPopupsAndGunSlotsTests
+{
+    private readonly PlayerManager player;
+    private readonly GarageManager garage;
+
+    public ShopsPopupsAndGunSlotsTests()
+    {
+        UnityHost.Reset();
+        PlayerPrefs.DeleteAll();
+        Make<SoundManager>();
+        Make<Camera>().tag = "MainCamera";
+        Make<LocalizationManager>(("texts", new List<LocalizationManager.KeyText> { new LocalizationManager.KeyText { key = "unlock_type_laser", text = "Laser" }, new LocalizationManager.KeyText { key = "0", text = "Shop" } }));
+        player = Make<PlayerManager>();
+        garage = Make<GarageManager>(("playerMenuMoney", new GarageManager.MenuMoney { MoneyText = Make<Text>() }), ("garagePackData", new GarageManager.PackData()));
+        garage.CurrentCarObject = new PlayerCarWithDecor { GarageIndex = 1, CurrentColorIndexInResources = 2 };
+    }
+
+    // Fields are set before it wakes.
+    private static T Make<T>(params (string, object)[] fields) where T : Component => Make<T>("ui", fields);
+
+    private static T Make<T>(string name, params (string, object)[] fields) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var made = Set(go.AddComponent<RectTransform>().gameObject.AddComponent<T>(), fields);
+        go.SetActive(true);
+        return made;
+    }
+
+    private static T Set<T>(T target, params (string, object)[] fields)
+    {
+        Array.ForEach(fields, f => UnityHost.SetField(target, f.Item1, f.Item2));
+        return target;
+    }
+
+    private static T Off<T>(T made) where T : Component
+    {
+        made.gameObject.SetActive(false);
+        return made;
+    }
+
+    private static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+
+    private static bool Shown(object target, string name) => Field<Component>(target, name).gameObject.activeSelf;
+
+    private static CarColorItem ColorItem(int cost = 0) =>
+        Make<CarColorItem>("Color_" + cost, ("backImage", Make<Image>()), ("mainImage", Make<Image>()), ("costRoot", Make<RectTransform>()), ("costText", Make<Text>()));
+
+    [Fact]
+    public void PaintTabAndShopItems()
+    {
+        var items = new List<CarColorItem> { ColorItem(), ColorItem(), ColorItem(1500) };
+        Set(garage, ("carColorItems", items), ("carColors", new List<CarColor> { new CarColor { cost = -1 }, new CarColor(), new CarColor { mainColor = Color.blue, cost = 1500 } }));
+        var tab = Make<ShopTabPaint>(("_allItems", new List<CarColorItem>()), ("paintBtnRoot", Make<RectTransform>()), ("paintCost", Make<Text>()));
+        var car = garage.CurrentCarObject;
+        int painted = VehicleDecorsData.globalAmount;
+        tab.OnSelectTab();
+        Assert.Equal(Color.blue, Field<Image>(items[2], "mainImage").color);
+        tab.OnPaintClick();
+        Assert.Equal(1000, player.Coins);
+        player.Coins = 5000;
+        tab.OnPaintClick();
+        Assert.True(player.Coins == 3500 && VehicleDecorsData.globalAmount == painted + 2);
+        Assert.Equal("3 500", garage.PlayerMenuMoney.MoneyText.text);
+        Assert.True(car.CurrentColorIndex == 2 && items[0].SelectedIndex == 2);
+        player.Coins = 0;
+        car.CurrentColorIndexInResources = 1;
+        tab.OnSelectTab();
+        tab.OnPaintClick();
+        Assert.Equal(1, car.CurrentColorIndex);
+
+        var (cost, text) = (Field<RectTransform>(items[2], "costRoot"), Field<Text>(items[2], "costText"));
+        items[0].SelectItem(false);
+        items[2].SelectItem(false);
+        UnityHost.Run(1.1f);
+        Assert.True(cost.gameObject.activeSelf && cost.localScale.x > 1f);
+        Assert.Equal("free 1500", Field<Text>(items[0], "costText").text + " " + text.text);
+        Assert.Equal(0.635f, Field<Image>(items[2], "backImage").color.g, 3);
+        items[2].BounceCost();
+        UnityHost.Run(0.1f);
+        Assert.NotEqual(Vector2.zero, text.rectTransform.anchoredPosition);
+        int clicks = 0;
+        items[2].OnClick = () => clicks++;
+        items[2].OnItemClicked();
+        var mesh = new Mesh();
+        Make<CarDecorItem>(("_filter", Make<MeshFilter>())).SetDefaults(default(CarDecorType), mesh, true);
+        Assert.Same(mesh, Find<MeshFilter>(m => true)[0].mesh);
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
+    public void CarsTabPagesOwnedCarsAndUnlock()
+    {
+        Make<HowToPlay>();
+        var pages = new List<CarSelectPage>();
+        var items = new List<CarSelectItem>();
+        for (int i = 0; i < 3; i++)
+        {
+            pages.Add(Make<CarSelectPage>(("id", i), ("unlockCost", 2000 * i), ("itemsContent", Make<RectTransform>()), ("itemsHealthBonuses", new List<int> { 0, 10 })));
+            items.Add(Make<CarSelectItem>(("slotId", i / 2), ("carSlotOrder", 2 - i % 2), ("unlockCost", 3000), ("lockRoot", Make<RectTransform>())));
+        }
+        Set(garage, ("carSelectItems", items));
+        garage.GaragePackData.PlayerCars.Add(new PlayerCarWithDecor { PowerupIndex = -2, GarageAssemblyOrder = 1 });
+        PlayerData.GetData().FreeCars = new List<int> { 1, 2 };
+        var t = new List<Text> { Make<Text>(), Make<Text>(), Make<Text>(), Make<Text>() };
+        var snap = Make<ScrollSnapRect>();
+        var tab = Make<ShopTabCars>(("pageName", t[0]), ("totalHealthUp", t[1]), ("pageHintText", t[2]), ("carCostText", t[3]), ("healthRoot", Make<RectTransform>()),
+            ("buttonsRoot", Make<RectTransform>()), ("unlockBtnRoot", Make<RectTransform>()), ("hintsRoot", Make<RectTransform>()),
+            ("_scrollSnap", snap), ("_contentLayoutGroup", Make<HorizontalLayoutGroup>()), ("_pageItems", pages.GetRange(0, 2)));
+        tab.OnSelectTab();
+        Assert.Equal(new[] { items[1], items[0], items[2] }, snap.Items);
+        Assert.True(items[0].PageCarOrder == 2 && items[0].transform.parent == pages[0].ItemsContent);
+        Assert.True(items[1].IsUnlock && pages[0].IsUnlock && !items[0].IsUnlock && Shown(tab, "buttonsRoot"));
+        Assert.Equal("Shop 10%", t[0].text + " " + t[1].text);
+        snap.OnPageChanged(1);
+        Assert.Equal("Shop\n2000", t[2].text + t[3].text);
+        Assert.True(Shown(tab, "unlockBtnRoot"));
+        tab.OnUnlockRandomCarClick();
+        Assert.Equal(1000, player.Coins);
+        player.Coins = 5000;
+        tab.OnUnlockRandomCarClick();
+        Assert.True(player.Coins == 2000 && garage.GaragePackData.PlayerCars.Count == 2);
+        Assert.Equal(new List<int> { 2 }, PlayerData.GetData().FreeCars);
+        tab.OnAddCoinsClick();
+        Assert.Equal(1, PlayerPrefs.GetInt("allCustomizationClicked"));
+    }
+
+    private static GUIPopup Prefab(PopupId id)
+    {
+        var item = Make<RectTransform>();
+        var popup = Off(Make<GUIPopup>(("id", id), ("transitions", new List<ScreenItemTransition> { new ScreenItemTransition { item = item, hidePosition = Vector3.down, time = 0.3f } })));
+        item.SetParent(popup.transform);
+        return popup;
+    }
+
+    [Fact]
+    public void PopupsShowQueueAndClose()
+    {
+        var buttons = Make<RectTransform>();
+        Make<UIController>(("uiButtonsLayer", buttons));
+        var (fade, root) = (Make<Image>(), Make<RectTransform>());
+        var manager = Make<GUIPopupManager>(("fade", fade), ("popupsRoot", root), ("fadeTime", 0.2f), ("fadeColorTo", Color.blue), ("popups", new List<GUIPopup> { Prefab(PopupId.Settings), Prefab(PopupId.Rate) }));
+        var events = new List<string>();
+        Action<PopupId> showed = id => events.Add("show " + id), closed = id => events.Add("close " + id);
+        GUIPopupManager.OnPopupShowed += showed;
+        GUIPopupManager.OnPopupClosed += closed;
+        manager.ShowPopupWithId(PopupId.Settings, new PopupArgs());
+        manager.ShowPopupWithId(PopupId.Settings, null);
+        UnityHost.Run(0.5f);
+        var settings = manager.CurrentPopup;
+        Assert.True(root.childCount == 1 && fade.gameObject.activeSelf && fade.color.Equals(Color.blue) && settings.transform.GetChild(0).localPosition == Vector3.zero);
+        manager.ShowPopupWithId(PopupId.Rate, null);
+        Assert.True(manager.IsCurrentOrQueued(PopupId.Rate) && !buttons.gameObject.activeSelf);
+        UnityHost.Run(0.5f);
+        Assert.True(settings == null);
+        manager.CloseCurrentPopup();
+        UnityHost.Run(0.5f);
+        GUIPopupManager.OnPopupShowed -= showed;
+        GUIPopupManager.OnPopupClosed -= closed;
+        Assert.Equal(new[] { "show Settings", "close Settings", "show Rate", "close Rate" }, events);
+        Assert.True(manager.CurrentPopup == null && !fade.gameObject.activeSelf && buttons.gameObject.activeSelf);
+    }
+
+    private static T[] Find<T>(Predicate<T> match) where T : Component => Array.FindAll(UnityEngine.Object.FindObjectsOfType<T>(), match);
+
+    [Fact]
+    public void CoinsTextsAndNotices()
+    {
+        var canvas = Make<GUIPopupManager>(("fade", Make<Image>())).transform;
+        canvas.gameObject.AddComponent<Canvas>();
+        canvas.gameObject.AddComponent<CanvasScaler>();
+        canvas.SetParent(Make<RectTransform>());
+        var r = new[] { Make<RectTransform>("coin"), Make<RectTransform>(), Make<RectTransform>(), Off(Make<RectTransform>()), Off(Make<RectTransform>()), Off(Make<Text>()).rectTransform };
+        Array.ForEach(r, x => x.SetParent(canvas));
+        r[0].gameObject.AddComponent<Image>();
+        bool On(int i) => r[i].gameObject.activeSelf;
+        var gems = Make<GemsCollect>(("coinTemplateLink", r[0]), ("coinTemplateFinish", r[1]), ("worldCoinsFinish", r[2]), ("notEnoughMoney", r[3]), ("adNotReadyText", r[4]), ("textTemplateLink", r[5].GetComponent<Text>()));
+        int called = 0;
+        gems.SpawnCoinsFrom(r[2], () => called++);
+        gems.SpawnTextInWorld(Vector3.zero, 25f);
+        gems.NoEnoughMoneyText(r[1]);
+        gems.AdNotReadyText(r[1]);
+        UnityHost.Run(0.9f);
+        var damage = Find<Text>(t => t.text == "-25")[0];
+        Assert.True(damage.color.Equals(Color.red) && damage.transform.localPosition.y > 0f && !On(3));
+        UnityHost.Run(0.2f);
+        Assert.True(damage == null && On(3) && On(4));
+        var text = Find<Text>(t => t.text == "I NEED MORE")[0];
+        UnityHost.Run(0.5f);
+        Assert.False(On(3) || On(4) || text.gameObject.activeSelf);
+        UnityHost.Run(4f);
+        var coins = Find<Image>(i => i.name == "coin(Clone)");
+        Assert.True(called == 1 && coins.Length == 2);
+        Assert.All(coins, c => Assert.Equal(r[1].position, c.transform.position));
+
+        PlayerPrefs.SetInt("gemsAmount", 4);
+        gems.SpawnWorldCoins(new Vector3(0f, 0f, 10f), () => called++);
+        UnityHost.Run(3f);
+        Assert.True(called == 2 && r[2].childCount == 2);
+        Assert.Equal(1, CharacterStatsData.Instance.CalcClist.GetGems());
+    }
+
+    private static UnlockGunSlot Slot(GunType type, bool tutorial, bool allowed = true)
+    {
+        var img = Make<Image>();
+        var slot = Make<UnlockGunSlot>(("slotRoot", img.rectTransform), ("boosterName", Make<Text>()), ("boosterValue", Make<Text>()), ("freeTakeButtonRoot", Off(Make<RectTransform>())),
+            ("videoTakeButtonRoot", Off(Make<RectTransform>())), ("unlockTextFields", new List<Text> { Make<Text>(), Make<Text>(), Make<Text>() }), ("waitForVid", Make<VideoWait>(("mainButton", Make<Button>()), ("normalImage", img.transform), ("loadingImage", img.transform))));
+        slot.SetGunData(new GunConfig { type = type, Stars = 3, GunName = "Gun", Allowed = allowed, WeaponType = new WeaponType { Type = "LASER" } }, tutorial);
+        return slot;
+    }
+
+    [Fact]
+    public void GunSlotsShowAndTake()
+    {
+        var (links, configs) = (new List<GunBase>(), new List<GunConfig>());
+        foreach (var type in new[] { GunType.Stock, GunType.Pulse, GunType.MrRed })
+        {
+            links.Add(Make<GunBase>(("_type", type)));
+            configs.Add(new GunConfig { type = type });
+        }
+        var guns = Make<GunsManager>(("allGuns", links), ("_gunConfigs", configs));
+        var slots = new[] { Slot(GunType.ModelG, false, false), Slot(GunType.Pulse, true), Slot(GunType.MrRed, false), Off(Slot(GunType.ZBeam, false)) };
+        var go = Off(Make<RectTransform>());
+        var root = Make<UnlockGunSlotRoot>(("_gunSlots", new List<UnlockGunSlot>(slots)), ("continueRoot", go));
+        Array.ForEach(slots, s => s.SlotsRoot = root);
+        Assert.Equal("Gun Laser", Field<Text>(slots[0], "boosterName").text + " " + Field<Text>(slots[0], "boosterValue").text);
+        Assert.Equal(new Color(133f / 255f, 185f / 255f, 199f / 255f), Field<RectTransform>(slots[0], "slotRoot").GetComponent<Image>().color);
+        slots[0].CheckLoseItem();
+        slots[0].VideoTake();
+        Assert.False(Shown(slots[0], "videoTakeButtonRoot") || guns.IsGunUnlocked(GunType.ModelG));
+
+        UnityEngine.Random.InitState(0);
+        slots[1].FreeTake();
+        Assert.True(guns.IsGunUnlocked(GunType.Pulse) && Shown(slots[2], "freeTakeButtonRoot") && !Shown(slots[3], "freeTakeButtonRoot"));
+        UnityHost.Run(0.25f);
+        Assert.True(Shown(slots[3], "freeTakeButtonRoot"));
+
+        for (int i = 0; i < 3; i++) root.OnTuturSlotClicked();
+        Assert.True(go.gameObject.activeSelf);
+        UnityEngine.Random.InitState(0);
+        slots[2].FreeTake();
+        Assert.False(guns.IsGunUnlocked(GunType.MrRed) || Shown(slots[2], "freeTakeButtonRoot") || go.gameObject.activeSelf);
+        GlobalController.WatchRewardType = RewardPuzzleWinType.Hard;
+        _AD.API.SetReady(true);
+        slots[2].VideoTake();
+        Assert.Equal(new[] { GlobalConfig.rewardVideo_Win_Placement }, _AD.API.ShownPlacements);
+        GlobalController.WatchRewardType = RewardPuzzleWinType.Light;
+        slots[2].VideoTake();
+        Assert.True(guns.IsGunUnlocked(GunType.MrRed));
+        Array.ForEach(slots, s => s.gameObject.SetActive(false));
+    }
+}

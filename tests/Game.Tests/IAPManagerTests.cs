@@ -49,10 +49,9 @@ public class IAPManagerTests
         IAPManager.OnNoAdsBought -= onBought;
         IAPManager.OnRestoreComplete -= onRestore;
         Assert.Equal(new[] { "restore False" }, raised);
-        Assert.False(NoAd.Instance.CanShowInterstitial);
+        var cooldownEnd = typeof(NoAd).GetField("interstitialCooldownEnd", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.Equal(Time.unscaledTime + 10f, (float)cooldownEnd.GetValue(NoAd.Instance));
         Assert.False(PlayerPrefs.HasKey("NoAds"));
-        UnityHost.Run(10f);
-        Assert.True(NoAd.Instance.CanShowInterstitial);
     }
 
     private static PurchaseProcessingResult Pay(IAPManager iap, string id) =>

@@ -6,9 +6,6 @@ public class NoAd : MonoBehaviourSingleton<NoAd>
 
     private float interstitialCooldownEnd;
 
-    public bool CanShowInterstitial =>
-        PlayerPrefs.GetInt(NO_ADS_KEY, 0) == 0 && Time.unscaledTime >= interstitialCooldownEnd;
-
     public void MakeInterstitialCooldown(float seconds)
     {
         interstitialCooldownEnd = Time.unscaledTime + seconds;

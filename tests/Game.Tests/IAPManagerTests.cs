@@ -75,7 +75,7 @@ public class IAPManagerTests
 
         IAPManager.OnNoAdsBought -= onBought;
         Assert.Equal(1, bought);
-        Assert.False(NoAd.Instance.CanShowInterstitial);
+        Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
         Assert.Equal(5, PlayerPrefs.GetInt("Energy"));
         Assert.Equal("Muerta;", PlayerPrefs.GetString("DraftCharacters"));
         Assert.Equal((int)ProductTypes.None, PlayerPrefs.GetInt("EquippedItem", -1));

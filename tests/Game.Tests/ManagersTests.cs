@@ -53,11 +53,11 @@ public class ManagersTests
 	{
 		var missions = Missions();
 		Assert.All(missions.CurrentMissions, m => Assert.Equal((100, true), (m.reward, new[] { 15, 9, 6 }.Contains(m.targetValue))));
-		var hint = missions.CurrentMissions[2].hint;
+		var saved = missions.CurrentMissions.Select(m => (m.type, m.targetValue, m.hint)).ToList();
 		UnityHost.Reset();
 		Add<PlayerManager>();
 		missions = Missions();
-		Assert.Equal((3, hint), (missions.CurrentMissions.Count, missions.CurrentMissions[2].hint));
+		Assert.Equal(saved, missions.CurrentMissions.Select(m => (m.type, m.targetValue, m.hint)));
 		int events = 0;
 		System.Action count = () => events++;
 		MissionManager.OnMissionComplete += count;

@@ -166,7 +166,7 @@ public class TurretAndSocketGunTests
         UnityHost.Run(1.5f);
         Assert.Empty(Shots());
 
-        socket.CleanCarView();
+        target.DestroyCar();
         UnityHost.Step(1f / 60f);
         Assert.True(shot == null);
         Assert.True(socket == null);

@@ -141,6 +141,7 @@ public class GUIPopupManager : MonoBehaviourSingleton<GUIPopupManager>
 		{
 			var prefab = popups.Find(x => x.Id == id);
 
+			gameObject.SetActive(true);
 			fade.gameObject.SetActive(true);
 
 			LeanTween.color(fade.rectTransform, fadeColorTo, fadeTime).setEase(fadeType);

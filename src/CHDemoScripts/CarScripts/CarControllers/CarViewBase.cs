@@ -392,6 +392,6 @@ public class CarViewBase : BaseMonoBehaviour
 
     private void CarDestroyed(bool isPlayer)
     {
-
+        OnDeathAnimationComplete?.Invoke();
     }
 }

@@ -1,3 +1,4 @@
+// Stand-in for Dreamteck Forever's LevelSegment: a spawned piece of road; Close removes a segment.
 using UnityEngine;
 
 namespace Dreamteck.Forever

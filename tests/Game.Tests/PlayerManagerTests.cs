@@ -94,4 +94,23 @@ public class PlayerManagerTests
 		PlayerManager.OnNewGunAdded -= onGun;
 		Assert.Equal((1000f, 15), (player.HpValue, events));
 	}
+	[Fact]
+	public void RecalculateRaisesTheShieldForTheHpAndResurrectReturnsToTheStart()
+	{
+		Car();
+		var start = new GameObject("Start").transform;
+		start.position = new Vector3(0f, 0f, 42f);
+		CheckpointManager.Instance.Set("startPoint", start);
+		CheckpointManager.currentCheckpoint = start;
+		player.CurrentData.VehicleHealth = 850;
+		player.RecalculatePlayerHp();
+		Assert.Equal(new[] { false, true, false }, shields.ConvertAll(x => x.activeSelf));
+		CheckpointManager.currentCheckpoint = null;
+		player.RecalculatePlayerHp();
+		Assert.Equal((1000f, true), (player.HpValue, shields[0].activeSelf));
+
+		PlayerMotion.Instance.SetBodyVisibility(false);
+		player.RessurectPlayer();
+		Assert.Equal((new Vector3(0f, 0f, 42f), true, true), (PlayerMotion.Instance.transform.position, fx.ShieldEffect.isPlaying, fx.IderectionalBack.isPlaying));
+	}
 }

@@ -70,6 +70,7 @@ public class FakeDropAndBulletTests
 		Assert.True(part.Listener.CanHit);
 		part.Listener.StartHit();
 		Assert.False(part.Listener.CanHit);
+		Assert.Equal(2 * Static.CAR.DROP.DROP_TORQUE, carRb.angularVelocity);
 		body.velocity = new Vector3(0.3f, 0, 0);
 		part.transform.eulerAngles = new Vector3(0, 90, 0);
 		Step(0.02f);

@@ -14,7 +14,7 @@ public class LocalizationManager : MonoBehaviourSingleton<LocalizationManager>
 		public string text;
 	}
 
-	[SerializeField] private List<KeyText> texts;
+	[SerializeField] private List<KeyText> texts = new List<KeyText>();
 
 	public static string GetText(string key)
 	{

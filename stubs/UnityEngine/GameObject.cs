@@ -201,14 +201,12 @@ namespace UnityEngine
             transformValue.AttachTo(null);
         }
 
+        // Unloads the scene: each root is destroyed as Destroy does it, OnDisable and OnDestroy included.
         internal static void DestroyAll()
         {
-            foreach (GameObject go in live)
-            {
-                go.destroyed = true;
-                foreach (Component c in go.components)
-                    c.destroyed = true;
-            }
+            foreach (GameObject go in live.ToArray())
+                if (go.transformValue.parent == null)
+                    go.DestroyNow();
             live.Clear();
         }
     }

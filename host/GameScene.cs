@@ -37,12 +37,35 @@ public static class GameScene
         generator.playerLink = Node("Runner", holder.transform).Add<Runner>();
         generator.generateHolder.getGenerator = tutorial;
         holder.Add<PlayerHolder>(("player", car));
+        var shields = new List<GameObject>();
+        for (int i = 0; i < 3; i++)
+        {
+            shields.Add(Node("Shield" + i, car.transform));
+            shields[i].Add<Shield>(("armor", 100));
+            shields[i].SetActive(false);
+        }
+        var carUi = Node("CarUI", car.transform, true);
+        var hpLines = new List<Image>();
+        for (int i = 0; i < 10; i++)
+            hpLines.Add(Node("HpLine" + i, carUi.transform, true).Add<Image>());
+        var effects = Node("Effects", car.transform).Add<CarEffects>(("armor", Node("Armor", car.transform)), ("armorEffect", Node("ArmorEffect", car.transform)));
+        foreach (string fx in new[] { "explode", "shieldEffect", "iderectionalEffect", "iderectionalBack" })
+            effects.Set((fx, Node(fx, effects.transform).Add<ParticleSystem>()));
+        var health = carUi.Add<HealthSystemManager>(("hpLines", hpLines), ("hpText", Node("HpText", carUi.transform, true).Add<Text>()));
+        var playerCar = car.Add<PlayerCar>(("ui", carUi.Add<CarUI>(("healthSystemManager", health))), ("effects", effects),
+            ("body", car.Add<Rigidbody>()), ("gun", Node("Gun", car.transform)));
+        car.Add<PlayerMotion>(("car", playerCar), ("body", Node("Body", car.transform)),
+            ("carDecorators", new List<PlayerCarWithDecor> { new PlayerCarWithDecor { type = PlayerCarType.Car_1, ShieldsPositions = shields } }));
 
         var app = Node("ApplicationManager").Add<ApplicationManager>(("roundsList", new List<LevelFlow> { random }),
             ("config", new ApplicationConfig { abConfigVersion = "A", uiConfig = new ProgressConfig { label = LevelType.World, pointers = new List<LevelPointConfig>() } }));
         var level = Node("LevelManager").Add<LevelManager>(("_generatorLink", generator), ("predefFlow", new List<LevelFlow> { tutorial, finish }),
             ("randomFlow", new List<LevelFlow> { random }), ("_basesLinks", new List<EnemyBase>()), ("_decorShops", new List<DecorShop>()));
         var player = Node("PlayerManager").Add<PlayerManager>(("levelsCount", 20), ("difficultyLevelsCount", 10));
+        var checkpoints = Node("CheckpointManager").Add<CheckpointManager>();
+        checkpoints.Set(("startPoint", Node("StartPoint", checkpoints.transform).transform));
+        var cars = Node("CarsManager").Add<CarsManager>(("carsSettings", new List<CarConfig> { new CarConfig { type = CarType.Car }, new CarConfig { type = CarType.Bike }, new CarConfig { type = CarType.Boss } }));
+        cars.gameObject.Add<Seq>(("sequence", new List<CarSequence> { new CarSequence { Element = new List<CarType> { CarType.Car, CarType.Bike, CarType.Boss } } }));
 
         var colors = new[] { new Color(0.9f, 0.7f, 0.4f), new Color(0.3f, 0.7f, 0.3f), new Color(0.8f, 0.9f, 1f) };
         var presets = new List<ColorPreset>();
@@ -99,11 +122,20 @@ public static class GameScene
         vibro.Add<NewHaptic>(("onButton", Node("On", vibro.transform, true)), ("offButton", Node("Off", vibro.transform, true)));
         var popup = Node("SettingsPopup", prefabs, true).Add<GUIPopup>(("id", PopupId.Settings), ("transitions", new List<ScreenItemTransition>()));
         var popups = Node("Popups", canvas.transform, true);
+        popups.Add<Canvas>();
+        popups.Add<CanvasScaler>();
         var fade = Node("Fade", popups.transform, true).Add<Image>();
         popups.Add<GUIPopupManager>(("fade", fade), ("popupsRoot", Node("Root", popups.transform, true).transform), ("fadeTime", 0.2f),
             ("fadeColorFrom", new Color(0f, 0f, 0f, 0f)), ("fadeColorTo", new Color(0f, 0f, 0f, 0.7f)), ("popups", new List<GUIPopup> { popup }));
+        var restart = Node("RestartLevel", buttons.transform, true);
+        restart.SetActive(false);
+        level.Set(("restartLevelButton", restart));
         var cursor = Node("Cursor", canvas.transform, true);
         cursor.Add<CursorManager>(("cursor", Sprite("Circle", cursor.transform)), ("pointer", Sprite("Triangle", cursor.transform)));
+        canvas.Add<LocalizationManager>();
+        var inGameText = Node("InGameText", canvas.transform, true).Add<Text>();
+        inGameText.gameObject.SetActive(false);
+        canvas.Add<InGameText>(("text", inGameText));
 
         var rig = Node("CameraRig");
         var rotateRoot = Node("RotateRoot", rig.transform).transform;
@@ -122,9 +154,10 @@ public static class GameScene
             }));
         var timeScale = Node("TimeScaleManager").Add<TimeScaleManager>();
         var input = Node("PlayerInputManager").Add<PlayerInputManager>();
+        input.gameObject.Add<MultiTouchController>();
 
-        var scene = new List<GameObject> { app.gameObject, level.gameObject, holder, player.gameObject, preset.gameObject, missions.gameObject,
-            gunsManager.gameObject, boostersManager.gameObject, audio, canvas, timeScale.gameObject, rig, input.gameObject };
+        var scene = new List<GameObject> { app.gameObject, level.gameObject, holder, player.gameObject, checkpoints.gameObject, cars.gameObject,
+            preset.gameObject, missions.gameObject, gunsManager.gameObject, boostersManager.gameObject, audio, canvas, timeScale.gameObject, rig, input.gameObject };
         foreach (GameObject root in scene)
             root.SetActive(true);
         return scene;

@@ -40,7 +40,7 @@ public class GunConfig
 
 	public float cooldown;
 
-	public GunProgress Progress;
+	public GunProgress Progress = new GunProgress();
 
 	public int Stars;
 

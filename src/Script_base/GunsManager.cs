@@ -94,8 +94,8 @@ public class GunsManager : MonoBehaviourSingleton<GunsManager> {
       forcedGuns.Clear();
    }
 
-   public void UnlockNewGun(GunType type) {
-      var cost = GetGunConfigByType(type).cost;
+   public void UnlockNewGun(GunType type, bool free = false) {
+      var cost = free ? 0 : GetGunConfigByType(type).cost;
       if (!IsGunUnlocked(type) && 
           cost <= CurrencyManager.GetCoins()) {
          CurrencyManager.SpendSoft(cost);

@@ -63,7 +63,7 @@ namespace DG.Tweening
         // Elastic ease out: overshoot scales the swings, period is their length in t.
         public static float OutElastic(float t, float overshoot, float period)
         {
-            if (t <= 0f || t >= 1f) return t;
+            if (t <= 0f || t >= 1f) return t <= 0f ? 0f : 1f;
             return 1f + overshoot * MathF.Pow(2f, -10f * t) * MathF.Sin((t - period / 4f) * 2f * MathF.PI / period);
         }
 

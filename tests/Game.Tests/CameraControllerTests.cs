@@ -1,3 +1,4 @@
+using static SceneObjects;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -17,17 +18,17 @@ public class CameraControllerTests
         new GameObject().AddComponent<TimeScaleManager>();
         var go = new GameObject();
         go.SetActive(false);
-        controller = go.AddComponent<CameraController>().With("mainCamera", camera = go.AddComponent<Camera>())
-            .With("rotateRoot", root = new GameObject().transform).With("rotateToTargetRoot", target = new GameObject().transform)
-            .With("fakeRotate", new GameObject().transform).With("followRotateSpeed", 5f).With("_cameraStateConfigs", new List<CameraStateConfig>
+        controller = go.AddComponent<CameraController>().Set("mainCamera", camera = go.AddComponent<Camera>())
+            .Set("rotateRoot", root = new GameObject().transform).Set("rotateToTargetRoot", target = new GameObject().transform)
+            .Set("fakeRotate", new GameObject().transform).Set("followRotateSpeed", 5f).Set("_cameraStateConfigs", new List<CameraStateConfig>
             {
                 new() { type = CameraState.MoveToObject, transitionSpeed = 0.5f, posOuput = new Vector3(2f, 4f, 6f), rotateInput = new Vector3(0f, 30f, 0f), fovOuput = 40f },
                 new() { type = CameraState.Follow, posOuput = new Vector3(0f, 3f, -5f) }
             });
         foreach (var name in new[] { "slowMoDownTime", "slowMoUpTime", "nextCarDelaySlowMo", "hitOffset", "hitOffsetTime" })
-            controller.With(name, 0.5f);
+            controller.Set(name, 0.5f);
         foreach (var name in new[] { "slowMoDownCurve", "slowMoUpCurve", "posCurve", "rotateCurve" })
-            controller.With(name, AnimationCurve.Linear(0f, 0f, 1f, 1f));
+            controller.Set(name, AnimationCurve.Linear(0f, 0f, 1f, 1f));
         go.SetActive(true);
     }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static T7;
+using static SceneObjects;
 
 public class CarEnemyTests : System.IDisposable
 {

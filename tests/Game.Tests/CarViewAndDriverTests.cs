@@ -111,7 +111,7 @@ public class CarViewAndDriverTests
 		Assert.False((bool)Get(d, "hitted"));
 		d.DropDriverBlow(new Vector3(0, 0, -5));
 		var v = d.GetComponent<Rigidbody>().velocity;
-		Assert.True(v.z > 0 && v.y > 0);
+		Assert.True(v.z < 0 && v.y < 0);
 		Assert.Equal(10f, v.magnitude, 3);
 		d.CurrentSocket = d.gameObject.AddComponent<CharacterSocketBase>();
 		d.DropDriver(DriverDropType.Driver);

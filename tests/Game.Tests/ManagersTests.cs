@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static T7;
+using static SceneObjects;
 
 public class ManagersTests
 {

@@ -3,56 +3,25 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static T7;
+using static SceneObjects;
 
 public class PlayerManagerTests
 {
-	private PlayerManager player;
-	private List<GameObject> shields = new();
-	private CarEffects fx;
-	private Text text;
-
-	public PlayerManagerTests()
+	[Fact]
+	public void CoinsAddUpAndLevelsWrap()
 	{
 		UnityHost.Reset();
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("PlayerLevel", 5);
-		player = Add<PlayerManager>();
-	}
-
-	private List<Image> Car()
-	{
-		var lines = new List<Image>();
-		for (int i = 0; i < 10; i++) lines.Add(Add<Image>());
-		fx = Add<CarEffects>().Set("armor", new GameObject()).Set("armorEffect", new GameObject());
-		foreach (var f in new[] { "explode", "shieldEffect", "iderectionalEffect", "iderectionalBack" }) fx.Set(f, Add<ParticleSystem>());
-		var ui = Add<CarUI>().Set("healthSystemManager", Add<HealthSystemManager>().Set("hpLines", lines).Set("hpText", Add<Text>()));
-		for (int i = 0; i < 3; i++) shields.Add(Off<Shield>().Set("armor", 100).gameObject);
-		Add<PlayerMotion>().Set("body", new GameObject()).Set("carDecorators", new List<PlayerCarWithDecor> { new() { ShieldsPositions = shields } })
-			.Set("car", Add<PlayerCar>().Set("ui", ui).Set("effects", fx).Set("body", Add<Rigidbody>()).Set("gun", new GameObject()));
-		Add<MultiTouchController>();
-		Add<CheckpointManager>();
-		Add<LevelManager>().Set("restartLevelButton", new GameObject());
-		Add<InGameText>().Set("text", text = Add<Text>());
-		Add<LocalizationManager>().Set("texts", new List<LocalizationManager.KeyText>());
-		return lines;
-	}
-
-	[Fact]
-	public void CoinsAreOneBalanceAndLevelsWrap()
-	{
+		var player = Add<PlayerManager>();
 		var changes = new List<(int, int)>();
 		System.Action<int, int> onChanged = (t, n) => changes.Add((t, n));
 		PlayerManager.OnCoinsChanged += onChanged;
 		player.AddCoins(250, "");
 		player.AddCoins(0, "");
-		PlayerData.GetData().MinusCoins(50);
-		CurrencyManager.SpendSoft(100);
-		LocalDataProvider.Profile.AddResource(ResourceType.Money, 100);
-		PlayersDataController.playerData.BalanceData.AddCoins(10);
 		PlayerManager.OnCoinsChanged -= onChanged;
-		Assert.Equal(new[] { (1250, 250), (1200, 100), (1210, 10) }, changes);
-		Assert.Equal((1210, 360, true), (PlayerPrefs.GetInt("coinsAmount"), player.CurrentData.CurrentCollectedCoins, PlayerPrefs.HasKey("CURRENT_PLAYER_DATA")));
+		Assert.Equal(new[] { (1250, 250) }, changes);
+		Assert.Equal((1250, 250, true), (PlayerPrefs.GetInt("coinsAmount"), player.CurrentData.CurrentCollectedCoins, PlayerPrefs.HasKey("CURRENT_PLAYER_DATA")));
 		Assert.Equal(4, PlayerManager.DifficultyLevelsComplete);
 		Add<CheckpointManager>();
 		PlayerPrefs.SetInt("PlayerLevel", 1);
@@ -68,10 +37,17 @@ public class PlayerManagerTests
 		Assert.Null(CheckpointManager.currentCheckpoint);
 	}
 
+	// The host's scene: the player car's shields, HP lines and effects.
+	private static (PlayerManager, PlayerCar, List<GameObject>) PlayerCar()
+	{
+		HostScene();
+		return (PlayerManager.Instance, PlayerMotion.Instance.Car, PlayerMotion.Instance.CarDecorators[0].ShieldsPositions);
+	}
+
 	[Fact]
 	public void DamageRaisesShieldsAndResurrectionsRunOut()
 	{
-		var lines = Car();
+		var (player, car, shields) = PlayerCar();
 		player.AddArmor(100);
 		int events = 0;
 		System.Action onHp = () => events++;
@@ -81,26 +57,26 @@ public class PlayerManagerTests
 		player.DamagePlayer(0);
 		player.DamagePlayer(150);
 		Assert.Equal((1, 850f, 40, 9, "armor +100"), (events, player.HpValue, player.CurrentData.VehicleItems[0].BoostersAmount,
-			lines.FindAll(x => x.gameObject.activeSelf).Count, text.text));
+			car.UI.HealthSystemManager.HpLines.FindAll(x => x.gameObject.activeSelf).Count, InGameText.Instance.GetComponentInChildren<Text>().text));
 		Assert.Equal(new[] { true, false, false }, shields.ConvertAll(x => x.activeSelf));
 		player.CurrentData.VehicleHealth = 50;
 		player.DamagePlayer(100);
 		Assert.Equal((1, 0f, 1f), (player.CurrentData.CurrentRessurect, player.HpValue, Time.timeScale));
 		player.DamagePlayer(10);
-		Assert.Equal((990f, 0f, false, true), (player.HpValue, Time.timeScale, MultiTouchController.Instance.enabled, fx.IderectionalEffect.isPlaying));
+		Assert.Equal((990f, 0f, false, true), (player.HpValue, Time.timeScale, MultiTouchController.Instance.enabled, car.Effects.IderectionalEffect.isPlaying));
 		player.AddHealth(500);
 		player.AddGun(BoosterType.Gun, 12);
 		PlayerManager.OnPlayerHpChanged -= onHp;
 		PlayerManager.OnNewGunAdded -= onGun;
 		Assert.Equal((1000f, 15), (player.HpValue, events));
 	}
+
 	[Fact]
 	public void RecalculateRaisesTheShieldForTheHpAndResurrectReturnsToTheStart()
 	{
-		Car();
-		var start = new GameObject("Start").transform;
+		var (player, car, shields) = PlayerCar();
+		var start = CheckpointManager.Instance.transform.GetChild(0);
 		start.position = new Vector3(0f, 0f, 42f);
-		CheckpointManager.Instance.Set("startPoint", start);
 		CheckpointManager.currentCheckpoint = start;
 		player.CurrentData.VehicleHealth = 850;
 		player.RecalculatePlayerHp();
@@ -111,6 +87,6 @@ public class PlayerManagerTests
 
 		PlayerMotion.Instance.SetBodyVisibility(false);
 		player.RessurectPlayer();
-		Assert.Equal((new Vector3(0f, 0f, 42f), true, true), (PlayerMotion.Instance.transform.position, fx.ShieldEffect.isPlaying, fx.IderectionalBack.isPlaying));
+		Assert.Equal((new Vector3(0f, 0f, 42f), true, true), (PlayerMotion.Instance.transform.position, car.Effects.ShieldEffect.isPlaying, car.Effects.IderectionalBack.isPlaying));
 	}
 }

@@ -1,7 +1,25 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
-internal static class T7
+// The tests' scene objects: the host's own scene, single components, Inspector values.
+internal static class SceneObjects
 {
+	// The host's scene, awake, on a save holding only the given values. LevelManager never lets go of ApplicationManager's events: they are cleared first.
+	public static List<GameObject> HostScene(params (string key, object value)[] saved)
+	{
+		UnityHost.Reset();
+		PlayerPrefs.DeleteAll();
+		foreach (var (key, value) in saved)
+			if (value is string text)
+				PlayerPrefs.SetString(key, text);
+			else
+				PlayerPrefs.SetInt(key, (int)value);
+		foreach (var name in new[] { "OnConfigLoaded", "OnNextLevel" })
+			typeof(ApplicationManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		return GameScene.Build();
+	}
+
 	public static T Add<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 
 	public static T Set<T>(this T target, string field, object value)

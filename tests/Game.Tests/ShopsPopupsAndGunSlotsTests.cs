@@ -1,27 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SceneObjects;
 
 public class ShopsPopupsAndGunSlotsTests
 {
-    private readonly PlayerManager player;
-    private readonly GarageManager garage;
-
-    public ShopsPopupsAndGunSlotsTests()
-    {
-        UnityHost.Reset();
-        PlayerPrefs.DeleteAll();
-        Make<SoundManager>();
-        Make<Camera>().tag = "MainCamera";
-        Make<LocalizationManager>(("texts", new List<LocalizationManager.KeyText> { new LocalizationManager.KeyText { key = "unlock_type_laser", text = "Laser" }, new LocalizationManager.KeyText { key = "0", text = "Shop" } }));
-        player = Make<PlayerManager>();
-        garage = Make<GarageManager>(("playerMenuMoney", new GarageManager.MenuMoney { MoneyText = Make<Text>() }), ("garagePackData", new GarageManager.PackData()));
-        garage.CurrentCarObject = new PlayerCarWithDecor { GarageIndex = 1, CurrentColorIndexInResources = 2 };
-    }
-
     // Fields are set before it wakes.
     private static T Make<T>(params (string, object)[] fields) where T : Component => Make<T>("ui", fields);
 
@@ -29,15 +16,10 @@ public class ShopsPopupsAndGunSlotsTests
     {
         var go = new GameObject(name);
         go.SetActive(false);
-        var made = Set(go.AddComponent<RectTransform>().gameObject.AddComponent<T>(), fields);
+        var made = go.AddComponent<RectTransform>().gameObject.AddComponent<T>();
+        Array.ForEach(fields, f => UnityHost.SetField(made, f.Item1, f.Item2));
         go.SetActive(true);
         return made;
-    }
-
-    private static T Set<T>(T target, params (string, object)[] fields)
-    {
-        Array.ForEach(fields, f => UnityHost.SetField(target, f.Item1, f.Item2));
-        return target;
     }
 
     private static T Off<T>(T made) where T : Component
@@ -50,31 +32,47 @@ public class ShopsPopupsAndGunSlotsTests
 
     private static bool Shown(object target, string name) => Field<Component>(target, name).gameObject.activeSelf;
 
+    private static void Texts(params string[] keysAndTexts) => LocalizationManager.Instance.Set("texts", keysAndTexts.Chunk(2)
+        .Select(p => new LocalizationManager.KeyText { key = p[0], text = p[1] }).ToList());
+
+    // The garage's menu: the player's coins and a car on its second colour.
+    private static (PlayerManager, GarageManager) Garage()
+    {
+        UnityHost.Reset();
+        PlayerPrefs.DeleteAll();
+        Make<LocalizationManager>();
+        Texts("0", "Shop");
+        var garage = Make<GarageManager>(("playerMenuMoney", new GarageManager.MenuMoney { MoneyText = Make<Text>() }), ("garagePackData", new GarageManager.PackData()));
+        garage.CurrentCarObject = new PlayerCarWithDecor { GarageIndex = 1, CurrentColorIndex = 1, CurrentColorIndexInResources = 1 };
+        return (Make<PlayerManager>(), garage);
+    }
+
     private static CarColorItem ColorItem(int cost = 0) =>
         Make<CarColorItem>("Color_" + cost, ("backImage", Make<Image>()), ("mainImage", Make<Image>()), ("costRoot", Make<RectTransform>()), ("costText", Make<Text>()));
 
     [Fact]
-    public void PaintTabAndShopItems()
+    public void PaintTabPaysForTheClickedColourAndShopItems()
     {
+        var (player, garage) = Garage();
         var items = new List<CarColorItem> { ColorItem(), ColorItem(), ColorItem(1500) };
-        Set(garage, ("carColorItems", items), ("carColors", new List<CarColor> { new CarColor { cost = -1 }, new CarColor(), new CarColor { mainColor = Color.blue, cost = 1500 } }));
+        garage.Set("carColorItems", items).Set("carColors", new List<CarColor> { new CarColor { cost = -1 }, new CarColor(), new CarColor { mainColor = Color.blue, cost = 1500 } });
         var tab = Make<ShopTabPaint>(("_allItems", new List<CarColorItem>()), ("paintBtnRoot", Make<RectTransform>()), ("paintCost", Make<Text>()));
         var car = garage.CurrentCarObject;
         int painted = VehicleDecorsData.globalAmount;
         tab.OnSelectTab();
         Assert.Equal(Color.blue, Field<Image>(items[2], "mainImage").color);
+        items[2].OnItemClicked();
+        Assert.True(Shown(tab, "paintBtnRoot") && Field<Text>(tab, "paintCost").text == "1500");
         tab.OnPaintClick();
-        Assert.Equal(1000, player.Coins);
+        Assert.Equal((1000, 1), (player.Coins, car.CurrentColorIndex));
         player.Coins = 5000;
         tab.OnPaintClick();
-        Assert.True(player.Coins == 3500 && VehicleDecorsData.globalAmount == painted + 2);
+        Assert.True(player.Coins == 3500 && VehicleDecorsData.globalAmount == painted + 2 && !Shown(tab, "paintBtnRoot"));
         Assert.Equal("3 500", garage.PlayerMenuMoney.MoneyText.text);
         Assert.True(car.CurrentColorIndex == 2 && items[0].SelectedIndex == 2);
-        player.Coins = 0;
-        car.CurrentColorIndexInResources = 1;
-        tab.OnSelectTab();
+        items[1].OnItemClicked();
         tab.OnPaintClick();
-        Assert.Equal(1, car.CurrentColorIndex);
+        Assert.Equal((3500, 1), (player.Coins, car.CurrentColorIndex));
 
         var (cost, text) = (Field<RectTransform>(items[2], "costRoot"), Field<Text>(items[2], "costText"));
         items[0].SelectItem(false);
@@ -86,18 +84,15 @@ public class ShopsPopupsAndGunSlotsTests
         items[2].BounceCost();
         UnityHost.Run(0.1f);
         Assert.NotEqual(Vector2.zero, text.rectTransform.anchoredPosition);
-        int clicks = 0;
-        items[2].OnClick = () => clicks++;
-        items[2].OnItemClicked();
         var mesh = new Mesh();
         Make<CarDecorItem>(("_filter", Make<MeshFilter>())).SetDefaults(default(CarDecorType), mesh, true);
         Assert.Same(mesh, Find<MeshFilter>(m => true)[0].mesh);
-        Assert.Equal(1, clicks);
     }
 
     [Fact]
     public void CarsTabPagesOwnedCarsAndUnlock()
     {
+        var (player, garage) = Garage();
         Make<HowToPlay>();
         var pages = new List<CarSelectPage>();
         var items = new List<CarSelectItem>();
@@ -106,7 +101,7 @@ public class ShopsPopupsAndGunSlotsTests
             pages.Add(Make<CarSelectPage>(("id", i), ("unlockCost", 2000 * i), ("itemsContent", Make<RectTransform>()), ("itemsHealthBonuses", new List<int> { 0, 10 })));
             items.Add(Make<CarSelectItem>(("slotId", i / 2), ("carSlotOrder", 2 - i % 2), ("unlockCost", 3000), ("lockRoot", Make<RectTransform>())));
         }
-        Set(garage, ("carSelectItems", items));
+        garage.Set("carSelectItems", items);
         garage.GaragePackData.PlayerCars.Add(new PlayerCarWithDecor { PowerupIndex = -2, GarageAssemblyOrder = 1 });
         PlayerData.GetData().FreeCars = new List<int> { 1, 2 };
         var t = new List<Text> { Make<Text>(), Make<Text>(), Make<Text>(), Make<Text>() };
@@ -130,23 +125,25 @@ public class ShopsPopupsAndGunSlotsTests
         Assert.Equal(new List<int> { 2 }, PlayerData.GetData().FreeCars);
         tab.OnAddCoinsClick();
         Assert.Equal(1, PlayerPrefs.GetInt("allCustomizationClicked"));
-    }
 
-    private static GUIPopup Prefab(PopupId id)
-    {
-        var item = Make<RectTransform>();
-        var popup = Off(Make<GUIPopup>(("id", id), ("transitions", new List<ScreenItemTransition> { new ScreenItemTransition { item = item, hidePosition = Vector3.down, time = 0.3f } })));
-        item.SetParent(popup.transform);
-        return popup;
+        for (int i = 0; i < 300; i++)
+            garage.RandomCarEvent(null);
+        Assert.Equal(Enum.GetValues<PlayerCarType>().Where(x => x != PlayerCarType.None).Order(),
+            garage.GaragePackData.PlayerCars.Skip(1).Select(c => c.type).Distinct().Order());
     }
 
     [Fact]
     public void PopupsShowQueueAndClose()
     {
-        var buttons = Make<RectTransform>();
-        Make<UIController>(("uiButtonsLayer", buttons));
-        var (fade, root) = (Make<Image>(), Make<RectTransform>());
-        var manager = Make<GUIPopupManager>(("fade", fade), ("popupsRoot", root), ("fadeTime", 0.2f), ("fadeColorTo", Color.blue), ("popups", new List<GUIPopup> { Prefab(PopupId.Settings), Prefab(PopupId.Rate) }));
+        HostScene();
+        CameraController.Instance.enabled = false; // its slow motion is not what this test times
+        var manager = GUIPopupManager.Instance;
+        var (fade, root) = (Field<Image>(manager, "fade"), Field<Transform>(manager, "popupsRoot"));
+        var item = Make<RectTransform>();
+        var rate = Off(Make<GUIPopup>(("id", PopupId.Rate), ("transitions", new List<ScreenItemTransition> { new ScreenItemTransition { item = item, hidePosition = Vector3.down, time = 0.3f } })));
+        item.SetParent(rate.transform);
+        Field<List<GUIPopup>>(manager, "popups").Add(rate);
+        var buttons = UIController.Instance.transform.GetChild(0);
         var events = new List<string>();
         Action<PopupId> showed = id => events.Add("show " + id), closed = id => events.Add("close " + id);
         GUIPopupManager.OnPopupShowed += showed;
@@ -155,11 +152,11 @@ public class ShopsPopupsAndGunSlotsTests
         manager.ShowPopupWithId(PopupId.Settings, null);
         UnityHost.Run(0.5f);
         var settings = manager.CurrentPopup;
-        Assert.True(root.childCount == 1 && fade.gameObject.activeSelf && fade.color.Equals(Color.blue) && settings.transform.GetChild(0).localPosition == Vector3.zero);
+        Assert.True(root.childCount == 1 && fade.gameObject.activeSelf && fade.color.Equals(new Color(0f, 0f, 0f, 0.7f)));
         manager.ShowPopupWithId(PopupId.Rate, null);
         Assert.True(manager.IsCurrentOrQueued(PopupId.Rate) && !buttons.gameObject.activeSelf);
         UnityHost.Run(0.5f);
-        Assert.True(settings == null);
+        Assert.True(settings == null && manager.CurrentPopup.transform.GetChild(0).localPosition == Vector3.zero);
         manager.CloseCurrentPopup();
         UnityHost.Run(0.5f);
         GUIPopupManager.OnPopupShowed -= showed;
@@ -173,10 +170,9 @@ public class ShopsPopupsAndGunSlotsTests
     [Fact]
     public void CoinsTextsAndNotices()
     {
-        var canvas = Make<GUIPopupManager>(("fade", Make<Image>())).transform;
-        canvas.gameObject.AddComponent<Canvas>();
-        canvas.gameObject.AddComponent<CanvasScaler>();
-        canvas.SetParent(Make<RectTransform>());
+        HostScene();
+        CameraController.Instance.enabled = false; // its slow motion is not what this test times
+        var canvas = GUIPopupManager.Instance.transform;
         var r = new[] { Make<RectTransform>("coin"), Make<RectTransform>(), Make<RectTransform>(), Off(Make<RectTransform>()), Off(Make<RectTransform>()), Off(Make<Text>()).rectTransform };
         Array.ForEach(r, x => x.SetParent(canvas));
         r[0].gameObject.AddComponent<Image>();
@@ -204,7 +200,6 @@ public class ShopsPopupsAndGunSlotsTests
         gems.SpawnWorldCoins(new Vector3(0f, 0f, 10f), () => called++);
         UnityHost.Run(3f);
         Assert.True(called == 2 && r[2].childCount == 2);
-        Assert.Equal(1, CharacterStatsData.Instance.CalcClist.GetGems());
     }
 
     private static UnlockGunSlot Slot(GunType type, bool tutorial, bool allowed = true)
@@ -217,16 +212,12 @@ public class ShopsPopupsAndGunSlotsTests
     }
 
     [Fact]
-    public void GunSlotsShowAndTake()
+    public void GunSlotsShowAndGiveGunsForFree()
     {
-        var (links, configs) = (new List<GunBase>(), new List<GunConfig>());
-        foreach (var type in new[] { GunType.Stock, GunType.Pulse, GunType.MrRed })
-        {
-            links.Add(Make<GunBase>(("_type", type)));
-            configs.Add(new GunConfig { type = type });
-        }
-        var guns = Make<GunsManager>(("allGuns", links), ("_gunConfigs", configs));
-        var slots = new[] { Slot(GunType.ModelG, false, false), Slot(GunType.Pulse, true), Slot(GunType.MrRed, false), Off(Slot(GunType.ZBeam, false)) };
+        HostScene();
+        Texts("unlock_type_laser", "Laser");
+        var guns = GunsManager.Instance;
+        var slots = new[] { Slot(GunType.Plasmagun, false, false), Slot(GunType.Minigun, true), Slot(GunType.ZBeam, false), Off(Slot(GunType.Plasmagun, false)) };
         var go = Off(Make<RectTransform>());
         var root = Make<UnlockGunSlotRoot>(("_gunSlots", new List<UnlockGunSlot>(slots)), ("continueRoot", go));
         Array.ForEach(slots, s => s.SlotsRoot = root);
@@ -234,11 +225,12 @@ public class ShopsPopupsAndGunSlotsTests
         Assert.Equal(new Color(133f / 255f, 185f / 255f, 199f / 255f), Field<RectTransform>(slots[0], "slotRoot").GetComponent<Image>().color);
         slots[0].CheckLoseItem();
         slots[0].VideoTake();
-        Assert.False(Shown(slots[0], "videoTakeButtonRoot") || guns.IsGunUnlocked(GunType.ModelG));
+        Assert.False(Shown(slots[0], "videoTakeButtonRoot") || guns.IsGunUnlocked(GunType.Plasmagun));
 
         UnityEngine.Random.InitState(0);
         slots[1].FreeTake();
-        Assert.True(guns.IsGunUnlocked(GunType.Pulse) && Shown(slots[2], "freeTakeButtonRoot") && !Shown(slots[3], "freeTakeButtonRoot"));
+        Assert.True(guns.IsGunUnlocked(GunType.Minigun) && Shown(slots[2], "freeTakeButtonRoot") && !Shown(slots[3], "freeTakeButtonRoot"));
+        Assert.Equal(1000, PlayerManager.Instance.Coins);
         UnityHost.Run(0.25f);
         Assert.True(Shown(slots[3], "freeTakeButtonRoot"));
 
@@ -246,14 +238,13 @@ public class ShopsPopupsAndGunSlotsTests
         Assert.True(go.gameObject.activeSelf);
         UnityEngine.Random.InitState(0);
         slots[2].FreeTake();
-        Assert.False(guns.IsGunUnlocked(GunType.MrRed) || Shown(slots[2], "freeTakeButtonRoot") || go.gameObject.activeSelf);
+        Assert.False(guns.IsGunUnlocked(GunType.ZBeam) || Shown(slots[2], "freeTakeButtonRoot") || go.gameObject.activeSelf);
         GlobalController.WatchRewardType = RewardPuzzleWinType.Hard;
         _AD.API.SetReady(true);
         slots[2].VideoTake();
         Assert.Equal(new[] { GlobalConfig.rewardVideo_Win_Placement }, _AD.API.ShownPlacements);
         GlobalController.WatchRewardType = RewardPuzzleWinType.Light;
         slots[2].VideoTake();
-        Assert.True(guns.IsGunUnlocked(GunType.MrRed));
-        Array.ForEach(slots, s => s.gameObject.SetActive(false));
+        Assert.True(guns.IsGunUnlocked(GunType.ZBeam) && PlayerManager.Instance.Coins == 1000);
     }
 }

@@ -8,7 +8,7 @@ public partial class UnlockGunSlot
 		taken = true;
 		freeTakeButtonRoot.gameObject.SetActive(false);
 		videoTakeButtonRoot.gameObject.SetActive(false);
-		GunsManager.Instance.UnlockNewGun(currentCfg.type);
+		GunsManager.Instance.UnlockNewGun(currentCfg.type, free: true);
 		SlotsRoot.CheckLoseItem();
 	}
 

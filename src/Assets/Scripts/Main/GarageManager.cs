@@ -76,8 +76,8 @@ public class GarageManager : BaseMonoBehaviour
 	// Случайная машина в гараж
 	public void RandomCarEvent(Action onComplete)
 	{
-		var types = (PlayerCarType[])Enum.GetValues(typeof(PlayerCarType));
-		var car = new PlayerCarWithDecor { type = types[Random.Range(1, types.Length)], GarageIndex = garagePackData.PlayerCars.Count + 1 };
+		var types = Array.FindAll((PlayerCarType[])Enum.GetValues(typeof(PlayerCarType)), t => t != PlayerCarType.None);
+		var car = new PlayerCarWithDecor { type = types[Random.Range(0, types.Length)], GarageIndex = garagePackData.PlayerCars.Count + 1 };
 		garagePackData.PlayerCars.Add(car);
 		CurrentCarObject = car;
 		onComplete?.Invoke();

@@ -57,6 +57,13 @@ public class ShopTabPaint : ShopTabBase
 		for (int i = 0; i < this._allItems.Count; i++)
 		{
 			this._allItems[i].InitFromScratch(i);
+			int index = i;
+			this._allItems[i].OnClick = delegate
+			{
+				this.lastClicked = this._allItems[index];
+				this.currentSelectedColorIndex = index;
+				this.UpdateCost();
+			};
 		}
 	}
 

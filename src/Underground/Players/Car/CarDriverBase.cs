@@ -167,7 +167,7 @@ public class CarDriverBase : BaseMonoBehaviour
 	{
 		var driverTransform = _rootBody.transform;
 		var driverForward = driverTransform.forward + driverTransform.up;
-		var direction = (driverTransform.position - blowPosition + driverForward).normalized;
+		var direction = (blowPosition - driverTransform.position - driverForward).normalized;
 		_rootBody.AddForce(direction * force, ForceMode.Impulse);
 	}
 

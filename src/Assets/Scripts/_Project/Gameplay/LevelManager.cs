@@ -84,6 +84,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		DebugLogger.Green($"Instantiate {randomfFlowConfig.Count} random worlds");
 		CurrentGenerator = Object.Instantiate(_generatorLink, base.transform);
 		CurrentGenerator.type = LevelGenerator.SpawnOrigin.Trigger;
+		CurrentLevelConfig = CurrentGenerator.generateHolder.getGenerator.levelConfig.levelConfig;
 		UnityEngine.Debug.Log("<color=cyan>LM. Create generator in generetor type is</color> " + CurrentGenerator.type);
 		bool forUi = PlayerPrefs.GetInt("offline_check", -1) != 0;
 		StopWaitGeneratorCoroutine();
@@ -407,6 +408,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		{
 			LevelManager.OnLevelStart();
 		}
+		EventManager.OnLevelStart?.Invoke(0f, false);
 		CoroutineHelper.LateCall(this, delegate
 		{
 			NewHaptic.buttons.MyOnValueChanged();

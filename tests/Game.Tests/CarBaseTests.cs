@@ -4,19 +4,12 @@ using Dreamteck.Forever;
 using UnityEngine;
 using Xunit;
 
-public class CarBaseTests : IDisposable
+public class CarBaseTests
 {
     public CarBaseTests()
     {
         UnityHost.Reset();
         PlayerPrefs.DeleteAll();
-    }
-
-    // Cars listen to static events while enabled; the scene reset does not disable them.
-    public void Dispose()
-    {
-        foreach (var car in UnityEngine.Object.FindObjectsOfType<CarBase>())
-            car.gameObject.SetActive(false);
     }
 
     internal static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"{expected} != {actual}");

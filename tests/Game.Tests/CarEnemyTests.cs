@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneObjects;
 
-public class CarEnemyTests : System.IDisposable
+public class CarEnemyTests
 {
 	private PlayerManager player;
 	private CarEnemy car;
@@ -18,7 +18,6 @@ public class CarEnemyTests : System.IDisposable
 	{
 		UnityHost.Reset();
 		PlayerPrefs.DeleteAll();
-		(EventManager.OnLevelStart, EventManager.CarDestroyedEvent) = (null, null);
 		Random.InitState(3);
 		(player, view, flash, health) = (Add<PlayerManager>(), Add<Animator>(), Add<Text>(), Add<CarHealth>());
 		health.Set("carParts", new List<CarParts> { part }).leftColliderAnimator = health.rightColliderAnimator = Add<Animator>();
@@ -33,8 +32,6 @@ public class CarEnemyTests : System.IDisposable
 			.Set("currentDriverView", Add<CarDriverBase>()).Set("driverPart", driverPart);
 		car.CreateCarView(Add<CarViewBase>().Set("carAnimator", view).Set("offsetMove", new Vector2(0.1f, 0.2f)), health);
 	}
-
-	public void Dispose() => car.gameObject.SetActive(false);
 
 	[Fact]
 	public void FirstCarPushesTillThePlayerDies()

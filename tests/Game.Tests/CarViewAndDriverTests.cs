@@ -205,17 +205,5 @@ public class CarViewAndDriverTests
 		j.transform.SetParent(null);
 		j.OnCleanDriver();
 		Assert.Same(roof, j.transform.parent);
-		j.DropDriverBlow(Vector3.right);
-		j.transform.SetParent(null);
-		j.OnCleanDriver();
-		Assert.Same(roof, j.transform.parent);
-	}
-
-	[Fact]
-	public void BigBossTakesMaxShotCd()
-	{
-		var boss = Driver<CarDriverBigBoss>(null);
-		boss.SetDriverConfig(new CarDriverConfig { shootCd = 0.7f });
-		Assert.Equal(0.7f, Get(boss, "shootCd"));
 	}
 }

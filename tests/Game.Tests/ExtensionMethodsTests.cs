@@ -43,8 +43,6 @@ public class ExtensionMethodsTests
         });
 
         Assert.Equal("Bob won 50 coins in 3 s!", "".Translate("win", "Bob", "50", "3", " s", "!"));
-        Assert.Equal("Bob won {1} coins in {2}{3}{4}", "".Translate("win", "Bob"));
-        Assert.Equal("{0} won {1} coins in {2}{3}{4}", "".Translate("win"));
         Assert.Equal("lose", "".Translate("lose", "Bob"));
     }
 

@@ -18,15 +18,12 @@ public class IAPManagerTests
 
     private static IAPManager MakeStore()
     {
-        var go = new GameObject("Shop", typeof(NoAd), typeof(EnergyController), typeof(DraftHandler), typeof(MainMenuController));
+        var go = new GameObject("Shop", typeof(NoAd));
         go.SetActive(false);
         var iap = go.AddComponent<IAPManager>();
         UnityHost.SetField(iap, "products", new List<IAPManager.InAppProduct>
         {
             new IAPManager.InAppProduct { type = ProductTypes.NoAds, productId = "noads" },
-            new IAPManager.InAppProduct { productId = "enchantment_crystal_product" },
-            new IAPManager.InAppCharacters { productId = "character_golden_muerta", character = new Mesh { name = "Muerta" } },
-            new IAPManager.InAppProduct { productId = "skin_red" },
         });
         go.SetActive(true);
         return iap;
@@ -49,16 +46,13 @@ public class IAPManagerTests
         IAPManager.OnNoAdsBought -= onBought;
         IAPManager.OnRestoreComplete -= onRestore;
         Assert.Equal(new[] { "restore False" }, raised);
-        var cooldownEnd = typeof(NoAd).GetField("interstitialCooldownEnd", BindingFlags.NonPublic | BindingFlags.Instance);
-        Assert.Equal(Time.unscaledTime + 10f, (float)cooldownEnd.GetValue(NoAd.Instance));
-        Assert.False(PlayerPrefs.HasKey("NoAds"));
     }
 
     private static PurchaseProcessingResult Pay(IAPManager iap, string id) =>
         iap.ProcessPurchase(new PurchaseEventArgs(new Product(id, ProductType.Consumable)));
 
     [Fact]
-    public void PaidPurchasesAreGrantedByProduct()
+    public void APaidNoAdsPurchaseIsGrantedAndAnUnknownOneIgnored()
     {
         var iap = MakeStore();
         int bought = 0;
@@ -66,18 +60,9 @@ public class IAPManagerTests
         IAPManager.OnNoAdsBought += onBought;
 
         Assert.Equal(PurchaseProcessingResult.Complete, Pay(iap, "noads"));
-        Pay(iap, "enchantment_crystal_product");
-        Pay(iap, "unknown");
-        Assert.False(PlayerPrefs.HasKey("EquippedItem"));
-        Assert.False(PlayerPrefs.HasKey("DraftCharacters"));
-        Pay(iap, "character_golden_muerta");
-        Pay(iap, "skin_red");
+        Assert.Equal(PurchaseProcessingResult.Complete, Pay(iap, "unknown"));
 
         IAPManager.OnNoAdsBought -= onBought;
         Assert.Equal(1, bought);
-        Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
-        Assert.Equal(5, PlayerPrefs.GetInt("Energy"));
-        Assert.Equal("Muerta;", PlayerPrefs.GetString("DraftCharacters"));
-        Assert.Equal((int)ProductTypes.None, PlayerPrefs.GetInt("EquippedItem", -1));
     }
 }

@@ -15,10 +15,20 @@ internal static class SceneObjects
 				PlayerPrefs.SetString(key, text);
 			else
 				PlayerPrefs.SetInt(key, (int)value);
+		return ReloadHostScene();
+	}
+
+	// The host's scene loaded again on the save as it stands.
+	public static List<GameObject> ReloadHostScene()
+	{
+		UnityHost.Reset();
 		foreach (var name in new[] { "OnConfigLoaded", "OnNextLevel" })
 			typeof(ApplicationManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		return GameScene.Build();
 	}
+
+	// An Inspector value as the scene holds it.
+	public static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
 	public static T Add<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 

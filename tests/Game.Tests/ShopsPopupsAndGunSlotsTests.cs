@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -27,8 +26,6 @@ public class ShopsPopupsAndGunSlotsTests
         made.gameObject.SetActive(false);
         return made;
     }
-
-    private static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
     private static bool Shown(object target, string name) => Field<Component>(target, name).gameObject.activeSelf;
 

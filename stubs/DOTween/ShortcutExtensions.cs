@@ -94,13 +94,6 @@ namespace DG.Tweening
             return tweens.Count;
         }
 
-        public static int DOKill(this Component target, bool complete = false)
-        {
-            var tweens = TweenRunner.WithTarget(target);
-            tweens.ForEach(t => t.Kill(complete));
-            return tweens.Count;
-        }
-
         public static int DOComplete(this Component target)
         {
             var tweens = TweenRunner.WithTarget(target);

@@ -17,7 +17,6 @@ namespace DG.Tweening
         internal bool paused;
         internal bool nested;
         internal TweenCallback onStart;
-        internal TweenCallback onUpdate;
         internal TweenCallback onComplete;
 
         internal bool started;
@@ -89,7 +88,6 @@ namespace DG.Tweening
                 loop = newLoop;
             }
             Apply(end ? duration : elapsed - loop * duration);
-            onUpdate?.Invoke();
             if (end && !completed)
             {
                 completed = true;
@@ -111,13 +109,6 @@ namespace DG.Tweening
                 return;
             delayPassed = delay;
             Goto(FullDuration);
-            active = false;
-        }
-
-        public void Kill(bool complete = false)
-        {
-            if (complete)
-                Complete();
             active = false;
         }
     }

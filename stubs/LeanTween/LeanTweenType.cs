@@ -1,36 +1,10 @@
-// Stand-in for LeanTween's LeanTweenType enum (the ease types).
+// Stand-in for LeanTween's LeanTweenType enum: the ease types the scripts name.
 public enum LeanTweenType
 {
     notUsed,
     linear,
-    easeOutQuad,
-    easeInQuad,
-    easeInOutQuad,
     easeInCubic,
     easeOutCubic,
-    easeInOutCubic,
-    easeInQuart,
-    easeOutQuart,
-    easeInOutQuart,
-    easeInQuint,
-    easeOutQuint,
-    easeInOutQuint,
     easeInSine,
-    easeOutSine,
-    easeInOutSine,
-    easeInExpo,
-    easeOutExpo,
-    easeInOutExpo,
-    easeInCirc,
-    easeOutCirc,
-    easeInOutCirc,
-    easeInBounce,
-    easeOutBounce,
-    easeInOutBounce,
-    easeInBack,
-    easeOutBack,
-    easeInOutBack,
-    easeInElastic,
-    easeOutElastic,
-    easeInOutElastic
+    easeOutBack
 }

@@ -1,35 +1,22 @@
-// Stand-in for Unity IAP's enums: ProductType, PurchaseFailureReason, PurchaseProcessingResult, InitializationFailureReason.
+// Stand-in for Unity IAP's enums: ProductType, PurchaseFailureReason, PurchaseProcessingResult, InitializationFailureReason (the members the scripts and the store stand-in name).
 namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        Consumable
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PaymentDeclined
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
     }
 }

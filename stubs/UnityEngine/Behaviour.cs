@@ -16,7 +16,5 @@ namespace UnityEngine
                 Refresh();
             }
         }
-
-        public bool isActiveAndEnabled => enabledValue && gameObject.activeInHierarchy;
     }
 }

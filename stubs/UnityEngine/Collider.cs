@@ -8,8 +8,6 @@ namespace UnityEngine
 
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-
         public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
     }
 

@@ -21,8 +21,6 @@ namespace UnityEngine
 
         internal override void SetName(string value) => owner.name = value;
 
-        public bool CompareTag(string tag) => owner.CompareTag(tag);
-
         public T GetComponent<T>() => owner.GetComponent<T>();
 
         public Component GetComponent(Type type) => owner.GetComponent(type);

@@ -52,8 +52,6 @@ namespace UnityEngine
         public bool activeInHierarchy =>
             active && !dying && ((object)transformValue.parentTransform == null || transformValue.parentTransform.gameObject.activeInHierarchy);
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         public void SetActive(bool value)
         {
             if (active == value)

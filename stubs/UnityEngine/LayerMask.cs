@@ -28,14 +28,6 @@ namespace UnityEngine
 
         public static int NameToLayer(string layerName) => Layers.TryGetValue(layerName, out int layer) ? layer : -1;
 
-        public static string LayerToName(int layer)
-        {
-            foreach (var pair in Layers)
-                if (pair.Value == layer)
-                    return pair.Key;
-            return "";
-        }
-
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;

@@ -26,8 +26,6 @@ namespace UnityEngine
 
         internal virtual void SetName(string value) => objectName = value;
 
-        public int GetInstanceID() => instanceId;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static bool operator ==(Object x, Object y)

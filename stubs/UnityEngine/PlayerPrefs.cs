@@ -54,12 +54,6 @@ namespace UnityEngine
         public static bool HasKey(string key) =>
             Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key);
 
-        public static void DeleteKey(string key)
-        {
-            DeleteFromStore(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             store = new Store();

@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine.RectOffset: padding on four sides.
+// Stand-in for UnityEngine.RectOffset: left and right padding.
 namespace UnityEngine
 {
     public class RectOffset
     {
         public int left { get; set; }
         public int right { get; set; }
-        public int top { get; set; }
-        public int bottom { get; set; }
     }
 }

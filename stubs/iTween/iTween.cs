@@ -9,37 +9,8 @@ public class iTween
 {
     public enum EaseType
     {
-        easeInQuad,
-        easeOutQuad,
-        easeInOutQuad,
-        easeInCubic,
-        easeOutCubic,
-        easeInOutCubic,
-        easeInQuart,
-        easeOutQuart,
-        easeInOutQuart,
-        easeInQuint,
-        easeOutQuint,
-        easeInOutQuint,
-        easeInSine,
-        easeOutSine,
-        easeInOutSine,
-        easeInExpo,
-        easeOutExpo,
-        easeInOutExpo,
-        easeInCirc,
-        easeOutCirc,
-        easeInOutCirc,
         linear,
-        easeInBounce,
-        easeOutBounce,
-        easeInOutBounce,
-        easeInBack,
-        easeOutBack,
-        easeInOutBack,
-        easeInElastic,
-        easeOutElastic,
-        easeInOutElastic
+        easeOutBack
     }
 
     private static readonly List<iTween> moves = new List<iTween>();
@@ -68,8 +39,7 @@ public class iTween
         isLocal = args["islocal"] is bool local && local;
         time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
         delay = args.ContainsKey("delay") ? Convert.ToSingle(args["delay"]) : 0f;
-        object easetype = args["easetype"];
-        ease = easetype is string name ? Enum.Parse<EaseType>(name, true) : easetype is EaseType type ? type : EaseType.easeOutExpo;
+        ease = (EaseType)args["easetype"];
     }
 
     // Moves the object to "position" (or "x", "y", "z"); a second move of the same object starts when the first ends.

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static UnityEngine.UnityHost;
+using static SceneObjects;
 
 public class CarViewAndDriverTests
 {
@@ -11,10 +11,6 @@ public class CarViewAndDriverTests
 		Reset();
 		PlayerPrefs.DeleteAll();
 	}
-
-	internal static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
-
-	internal static object Get<T>(T o, string name) => typeof(T).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
 	internal static T Driver<T>(CarViewBase car, float hp = 100) where T : CarDriverBase
 	{
@@ -106,9 +102,9 @@ public class CarViewAndDriverTests
 		Assert.True(played.isPlaying);
 		Assert.Equal(Vector3.one, played.transform.position);
 		Run(0.9f);
-		Assert.True((bool)Get(d, "hitted"));
+		Assert.True(Field<bool>(d, "hitted"));
 		Run(0.2f);
-		Assert.False((bool)Get(d, "hitted"));
+		Assert.False(Field<bool>(d, "hitted"));
 		d.DropDriverBlow(new Vector3(0, 0, -5));
 		var v = d.GetComponent<Rigidbody>().velocity;
 		Assert.True(v.z < 0 && v.y < 0);
@@ -151,7 +147,7 @@ public class CarViewAndDriverTests
 		s.StartBehaviour();
 		Run(1.6f);
 		Assert.Equal("Shoot2", hands.playedState);
-		var bullet = Assert.Single((Stack<BulletBase>)Get(s, "_bulletsPool"));
+		var bullet = Assert.Single(Field<Stack<BulletBase>>(s, "_bulletsPool"));
 		Assert.False(bullet.gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, bullet.transform.position);
 	}

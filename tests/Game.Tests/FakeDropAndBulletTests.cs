@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static CarViewAndDriverTests;
+using static SceneObjects;
 using static UnityEngine.UnityHost;
 
 public class FakeDropAndBulletTests
@@ -160,7 +161,7 @@ public class FakeDropAndBulletTests
 		can.DropPart(Vector3.zero);
 		Assert.Equal(4, gore.particleCount);
 		gunPart.DropPart(Vector3.zero);
-		Assert.Same(car, Get<EnemyCarGunBase>(gun, "view"));
+		Assert.Same(car, Field<CarViewBase>(gun, "view"));
 	}
 
 	internal static void Camera()

@@ -30,7 +30,7 @@ internal static class SceneObjects
 	// An Inspector value as the scene holds it.
 	public static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
-	public static T Add<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
+	public static T Add<T>(string name = null) where T : Component => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 
 	public static T Set<T>(this T target, string field, object value)
 	{

@@ -15,13 +15,18 @@ internal static class SceneObjects
 				PlayerPrefs.SetString(key, text);
 			else
 				PlayerPrefs.SetInt(key, (int)value);
-		return ReloadHostScene();
+		return Build();
 	}
 
 	// The host's scene loaded again on the save as it stands.
 	public static List<GameObject> ReloadHostScene()
 	{
 		UnityHost.Reset();
+		return Build();
+	}
+
+	private static List<GameObject> Build()
+	{
 		foreach (var name in new[] { "OnConfigLoaded", "OnNextLevel" })
 			typeof(ApplicationManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		return GameScene.Build();

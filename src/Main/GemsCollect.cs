@@ -70,6 +70,7 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 	{
 		var count = 2;
 		var wait = 0;
+		var done = 0;
 
 		var from = Camera.main.WorldToScreenPoint(worldPos);
 		from = textTemplateLink.canvas.transform.parent.InverseTransformPoint(from);
@@ -92,8 +93,11 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 		var img = this.coinTemplateLink.gameObject.AddComponent<Image>();
 		img.sprite = temp.GetComponent<Image>().sprite;
 		img.useSpriteMesh = true;
+		this.coinTemplateLink.gameObject.SetActive(false);
+		Destroy(temp.gameObject);
 
 		this.coinTemplateLink.transform.localPosition = from;
+		float gems = CharacterStatsData.Instance.CalcClist.GetGems();
 		
 		for (int i = 0; i < count; i++)
 		{
@@ -108,7 +112,6 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 			LeanTween.delayedCall(wait, () => {
 				coin.position = worldCoinsFinish.position;
 
-				float gems = CharacterStatsData.Instance.CalcClist.GetGems();
 				int gemsValue = (int)Mathf.Floor(gems / count);
 				if (index == 0)
 				{
@@ -118,7 +121,7 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 				GBalance.CurrencyData.SubGems(gemsValue);
 				coin.SetParent(worldCoinsFinish);
 
-				if (index == count - 1)
+				if (++done == count)
 				{
 					_onComplete();
 				}
@@ -196,6 +199,7 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 	{
 		var count = 2;
 		var wait = 0;
+		var done = 0;
 
 		var _onComplete = onComplete == null ? (Action) (() => {
 			SoundManager.Instance.PlaySound("cashOut", true);
@@ -225,8 +229,12 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 			
 			LeanTween.cancel(coin.gameObject);
 			LeanTween.move(coin, to, time).setEase(LeanTweenType.easeOutCubic).setDelay(wait);
-			LeanTween.rotateAroundLocal(coin, Vector3.forward, 360 * 2, 2).setEaseInCubic().setEaseInCubic().setDelay(wait).setEase(LeanTweenType.easeOutCubic).setOnComplete(i == 0 ? _onComplete : () => {
+			LeanTween.rotateAroundLocal(coin, Vector3.forward, 360 * 2, 2).setEaseInCubic().setEaseInCubic().setDelay(wait).setEase(LeanTweenType.easeOutCubic).setOnComplete(() => {
 				coin.position = coinTemplateFinish.position;
+				coin.gameObject.SetActive(false);
+				_generatedCoins.Push(coin);
+				if (++done == count)
+					_onComplete();
 			});
 		}
 	}

@@ -55,10 +55,6 @@ namespace DG.Tweening
         {
             if (value is T same)
                 return same;
-            if (value is Vector3 v3 && typeof(T) == typeof(Vector2))
-                return (T)(object)(Vector2)v3;
-            if (value is Vector2 v2 && typeof(T) == typeof(Vector3))
-                return (T)(object)(Vector3)v2;
             return (T)System.Convert.ChangeType(value, typeof(T));
         }
     }

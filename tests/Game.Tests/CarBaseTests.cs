@@ -156,8 +156,8 @@ public class CarBaseTests
         UnityHost.SetField(new GameObject("Rotate").AddComponent<Rotate>(), "speed", 90f);
         var shop = new GameObject("Shop").AddComponent<CarBoosterShop>();
         var view = MakeView<CarViewBase>("ShopView");
-        UnityHost.SetField(view, "endPos", new Vector3(2f, 0f, 0f));
-        view.transform.localPosition = new Vector3(-5f, 0f, 0f);
+        UnityHost.SetField(view, "endPos", new Vector3(2f, 1f, 3f));
+        view.transform.localPosition = new Vector3(-5f, 0.5f, 4f);
         view.gameObject.SetActive(false);
         var cfg = MakeHealth();
 
@@ -173,15 +173,15 @@ public class CarBaseTests
 
         shop.OnLevelStarted();
         UnityHost.Run(0.3f);
-        Near(new Vector3(2f, 0f, 0f), view.transform.localPosition);
+        Near(new Vector3(2f, 1f, 3f), view.transform.localPosition);
         Assert.True(view.CarAnimator.GetBool("Walk"));
         Assert.True(view.CarAnimator.GetBool("Stop"));
         Assert.Equal(54f, view.transform.localEulerAngles.y, 0);
 
         new GameObject("Menu").AddComponent<ShopMenu>().OnTitleClick();
         UnityHost.Run(0.1f);
-        Near(new Vector3(2f, 0f, 0f), view.transform.localPosition);
+        Near(new Vector3(2f, 1f, 3f), view.transform.localPosition);
         UnityHost.Run(0.2f);
-        Near(new Vector3(-5f, 0f, 0f), view.transform.localPosition);
+        Near(new Vector3(-5f, 0.5f, 4f), view.transform.localPosition);
     }
 }

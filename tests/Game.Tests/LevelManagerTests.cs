@@ -38,7 +38,7 @@ public class LevelManagerTests
     {
         HostScene();
         var cars = CarsManager.Instance.Cars;
-        Equal("Tutorial", Started().name);
+        Equal(("Tutorial", 1, 3), (Started().name, PlayerManager.PlayerLevel, Manager.GetUiFlowProgress(false).Count));
         int ready = 0;
         CheckpointManager.currentCheckpoint = new GameObject().transform;
         Manager.ChangeSpawnAhead(inGame: true);
@@ -55,7 +55,7 @@ public class LevelManagerTests
 
         Pass(() => ready++);
         flow = Started();
-        Equal(("RandomRound", 7, 2, 2), (flow.name, flow.Lenght, ready, Sequence("Level").childCount));
+        Equal(("RandomRound(Clone)", 7, 2, 2), (flow.name, flow.Lenght, ready, Sequence("Level").childCount));
         Equal(new[] { Level, Finish, World, Finish, Level }, Manager.GetUiFlowProgress(false).Select(p => p.type));
         Equal((1, 0, 2, 1, 3), (Manager.LevelAfterRestart(), Manager.GetCurrentWorld(false), Manager.GetCurrentWorldLevel(false),
             Manager.GetCurrentWorld(true), Manager.GetCurrentWorldLevel(true)));
@@ -65,7 +65,8 @@ public class LevelManagerTests
         Equal(16, Manager.LevelAfterRestart());
         Manager.GenerateNextLevel(() => ready++);
         flow = Started();
-        Equal(("RandomRound", 2, 2, 3), (flow.name, flow.Parts.Count(p => p.name == "YellowRoad"), flow.Parts.Count(p => p.name == "RedRoad"), ready));
+        Equal(("RandomRound(Clone)", 2, 2, 3, 5, 3), (flow.name, flow.Parts.Count(p => p.name == "YellowRoad"), flow.Parts.Count(p => p.name == "RedRoad"), ready,
+            Manager.GetUiFlowProgress(false).Count, Field<List<LevelFlow>>(Manager, "randomFlow")[0].Lenght));
     }
 
     [Fact]

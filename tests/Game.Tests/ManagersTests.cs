@@ -18,9 +18,11 @@ public class ManagersTests
 		PlayerPrefs.SetInt("PlayerLevel", 8);
 		Assert.Equal(configs.Take(2).Select(x => x.PortalPicture), presets.GetNearestLocationSprites());
 		presets.SetNextLocation();
-		Assert.Same(list[1], presets.CurrentPreset);
 		presets.SetCurrentLocationPreset();
-		Assert.Same(list[0], CheckpointManager.Instance.ColorPreset);
+		Assert.Equal((1, list[1]), (PlayerPrefs.GetInt("CurrentLocation"), presets.CurrentPreset));
+		PlayerPrefs.SetInt("CurrentLocation", 2);
+		presets.SetCurrentLocationPreset();
+		Assert.Same(list[2], CheckpointManager.Instance.ColorPreset);
 		var bot = presets.GetRandomBotColor();
 		Assert.Equal(bot.color.g - 0.1f, bot.GetColor("_FxColor").g, 4);
 		Assert.Contains(presets.GetRandomBotCharColor().color, list.Select(x => x.botColor));
@@ -45,6 +47,7 @@ public class ManagersTests
 		Assert.False(first.completed);
 		foreach (var type in missions.CurrentMissions.Select(x => x.type).Distinct().ToList())
 			missions.IncreaseMissionValue(type, 15);
+		missions.IncreaseMissionValue(first.type);
 		MissionManager.OnMissionComplete -= count;
 		GlobalEvents.CurrenciesChanged -= count;
 		Assert.Equal((6, 1000 + 45000 + missions.CurrentMissions.Sum(m => m.reward)), (events, PlayerManager.Instance.Coins));
@@ -70,8 +73,8 @@ public class ManagersTests
 		var full = boosters.GetRandomBoosters();
 		Assert.Equal(new[] { cfg[0], cfg[2], cfg[3] }, full.Keys.OrderBy(x => x.Condition.Type));
 		PlayerManager.Instance.CurrentData.VehicleHealth = 500;
-		var hurt = boosters.GetRandomBoosters();
-		Assert.Equal(cfg.Take(3), hurt.Keys.OrderBy(x => x.Condition.Type));
-		Assert.All(full.Concat(hurt), x => Assert.InRange(x.Value, 1, 2));
+		var hurt = Enumerable.Range(0, 30).Select(_ => boosters.GetRandomBoosters()).ToList();
+		Assert.Equal(cfg, hurt.SelectMany(x => x.Keys).Distinct().OrderBy(x => x.Condition.Type));
+		Assert.All(hurt.Append(full).SelectMany(x => x), x => Assert.InRange(x.Value, 1, 2));
 	}
 }

@@ -63,7 +63,7 @@ public class PlayerManagerTests
 		player.DamagePlayer(100);
 		Assert.Equal((1, 0f, 1f), (player.CurrentData.CurrentRessurect, player.HpValue, Time.timeScale));
 		player.DamagePlayer(10);
-		Assert.Equal((990f, 0f, false, true), (player.HpValue, Time.timeScale, MultiTouchController.Instance.enabled, car.Effects.IderectionalEffect.isPlaying));
+		Assert.Equal((1000f, 0f, false, true), (player.HpValue, Time.timeScale, MultiTouchController.Instance.enabled, car.Effects.IderectionalEffect.isPlaying));
 		player.AddHealth(500);
 		player.AddGun(BoosterType.Gun, 12);
 		PlayerManager.OnPlayerHpChanged -= onHp;
@@ -81,6 +81,9 @@ public class PlayerManagerTests
 		player.CurrentData.VehicleHealth = 850;
 		player.RecalculatePlayerHp();
 		Assert.Equal(new[] { false, true, false }, shields.ConvertAll(x => x.activeSelf));
+		player.CurrentData.VehicleHealth = 700;
+		player.RecalculatePlayerHp();
+		Assert.True(shields[2].activeSelf);
 		CheckpointManager.currentCheckpoint = null;
 		player.RecalculatePlayerHp();
 		Assert.Equal((1000f, true), (player.HpValue, shields[0].activeSelf));

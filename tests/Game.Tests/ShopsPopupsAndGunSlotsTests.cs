@@ -118,8 +118,8 @@ public class ShopsPopupsAndGunSlotsTests
         Assert.Equal(1000, player.Coins);
         player.Coins = 5000;
         tab.OnUnlockRandomCarClick();
-        Assert.True(player.Coins == 2000 && garage.GaragePackData.PlayerCars.Count == 2);
-        Assert.Equal(new List<int> { 2 }, PlayerData.GetData().FreeCars);
+        Assert.True(player.Coins == 3000 && garage.GaragePackData.PlayerCars.Count == 2);
+        Assert.Equal(new List<int> { 1 }, PlayerData.GetData().FreeCars);
         tab.OnAddCoinsClick();
         Assert.Equal(1, PlayerPrefs.GetInt("allCustomizationClicked"));
 
@@ -189,14 +189,14 @@ public class ShopsPopupsAndGunSlotsTests
         UnityHost.Run(0.5f);
         Assert.False(On(3) || On(4) || text.gameObject.activeSelf);
         UnityHost.Run(4f);
-        var coins = Find<Image>(i => i.name == "coin(Clone)");
-        Assert.True(called == 1 && coins.Length == 2);
-        Assert.All(coins, c => Assert.Equal(r[1].position, c.transform.position));
+        Assert.True(called == 1 && Find<Image>(i => i.name == "coin(Clone)").Length == 0);
 
-        PlayerPrefs.SetInt("gemsAmount", 4);
-        gems.SpawnWorldCoins(new Vector3(0f, 0f, 10f), () => called++);
+        PlayerPrefs.SetInt("gemsAmount", 5);
+        UnityEngine.Random.InitState(0); // the last coin lands first
+        var landed = (0, 0);
+        gems.SpawnWorldCoins(new Vector3(0f, 0f, 10f), () => landed = (PlayerPrefs.GetInt("gemsAmount"), r[2].childCount));
         UnityHost.Run(3f);
-        Assert.True(called == 2 && r[2].childCount == 2);
+        Assert.True(landed == (0, 2) && Find<Image>(i => i.name == "coin").Length == 0);
     }
 
     private static UnlockGunSlot Slot(GunType type, bool tutorial, bool allowed = true)

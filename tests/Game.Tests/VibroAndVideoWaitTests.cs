@@ -42,12 +42,6 @@ public class VibroAndVideoWaitTests
         Assert.Equal(HapticTypes.Success, MMVibrationManager.LastHaptic);
     }
 
-    // The ad is gone once the loading image shows, so the wait goes on.
-    private class AdGoneWhileLoading : MonoBehaviour
-    {
-        private void OnEnable() => _AD.API.SetReady(false);
-    }
-
     private static VideoWait MakeVideoWait(out Button button, out GameObject normal, out GameObject loading)
     {
         var go = new GameObject("Video");
@@ -56,7 +50,6 @@ public class VibroAndVideoWaitTests
         normal = new GameObject("Normal");
         loading = new GameObject("Loading");
         loading.SetActive(false);
-        loading.AddComponent<AdGoneWhileLoading>();
         UnityHost.SetField(wait, "mainButton", button);
         UnityHost.SetField(wait, "normalImage", normal.transform);
         UnityHost.SetField(wait, "loadingImage", loading.transform);
@@ -67,7 +60,6 @@ public class VibroAndVideoWaitTests
     public void VideoWaitLoadsThenShowsTheAdAndRestoresTheButton()
     {
         var wait = MakeVideoWait(out var button, out var normal, out var loading);
-        _AD.API.SetReady(true);
 
         wait.CheckPlacement("win");
         UnityHost.Run(1f);
@@ -75,25 +67,21 @@ public class VibroAndVideoWaitTests
 
         _AD.API.SetReady(true);
         UnityHost.Step(0.02f);
-        Assert.Equal(new[] { "win" }, _AD.API.ShownPlacements);
+        wait.CheckPlacement("lose");
+        Assert.Equal(new[] { "win", "lose" }, _AD.API.ShownPlacements);
         Assert.True(button.interactable && normal.activeSelf && !loading.activeSelf);
     }
 
     [Fact]
-    public void VideoWaitGivesUpAfterTheDelayIgnoresNoAdAndStopsWhenDisabled()
+    public void VideoWaitGivesUpAfterTheDelayAndStopsWhenDisabled()
     {
         var wait = MakeVideoWait(out var button, out var normal, out var loading);
-        wait.CheckPlacement("win");
-        Assert.True(button.interactable && normal.activeSelf && !loading.activeSelf);
-
-        _AD.API.SetReady(true);
         wait.CheckPlacement("win");
         UnityHost.Run(GlobalConfig.waitVideoDelay - 0.1f);
         Assert.True(loading.activeSelf);
         UnityHost.Run(0.2f);
         Assert.True(button.interactable && normal.activeSelf && !loading.activeSelf);
 
-        _AD.API.SetReady(true);
         wait.CheckPlacement("win");
         wait.gameObject.SetActive(false);
         Assert.True(button.interactable && normal.activeSelf && !loading.activeSelf);

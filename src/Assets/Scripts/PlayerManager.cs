@@ -22,7 +22,7 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
 
     public static int PlayerLevel
     {
-        get => UnityEngine.PlayerPrefs.GetInt("PlayerLevel", 0);
+        get => UnityEngine.PlayerPrefs.GetInt("PlayerLevel", 1);
         set => UnityEngine.PlayerPrefs.SetInt("PlayerLevel", value);
     }
 
@@ -139,14 +139,14 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
                     shields[0].SetActive(true);
                     Debug.LogWarning($"SHIELD 3 active");
                 }
-                else if (CurrentData.VehicleHealth >= Mathf.RoundToInt((1f + hpBooster) * CurrentData.VehiclesList.DefaultTypeArmor) - shields[1].GetComponent<Shield>().Armor - shields[0].GetComponent<Shield>().Armor)
+                else if (shields.Count > 1 && CurrentData.VehicleHealth >= Mathf.RoundToInt((1f + hpBooster) * CurrentData.VehiclesList.DefaultTypeArmor) - shields[1].GetComponent<Shield>().Armor - shields[0].GetComponent<Shield>().Armor)
                 {
                     shields[1].SetActive(true);
                     Debug.LogWarning($"SHIELD 2 active");
                 }
                 else
                 {
-                    shields[2].SetActive(true);
+                    shields[shields.Count - 1].SetActive(true);
                     Debug.LogWarning($"SHIELD 1 active");
                 }
             }
@@ -186,6 +186,7 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
             else
             {
                 ResetPlayerData(false);
+                damage = 0;
             }
         }
 

@@ -74,6 +74,7 @@ public class PresetManager : MonoBehaviourSingleton<PresetManager>
             Debug.LogWarning($"Next location is NONE!");
             CurrentPreset = presets[0];
         }
+        CurrentLocationType = CurrentPreset.Location;
     }
 
     public void SetCurrentLocationPreset()

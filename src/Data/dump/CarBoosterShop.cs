@@ -61,11 +61,11 @@ public class CarBoosterShop : CarBase
 	{
 		offsetMain = OverrideCarViewLink.StartPos;
 		defPosMain = OverrideCarViewLink.EndPos;
-		Vector2 Offset = offsetMain;
-		DOTween.To(() => Offset, delegate (Vector2 x)
+		Vector3 Offset = offsetMain;
+		DOTween.To(() => Offset, delegate (Vector3 x)
 		{
 			Offset = x;
-			OverrideCarViewLink.StartPos = new Vector3(Offset.x, 0f, Offset.y);
+			OverrideCarViewLink.StartPos = Offset;
 		}, defPosMain, 0.1f).ChangeStartValue(Offset).SetDelay(delay)
 			.OnStart(delegate
 			{
@@ -86,11 +86,11 @@ public class CarBoosterShop : CarBase
 	private void OnBoosterShopClosed()
 	{
 		float num = 0.25f;
-		Vector2 offset = offsetMain;
-		DOTween.To(() => offset, delegate (Vector2 x)
+		Vector3 offset = offsetMain;
+		DOTween.To(() => offset, delegate (Vector3 x)
 		{
 			offset = x;
-			OverrideCarViewLink.StartPos = new Vector3(offset.x, 0f, offset.y);
+			OverrideCarViewLink.StartPos = offset;
 		}, offset, 0.1f).ChangeStartValue(defPosMain).SetDelay(num - 0.1f)
 			.OnStart(delegate
 			{

@@ -168,7 +168,7 @@ public partial class MissionManager : MonoBehaviourSingleton<MissionManager>
             {
                 configs[i].value += increase;
 
-                if (configs[i].value >= configs[i].targetValue)
+                if (configs[i].value >= configs[i].targetValue && !configs[i].completed)
                 {
                     CompleteMissionAtIndex(i);
                 }

@@ -27,12 +27,14 @@ public class VideoWait : BaseMonoBehaviour
 	// Проверка placement, может ли он показать видос
 	public void CheckPlacement(string placement)
 	{
-		if(_AD.API.Can_Show_Ad (placement))
+		if(!_AD.API.Can_Show_Ad (placement))
 		{
 			// Идет закачка, стопорим коорутину
 			StopWaitCoroutineCoroutine();
 			waitForVideoCoroutine =StartCoroutine(WaitForVideo(placement));
 		}
+		else
+			_AD.API.Show_Ad (placement);
 	}
 
 	// Ставит состояние кнопки

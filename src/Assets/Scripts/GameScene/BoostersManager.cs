@@ -71,7 +71,7 @@ public class BoostersManager : MonoBehaviourSingleton<BoostersManager>
         var res = new Dictionary<BoosterConfig, int>();
         while(res.Count < bListCount)
         {
-            var rand = Random.Range(0, bListCount);
+            var rand = Random.Range(0, bList.Count());
             var b = bList.ElementAtOrDefault(rand);
             if(b == default)
                 continue;

@@ -277,6 +277,7 @@ public class ShopTabCars : ShopTabBase
 			carSelectPage.OnUnlockCar += this.UnlockNewCar;
 		}
 		this.healthRoot.gameObject.SetActive(false);
+		this._scrollSnap.OnPageChanged -= this.OnPageChanged;
 		this._scrollSnap.OnPageChanged += this.OnPageChanged;
 		this._scrollSnap.ValueChanged(null);
 		this._scrollSnap.SinglePage = true;
@@ -286,10 +287,10 @@ public class ShopTabCars : ShopTabBase
 
 	public void OnUnlockRandomCarClick()
 	{
-		if (PlayerData.GetData().GetCoins() >= this._allItems[this.currentPage].UnlockCostAfterMinus)
+		if (PlayerData.GetData().GetCoins() >= this._scrollSnap.PageItems[this.currentPage].UnlockCost)
 		{
-			PlayerData.GetData().MinusCoins((double)this._allItems[this.currentPage].UnlockCost);
-			this.UnlockNewCar(this._allItems[this.currentPage].UnlockCost, this._allItems[this.currentPage].SlotId);
+			PlayerData.GetData().MinusCoins((double)this._scrollSnap.PageItems[this.currentPage].UnlockCost);
+			this.UnlockNewCar(this._scrollSnap.PageItems[this.currentPage].UnlockCost, this.currentPage);
 		}
 	}
 

@@ -151,7 +151,11 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 			list.Add(new ProgressHelper(levelFlow));
 		}
 		list.Add(new ProgressHelper(ApplicationManager.Instance.Config.uiConfig.label));
-		LevelFlow levelFlow2 = roundStepLevels[ApplicationManager.CurrentPlayedWorld];
+		if (roundStepLevels.Count == 0)
+		{
+			return list;
+		}
+		LevelFlow levelFlow2 = roundStepLevels[ApplicationManager.CurrentPlayerWorldLevelStep];
 		LevelFlow[] array2 = levelFlow2.GetPrefabFlow().ToArray();
 		foreach (LevelFlow levelFlow3 in array2)
 		{
@@ -289,7 +293,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 				if (ApplicationManager.CurrentProgress == 0)
 				{
 					int index = UnityEngine.Random.Range(0, randomFlow.Count);
-					levelFlow = randomFlow[index];
+					levelFlow = RandomFlowConfig[index];
 					int lenght = levelFlow.Lenght;
 					roundStepLevels.Add(levelFlow);
 					int num = 0;
@@ -299,7 +303,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 						{
 							continue;
 						}
-						levelFlow = randomFlow[index];
+						levelFlow = RandomFlowConfig[index];
 						if (j >= levelFlow.Lenght)
 						{
 							continue;
@@ -336,7 +340,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		if (levelFlow == null)
 		{
 			int index2 = UnityEngine.Random.Range(0, randomFlow.Count);
-			levelFlow = randomFlow[index2];
+			levelFlow = RandomFlowConfig[index2];
 			roundStepLevels.Add(levelFlow);
 			int lenght2 = levelFlow.Lenght;
 			int num3 = 0;
@@ -346,7 +350,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 				{
 					continue;
 				}
-				levelFlow = randomFlow[index2];
+				levelFlow = RandomFlowConfig[index2];
 				if (k >= levelFlow.Lenght)
 				{
 					continue;

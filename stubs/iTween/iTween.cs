@@ -42,7 +42,7 @@ public class iTween
         ease = (EaseType)args["easetype"];
     }
 
-    // Moves the object to "position" (or "x", "y", "z"); a second move of the same object starts when the first ends.
+    // Moves the object to "position" (or "x", "y", "z") after its own delay; a move that starts stops the moves already running on the object.
     public static void MoveTo(GameObject target, Hashtable args) => moves.Add(new iTween(target, args));
 
     private Vector3 Position
@@ -59,12 +59,9 @@ public class iTween
 
     private static void Tick()
     {
-        var moving = new HashSet<GameObject>();
         foreach (iTween move in moves.ToArray())
         {
-            if (move.target == null)
-                moves.Remove(move);
-            else if (moving.Add(move.target) && move.Step(Time.deltaTime))
+            if (moves.Contains(move) && (move.target == null || move.Step(Time.deltaTime)))
                 moves.Remove(move);
         }
     }
@@ -78,6 +75,7 @@ public class iTween
         if (!started)
         {
             started = true;
+            moves.RemoveAll(move => move != this && move.target == target && move.started);
             from = Position;
             to = args["position"] is Vector3 position ? position : from;
             if (args.ContainsKey("x")) to.x = Convert.ToSingle(args["x"]);

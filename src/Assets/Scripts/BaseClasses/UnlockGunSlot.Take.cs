@@ -27,6 +27,6 @@ public partial class UnlockGunSlot
 	private void SetFontSize(int min, int max)
 	{
 		for (int i = 0; i < unlockTextFields.Count; i++)
-			unlockTextFields[i].fontSize = (int)Mathf.Lerp(min, max, i / (float)(unlockTextFields.Count - 1));
+			unlockTextFields[i].fontSize = (int)Mathf.Lerp(min, max, i / (float)Mathf.Max(unlockTextFields.Count - 1, 1));
 	}
 }

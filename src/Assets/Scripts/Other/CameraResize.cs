@@ -69,14 +69,14 @@ public class CameraResize : MonoBehaviour
         {
             if (cur.width * 16f < cur.height * 9f)
             {
-                cur.width = native * cur.height;
+                cur.width = cur.height / native;
             }
             else
             {
                 if (cur.width > cur.height)
                     cur.height = cur.width * (float)Screen.height / Screen.width;
                 else
-                    cur.width = cur.height * native;
+                    cur.width = cur.height / native;
             }
 
             // Пушим ширину, ибо мне она нужна

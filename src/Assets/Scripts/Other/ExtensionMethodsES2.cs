@@ -79,6 +79,7 @@ public static class ExtensionMethods
 
 		if (onComplete != null)
 			hash2.Add("oncomplete", onComplete);
+		hash2.Add("delay", delay + duration * 0.5f);
 
 		if (delay > 0)
 		{
@@ -120,6 +121,7 @@ public static class ExtensionMethods
 		{
 			{ "position", curPos },
 			{ "time", 0.05f},
+			{ "delay", 0.05f},
 			{ "easetype", iTween.EaseType.linear},
 			{ "islocal", true }
 		};

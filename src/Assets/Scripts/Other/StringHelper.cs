@@ -68,9 +68,9 @@ public static class StringHelper
 		string rawValue = str.Substring(0, str.Length - 1);
 		string result = str;
 
-		float resValue = 0f;
+		double resValue = 0f;
 
-		if (float.TryParse(rawValue, out resValue))
+		if (double.TryParse(rawValue, out resValue))
 		{
 			if (multiply == 'k')
 			{

@@ -122,7 +122,7 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
     public bool IsVisibleToCamera(Transform trans)
     {
         var vPos = mainCamera.WorldToViewportPoint(trans.position);
-        if (vPos.x <= 1.3f && vPos.x >= -0.3f && vPos.y <= 1.5f && vPos.y >= 0f)
+        if (vPos.x <= 1.3f && vPos.x >= -0.3f && vPos.y <= 1.5f && vPos.y >= 0f && vPos.z > 0f)
         {
             return true;
         }

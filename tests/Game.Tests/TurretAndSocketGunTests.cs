@@ -57,6 +57,7 @@ public class TurretAndSocketGunTests
     public void TurretTakesTheBossGunAndShootsEveryCooldownUntilStopped()
     {
         var boss = MakeEnemyView<BossOneCarView>(out var poses);
+        poses[1].rotation = Quaternion.Euler(0f, 90f, 0f);
         var turret = MakeTurret();
 
         turret.OnCarCreated(boss);
@@ -75,6 +76,9 @@ public class TurretAndSocketGunTests
         Assert.Same(boss, first.GetOwnerPlayer());
         Assert.Equal(2, afterTwoCooldowns);
         Assert.Equal(2, Shots().Count);
+        var second = Shots().Single(b => b != first);
+        CarBaseTests.Near(poses[1].position, second.transform.position);
+        CarBaseTests.Near(Vector3.right, second.transform.up);
     }
 
     [Fact]

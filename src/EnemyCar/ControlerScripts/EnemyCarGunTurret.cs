@@ -140,15 +140,15 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 		if (currentShotIndex == 0)
 		{
 			if (isFirstShot)
-				StartCoroutine(Delay(StartBullet, (GetNextPosIndex().forward.normalized * shootCd) + (Vector3)view.Rb.velocity));
+				StartCoroutine(Delay(StartBullet, (shootPoses[currentShotIndex].forward.normalized * shootCd) + (Vector3)view.Rb.velocity));
 			else
-				StartBullet((GetNextPosIndex().forward.normalized * shootCd) + (Vector3)view.Rb.velocity);
+				StartBullet((shootPoses[currentShotIndex].forward.normalized * shootCd) + (Vector3)view.Rb.velocity);
 
 			isFirstShot = false;
 		}
 		else
 		{
-			StartBullet((GetNextPosIndex().forward.normalized * shootCd) + (Vector3)view.Rb.velocity);
+			StartBullet((shootPoses[currentShotIndex].forward.normalized * shootCd) + (Vector3)view.Rb.velocity);
 		}
 	}
 
@@ -170,13 +170,14 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 	{
 		if (EnemyCarViewController.Instance.Views.Count == 0 || !AnyOneIsAlive()) return;
 
+		Transform pose = GetNextPosIndex();
 		BulletBase item = (_bulletsPool != null && _bulletsPool.Count != 0) ?
 			_bulletsPool.Pop() :
-			Instantiate(_bulletLink, GetNextPosIndex().position, GetNextPosIndex().rotation);
+			Instantiate(_bulletLink, pose.position, pose.rotation);
 
 		item.gameObject.SetActive(false);
-		item.SetTarget(target).SetDirection((GetNextPosIndex().forward.normalized * shootCd) + (Vector3)view.Rb.velocity).ClaimBullet(view);
-		item.transform.position = GetNextPosIndex().position;
+		item.SetTarget(target).SetDirection((pose.forward.normalized * shootCd) + (Vector3)view.Rb.velocity).ClaimBullet(view);
+		item.transform.position = pose.position;
 
 		item.gameObject.SetActive(true);
 	}

@@ -143,6 +143,7 @@ public class CarViewAndDriverTests
 		SetField(play, "gameField", Add<BulletsController>("Field").gameObject.AddComponent<PanelField>());
 		SetField(Add<CarHealth>("Health"), "carParts", new List<CarParts> { new CarParts { colliderHeight = 1 } });
 		FakeDropAndBulletTests.Camera();
+		Random.InitState(1);
 		var s = Shooter(PartType.Active, out var hands);
 		s.StartBehaviour();
 		Run(1.6f);
@@ -150,6 +151,9 @@ public class CarViewAndDriverTests
 		var bullet = Assert.Single(Field<Stack<BulletBase>>(s, "_bulletsPool"));
 		Assert.False(bullet.gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, bullet.transform.position);
+		hands.Play("Idle");
+		Run(1f);
+		Assert.Equal("Shoot2", hands.playedState);
 	}
 
 	[Fact]

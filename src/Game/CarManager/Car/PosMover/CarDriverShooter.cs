@@ -53,6 +53,7 @@ public class CarDriverShooter : CarDriverBase
 				{
 					d.transform.position = Vector3.zero;
                     PanelManager.Instance.Gameplay.Field.GetBehaviour<BulletsController>().CleanBullet(d);
+					_currentBullets.Remove(d);
 					_bulletsPool.Push(d);
 				});
 			
@@ -116,6 +117,7 @@ public class CarDriverShooter : CarDriverBase
                 StartBullet(hit);
             });
         }
+        StartShootCoroutine();
 	}
 
 

@@ -34,6 +34,11 @@ public class CarViewAndDriverTests
 		public void Fire() => FireOnCarDamage(true);
 	}
 
+	private class BareDriver : CarDriverBase
+	{
+		public void Off() => OnDisable();
+	}
+
 	[Fact]
 	public void DestroyCarDropsDriverOnce()
 	{
@@ -118,6 +123,7 @@ public class CarViewAndDriverTests
 		d.gameObject.SetActive(false);
 		d.gameObject.SetActive(true);
 		Assert.Equal(Constants.UI.OutlineColorBlue, outline.OutlineColor);
+		Add<BareDriver>().Off();
 	}
 
 	private static CarDriverShooter Shooter(PartType part, out Animator hands)

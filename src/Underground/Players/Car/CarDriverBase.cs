@@ -85,7 +85,8 @@ public class CarDriverBase : BaseMonoBehaviour
 
 		IsVisible = true;
 
-		UpdateCharMat(characterSkinRenderer.material);
+		if (characterSkinRenderer)
+			UpdateCharMat(characterSkinRenderer.material);
 	}
 
 	#endregion

@@ -66,6 +66,14 @@ public class CarEnemyTests
 	}
 
 	[Fact]
+	public void PlainDriverStaysWhenTheCarNearsDeath()
+	{
+		player.CurrentData.VehicleHealth = 50;
+		EventManager.CarDestroyedEvent();
+		Assert.Equal((true, PartType.Destroyed), (view.GetBool("Car10Percents"), driverPart.type));
+	}
+
+	[Fact]
 	public void HitsDamagePartsAndDriver()
 	{
 		var hit = Add<ShootListener>();

@@ -554,7 +554,8 @@ public class CarEnemy : CarBase
                             isJumper = true;
                             driverPart.type = PartType.Destroyed;
                             CarDriverRoofJumper jumper = currentDriverView as CarDriverRoofJumper;
-                            jumper.Jump();
+                            if (jumper != null)
+                                jumper.Jump();
 
                         }
                     }

@@ -83,7 +83,7 @@ public class CursorManager: MonoBehaviourSingleton<CursorManager>
 
             hitPosition = ClosestPointInsideCollider(hits[0]);
             Vector2 fromPoint = ConvertScreenToLocalRectPos(gesture.position);
-            Vector2 hitPoint = ConvertScreenToLocalRectPos(hitPosition);
+            Vector2 hitPoint = ConvertScreenToLocalRectPos(Camera.main.WorldToScreenPoint(hitPosition));
 
             cursor.localPosition = Vector2.MoveTowards(cursor.localPosition, hitPoint, cursorSmoothSpeed);
             pointer.localPosition = cursor.localPosition;

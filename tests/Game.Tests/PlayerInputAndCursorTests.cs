@@ -102,22 +102,21 @@ public class PlayerInputAndCursorTests
     public void CursorMovesTowardTheCarUnderTheTouchAndHidesWithoutOne()
     {
         var manager = MakeCursor(out var cursor, out var pointer);
+        Camera.main.transform.position = new Vector3(0f, 0f, -10f);
         var car = new GameObject("Car").AddComponent<BoxCollider>();
         car.gameObject.layer = LayerMask.NameToLayer("Car");
-        car.transform.position = new Vector3(0f, 0f, 15f);
+        car.transform.position = new Vector3(2f, 1f, 0f);
         car.size = new Vector3(2f, 2f, 2f);
-        var touch = new Gesture { position = new Vector2(360f, 640f) };
+        var touch = new Gesture { position = new Vector2(360f, 640f), pickedObject = car.gameObject };
 
         manager.UpdateCursorPosition(touch);
 
-        // Hit (z dropped) maps to (-10 tan30 * 720/1280, 10), the touch to (0, 10).
-        Vector2 step = new Vector2(-10f * MathF.Tan(MathF.PI / 6f) * 0.5625f, 10f).normalized * 0.05f;
+        // The car's point (2, 1, 0) maps to (2, 0), the touch to (0, 0).
         Assert.True(cursor.gameObject.activeSelf && pointer.gameObject.activeSelf);
-        Assert.Equal(step.x, cursor.localPosition.x, 4);
-        Assert.Equal(step.y, cursor.localPosition.y, 4);
+        Assert.Equal(0.05f, cursor.localPosition.x, 4);
+        Assert.Equal(0f, cursor.localPosition.y, 4);
         Assert.Equal(cursor.localPosition, pointer.localPosition);
-        float angle = Mathf.Atan2(step.y - 10f, step.x) * Mathf.Rad2Deg;
-        Assert.Equal(0f, Mathf.DeltaAngle(angle, pointer.localRotation.eulerAngles.z), 2);
+        Assert.Equal(0f, Mathf.DeltaAngle(0f, pointer.localRotation.eulerAngles.z), 2);
 
         car.gameObject.layer = 0;
         manager.UpdateCursorPosition(touch);

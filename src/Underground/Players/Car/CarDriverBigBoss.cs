@@ -92,7 +92,7 @@ public class CarDriverBigBoss : CarDriverBase
 		if (fakePart)
 			return fakePart.transform.position;
 
-		return transform.forward;
+		return transform.position + transform.forward;
 	}
 
 	private void StartBullet(Vector3 nextPos)
@@ -105,7 +105,7 @@ public class CarDriverBigBoss : CarDriverBase
 			_bulletsPool.Pop() : 
 			Instantiate(_bulletLink.gameObject).GetComponent<BulletBase>();
 		
-		bullet.StartAim(Vector3.zero, Vector3.zero);
+		bullet.StartAim(GetNextPosIndex().position, nextPos);
 	}
 
 	public override void DropDriver(DriverDropType type)

@@ -183,7 +183,10 @@ public class CharacterSocketGun : CharacterSocketBase
             }
 
             t.gameObject.SetActive(false);
-            _bulletsPool.Push(t);
+            if (this != null)
+                _bulletsPool.Push(t);
+            else
+                Destroy(t.gameObject);
         });
     }
 }

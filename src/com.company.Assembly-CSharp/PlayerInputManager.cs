@@ -47,6 +47,8 @@ public class PlayerInputManager : MonoBehaviourSingleton<PlayerInputManager>
          EasyTouch.On_Swipe += On_Swipe;
         EasyTouch.On_TouchUp2Fingers += On_SwipeEnd;
 
+        EasyTouch.On_SimpleTap += OnSimpleTap;
+
          EasyTouch.On_Cancel2Fingers += On_SwipeEnd;
     }
 

@@ -308,8 +308,9 @@ public class CarViewBase : BaseMonoBehaviour
         {
             OnCarDamaged?.Invoke(isBot, CurrentCarHP / FullCarHp);
         }
-        catch
+        catch (Exception e)
         {
+            DebugTools.LogError(e);
         }
     }
 

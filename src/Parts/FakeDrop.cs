@@ -241,7 +241,7 @@ public class FakeDropCollectorBox : FakeDrop
             body.isKinematic = false;
             body.transform.SetParent(null, true);
             body.gameObject.SetActive(true);
-            body.velocity = carCenter * 6;
+            body.velocity = (body.transform.position - carCenter).normalized * 6;
             body.AddExplosionForce(48, carCenter, 6, 48, ForceMode.Impulse);
             StartCoroutine(Delay(body, 1, (arg) =>
             {
@@ -263,7 +263,7 @@ public class FakeDropCollectorBox : FakeDrop
         }
 
 		FireAddCoins();
-		CleanDrop();
+		base.CleanDrop();
 	}
 }
 
@@ -317,7 +317,7 @@ public class FakeDropEnemyBaseCollectorBox : FakeDropCollectorBox
             body.isKinematic = false;
             body.transform.SetParent(null, true);
             body.gameObject.SetActive(true);
-            body.velocity = carCenter * 6;
+            body.velocity = (body.transform.position - carCenter).normalized * 6;
             body.AddExplosionForce(48, carCenter, 6, 48, ForceMode.Impulse);
             StartCoroutine(Delay(body, 1, (arg) =>
             {
@@ -339,7 +339,7 @@ public class FakeDropEnemyBaseCollectorBox : FakeDropCollectorBox
                 .GetComponent<CarRigidbodyController>()
                 .AddTorque(Static.CAR.DROP.DROP_TORQUE);
         }
-        CleanDrop();
+        ConnectedToCar = null;
     }
 }
 

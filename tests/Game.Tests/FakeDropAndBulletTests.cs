@@ -90,13 +90,15 @@ public class FakeDropAndBulletTests
 		foreach (var f in new[] { "defaultBox", "bodiesRoot", "cashRoot", "cashFxRoot" })
 			SetField(box, f, new GameObject(f).transform);
 		SetField(box, "cashBodies", new List<Rigidbody> { cash });
-		SetField(box, "boxBodies", new List<Rigidbody> { Add<Rigidbody>("Plank") });
+		var plank = Add<Rigidbody>("Plank");
+		SetField(box, "boxBodies", new List<Rigidbody> { plank });
 		Step(0.02f);
 		int raised = 0;
 		Action onAdded = () => raised++;
 		FakeDropCollectorBox.OnAddedCoins += onAdded;
 		box.DropPart(Vector3.zero);
 		Assert.Equal(1250, player.Coins);
+		Assert.True(cash.gameObject.activeSelf && plank.gameObject.activeSelf && plank.transform.parent == null);
 		Assert.Equal(Static.CAR.DROP.DROP_TORQUE * 2, carRb.angularVelocity);
 		box.ConnectedToCar = car;
 		box.DropPart(Vector3.zero);

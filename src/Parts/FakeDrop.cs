@@ -348,6 +348,7 @@ public class FakeDropEnemyBaseGasCan : FakeDrop
     [SerializeField] private Transform blowFxRoot;
     private Coroutine blowCoroutine;
     private bool blowed;
+    private Transform dropParent;
 
     protected override void Start()
     {
@@ -358,6 +359,7 @@ public class FakeDropEnemyBaseGasCan : FakeDrop
 
     public override void DropPart(Vector3 carCenter, bool onFinish = false)
     {
+        dropParent = transform.parent;
         base.DropPart(carCenter, onFinish);
     }
 
@@ -376,7 +378,7 @@ public class FakeDropEnemyBaseGasCan : FakeDrop
 
         string additionalTag = "Plain";
         if (switchTo == null)
-            additionalTag = transform.parent.parent.gameObject.tag.Replace("Car", "").Replace("Car ", "");
+            additionalTag = dropParent.parent.gameObject.tag.Replace("Car ", "").Replace("Car", "");
 
         FindObjectOfType<FakeDropGasCan>(false)
             .GetComponent<ParticleSystem>()
@@ -431,8 +433,9 @@ public class FakeDropEnemyGun : FakeDrop
     [SerializeField] private EnemyCarGunBase gun;
     public override void DropPart(Vector3 carCenter, bool onFinish = false)
     {
+        var car = ConnectedToCar;
         base.DropPart(carCenter, onFinish);
-        gun.AddGunScript(ConnectedToCar);
+        gun.AddGunScript(car);
     }
 }
 
@@ -442,6 +445,7 @@ public class FakeDropGasCan : FakeDrop
     [SerializeField] private float damageHp = 1f;
     [SerializeField] private Transform blowFxRoot;
     private Coroutine blowCoroutine;
+    private Transform dropParent;
 
     protected override void Start()
     {
@@ -452,17 +456,25 @@ public class FakeDropGasCan : FakeDrop
 
     public override void DropPart(Vector3 carCenter, bool onFinish = false)
     {
+        var car = ConnectedToCar;
+        dropParent = transform.parent;
         base.DropPart(carCenter, onFinish);
-        if (FaceControler.Instance != null && ConnectedToCar.outOfControl && ConnectedToCar.overHit)
+        if (FaceControler.Instance != null && car.outOfControl && car.overHit)
         {
             string additionalTag = "Plain";
             if (switchTo == null)
-                additionalTag = transform.parent.parent.gameObject.tag.Replace("Car", "").Replace("Car ", "");
+                additionalTag = dropParent.parent.gameObject.tag.Replace("Car ", "").Replace("Car", "");
 
             GetComponent<ParticleSystem>().Emit(FaceControler.Instance.GetRandomBodyPart(
                 Static.BodyParts.GET_BODY_TAG(DropType.GASCAN, additionalTag),
                 true));
         }
+    }
+
+    public override void DropPartBlowBase(Vector3 center)
+    {
+        if (blowCoroutine == null)
+            blowCoroutine = StartCoroutine(Blow());
     }
 
     private IEnumerator Blow()
@@ -474,7 +486,7 @@ public class FakeDropGasCan : FakeDrop
 
         string additionalTag = "Plain";
 
-        if (switchTo == null) additionalTag = transform.parent.parent.gameObject.tag.Replace("Car", "").Replace("Car ", "");
+        if (switchTo == null) additionalTag = dropParent.parent.gameObject.tag.Replace("Car ", "").Replace("Car", "");
 
         FindObjectOfType<FakeDropGasCan>(false)
             .GetComponent<ParticleSystem>()
@@ -484,6 +496,7 @@ public class FakeDropGasCan : FakeDrop
                     additionalTag)));
 
         Collider[] colls = Physics.OverlapSphere(transform.position, Static.COMPONENTS.EXPLOSIVE_COMPONENT.CAN_DAMAGE_RAIDUS, 2 << 13);
+        bool carsDamaged = false;
 
         foreach (var item in colls)
         {
@@ -496,8 +509,9 @@ public class FakeDropGasCan : FakeDrop
                 }
                 else
                 {
-                    if (PlayersDataController.playerData != null)
+                    if (PlayersDataController.playerData != null && !carsDamaged)
                     {
+                        carsDamaged = true;
                         EnemyCarViewController.Instance.DamageCloserCars(transform.position, Static.COMPONENTS.EXPLOSIVE_COMPONENT.CAN_DAMAGE_RAIDUS, 100);
                     }
                 }

@@ -12,6 +12,7 @@ public class FakeDropAndBulletTests
 	private readonly CarViewBase car;
 	private readonly Rigidbody carRb;
 	private readonly GameObject gasCan;
+	private readonly Transform parts;
 
 	public FakeDropAndBulletTests()
 	{
@@ -25,6 +26,8 @@ public class FakeDropAndBulletTests
 		car.myId = 4;
 		carRb = car.gameObject.AddComponent<Rigidbody>();
 		SetField(car.gameObject.AddComponent<CarRigidbodyController>(), "body", carRb);
+		parts = new GameObject("Parts").transform;
+		parts.SetParent(car.transform);
 	}
 
 	private static GameObject Body(string name)
@@ -37,14 +40,23 @@ public class FakeDropAndBulletTests
 
 	private static Mesh Mesh(Component c) => c.GetComponent<MeshFilter>().sharedMesh;
 
-	private T Part<T>(DropType type) where T : FakeDrop
+	private T Part<T>(DropType type, bool switcher = false) where T : FakeDrop
 	{
 		var p = Body("Part").AddComponent<T>();
-		p.transform.SetParent(car.transform);
+		p.transform.SetParent(parts);
 		p.transform.localPosition = Vector3.up;
 		SetField(p, "_dropType", type);
+		SetField(p, "isSwitcher", switcher);
+		if (switcher)
+			SetField(p, "switchTo", new GameObject("Broken").transform);
 		p.ConnectedToCar = car;
 		return p;
+	}
+
+	private class HitCar : CarViewBase
+	{
+		public float taken;
+		public override bool DamageCar(float damage) => (taken += damage) > 0;
 	}
 
 	[Fact]
@@ -126,7 +138,6 @@ public class FakeDropAndBulletTests
 		var can = Part<FakeDropEnemyBaseGasCan>(DropType.GASCAN);
 		var fx = new GameObject("Blow").transform;
 		SetField(can, "blowFxRoot", fx);
-		SetField(can, "switchTo", fx);
 		var enemy = Add<CarViewBase>("Enemy");
 		enemy.transform.position = Vector3.right;
 		SetField(Add<EnemyCarViewController>("Enemies"), "views", new List<CarViewBase> { enemy });
@@ -134,7 +145,8 @@ public class FakeDropAndBulletTests
 		SetField(Add<DamageIndicator>("Indicator"), "indicator", mark);
 		Add<BoxCollider>("PlayerCar").gameObject.layer = LayerMask.NameToLayer("Player");
 		Step(0.02f);
-		can.DropPartBlowBase(Vector3.zero);
+		can.DropPart(Vector3.zero);
+		can.Listener.StartHit();
 		can.DropPartBlowBase(Vector3.zero);
 		Assert.Equal(Vector3.right, mark.position);
 		Run(4.9f);
@@ -156,6 +168,9 @@ public class FakeDropAndBulletTests
 		var gunPart = Part<FakeDropEnemyGun>(DropType.LeftPart);
 		var gun = Add<EnemyCarGunBase>("Gun");
 		SetField(gunPart, "gun", gun);
+		var swapGun = Part<FakeDropEnemyGun>(DropType.LeftPart, true);
+		SetField(swapGun, "gun", gun);
+		var cans = new[] { Part<FakeDropGasCan>(DropType.GASCAN), Part<FakeDropGasCan>(DropType.GASCAN, true) };
 		Step(0.02f);
 		can.DropPart(Vector3.zero);
 		Assert.Equal(0, gore.particleCount);
@@ -164,6 +179,35 @@ public class FakeDropAndBulletTests
 		Assert.Equal(4, gore.particleCount);
 		gunPart.DropPart(Vector3.zero);
 		Assert.Same(car, Field<CarViewBase>(gun, "view"));
+		SetField(gun, "view", null);
+		swapGun.DropPart(Vector3.zero);
+		Assert.Same(car, Field<CarViewBase>(gun, "view"));
+		foreach (var c in cans)
+		{
+			gore = c.gameObject.AddComponent<ParticleSystem>();
+			c.DropPart(Vector3.zero);
+			Assert.Equal(4, gore.particleCount);
+		}
+	}
+
+	[Fact]
+	public void GasCanBlowsOnceWhereItHits()
+	{
+		Add<FaceControler>("Faces");
+		var can = Part<FakeDropGasCan>(DropType.GASCAN);
+		can.gameObject.AddComponent<ParticleSystem>();
+		var fx = new GameObject("Blow").transform;
+		fx.gameObject.SetActive(false);
+		SetField(can, "blowFxRoot", fx);
+		var enemy = Add<HitCar>("Enemy");
+		SetField(Add<EnemyCarViewController>("Enemies"), "views", new List<CarViewBase> { enemy });
+		foreach (var name in new[] { "Hood", "Door" })
+			Add<BoxCollider>(name).gameObject.layer = LayerMask.NameToLayer("Player");
+		Step(0.02f);
+		can.DropPart(Vector3.zero);
+		can.Listener.StartHit();
+		Run(5.1f);
+		Assert.Equal((true, 100f, false), (fx.gameObject.activeSelf, enemy.taken, can.gameObject.activeSelf));
 	}
 
 	internal static void Camera()

@@ -34,6 +34,11 @@ public class CarViewAndDriverTests
 		public void Fire() => FireOnCarDamage(true);
 	}
 
+	private class BareDriver : CarDriverBase
+	{
+		public void Off() => OnDisable();
+	}
+
 	[Fact]
 	public void DestroyCarDropsDriverOnce()
 	{
@@ -118,6 +123,7 @@ public class CarViewAndDriverTests
 		d.gameObject.SetActive(false);
 		d.gameObject.SetActive(true);
 		Assert.Equal(Constants.UI.OutlineColorBlue, outline.OutlineColor);
+		Add<BareDriver>().Off();
 	}
 
 	private static CarDriverShooter Shooter(PartType part, out Animator hands)
@@ -143,6 +149,7 @@ public class CarViewAndDriverTests
 		SetField(play, "gameField", Add<BulletsController>("Field").gameObject.AddComponent<PanelField>());
 		SetField(Add<CarHealth>("Health"), "carParts", new List<CarParts> { new CarParts { colliderHeight = 1 } });
 		FakeDropAndBulletTests.Camera();
+		Random.InitState(1);
 		var s = Shooter(PartType.Active, out var hands);
 		s.StartBehaviour();
 		Run(1.6f);
@@ -150,6 +157,9 @@ public class CarViewAndDriverTests
 		var bullet = Assert.Single(Field<Stack<BulletBase>>(s, "_bulletsPool"));
 		Assert.False(bullet.gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, bullet.transform.position);
+		hands.Play("Idle");
+		Run(1f);
+		Assert.Equal("Shoot2", hands.playedState);
 	}
 
 	[Fact]
@@ -183,7 +193,7 @@ public class CarViewAndDriverTests
 		Step(0.02f);
 		j.Jump();
 		Assert.Null(j.transform.parent);
-		Run(1.1f);
+		Run(1.5f);
 		Assert.Equal(new Vector3(4, 2, 0), j.transform.position);
 		var player = Add<BoxCollider2D>("Player");
 		player.gameObject.layer = LayerMask.NameToLayer("Player");

@@ -193,7 +193,7 @@ public class CarViewAndDriverTests
 		Step(0.02f);
 		j.Jump();
 		Assert.Null(j.transform.parent);
-		Run(1.5f);
+		Run(1.1f);
 		Assert.Equal(new Vector3(4, 2, 0), j.transform.position);
 		var player = Add<BoxCollider2D>("Player");
 		player.gameObject.layer = LayerMask.NameToLayer("Player");

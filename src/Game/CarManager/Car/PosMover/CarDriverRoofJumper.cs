@@ -89,7 +89,7 @@ public class CarDriverRoofJumper : CarDriverBase
             });
 
         LeanTween.move(gameObject, end, 0.6f)
-            .setEase(LeanTweenType.easeInSine).setDelay(0.8f);
+            .setEase(LeanTweenType.easeInSine).setDelay(0.4f);
     }
 
     private void DestroyDriver()

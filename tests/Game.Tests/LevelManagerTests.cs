@@ -59,6 +59,10 @@ public class LevelManagerTests
         Equal(new[] { Level, Finish, World, Finish, Level }, Manager.GetUiFlowProgress(false).Select(p => p.type));
         Equal((1, 0, 2, 1, 3), (Manager.LevelAfterRestart(), Manager.GetCurrentWorld(false), Manager.GetCurrentWorldLevel(false),
             Manager.GetCurrentWorld(true), Manager.GetCurrentWorldLevel(true)));
+        // Through world 3 in one session: the roads added to the rounds built so far are not counted twice.
+        for (; CurrentPlayedWorld < 4; Started())
+            Pass(null);
+        Equal(16, Manager.LevelAfterRestart());
 
         HostScene(("PlayerLevel", 13), ("CurrentPlayedWorld", 4), ("CurrentProgress", 48));
         Started();

@@ -210,7 +210,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 					{
 						break;
 					}
-					num += RandomFlowConfig[k].Lenght;
+					num += randomFlow[k].Lenght;
 					num4++;
 					if (num4 < CurrentLevelConfig.levelsBeforeYellow)
 					{
@@ -239,8 +239,8 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 				}
 				else
 				{
-					num4 += RandomFlowConfig[k].Lenght;
-					num += RandomFlowConfig[k].Lenght;
+					num4 += randomFlow[k].Lenght;
+					num += randomFlow[k].Lenght;
 					if (num4 < CurrentLevelConfig.levelsBeforeYellow)
 					{
 						continue;

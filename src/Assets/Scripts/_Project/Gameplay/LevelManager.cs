@@ -32,7 +32,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	[SerializeField]
 	private List<LevelFlow> randomFlow;
 	private List<LevelFlow> predefFlowConfig;
-	private List<LevelFlow> randomfFlowConfig;
+	private List<LevelFlow> randomFlowConfig;
 	private List<LevelFlow> roundStepLevels = new List<LevelFlow>();
 	private Coroutine waitForGenerator;
 	private int BonusLevelEvery;
@@ -44,7 +44,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	public static event Action<PerfectType> OnPerfect;
 	private LevelGenerator CurrentGenerator { get; set; }
 	private List<LevelFlow> PredefFlowConfig => predefFlowConfig;
-	private List<LevelFlow> RandomFlowConfig => randomfFlowConfig;
+	private List<LevelFlow> RandomFlowConfig => randomFlowConfig;
 	public bool IsCarSpawned { get; private set; }
 	public bool IsLevelStarted { get; private set; }
 	public LevelConfig CurrentLevelConfig { get; private set; }
@@ -67,28 +67,24 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	private void CreateGenerator()
 	{
 		predefFlowConfig = new List<LevelFlow>();
-		LevelFlow[] array = predefFlow.ToArray();
-		foreach (LevelFlow levelFlow in array)
+		foreach (LevelFlow flow in predefFlow.ToArray())
 		{
-			LevelFlow levelFlow2 = Object.Instantiate(levelFlow, base.transform);
-			predefFlowConfig.Add(levelFlow2);
+			predefFlowConfig.Add(Object.Instantiate(flow, base.transform));
 		}
 		DebugLogger.Green($"Instantiate {predefFlowConfig.Count} predef worlds");
-		randomfFlowConfig = new List<LevelFlow>();
-		LevelFlow[] array2 = randomFlow.ToArray();
-		foreach (LevelFlow levelFlow3 in array2)
+		randomFlowConfig = new List<LevelFlow>();
+		foreach (LevelFlow flow in randomFlow.ToArray())
 		{
-			LevelFlow levelFlow4 = Object.Instantiate(levelFlow3, base.transform);
-			randomfFlowConfig.Add(levelFlow4);
+			randomFlowConfig.Add(Object.Instantiate(flow, base.transform));
 		}
-		DebugLogger.Green($"Instantiate {randomfFlowConfig.Count} random worlds");
+		DebugLogger.Green($"Instantiate {randomFlowConfig.Count} random worlds");
 		CurrentGenerator = Object.Instantiate(_generatorLink, base.transform);
 		CurrentGenerator.type = LevelGenerator.SpawnOrigin.Trigger;
 		CurrentLevelConfig = CurrentGenerator.generateHolder.getGenerator.levelConfig.levelConfig;
 		UnityEngine.Debug.Log("<color=cyan>LM. Create generator in generetor type is</color> " + CurrentGenerator.type);
-		bool forUi = PlayerPrefs.GetInt("offline_check", -1) != 0;
+		bool startLevel = PlayerPrefs.GetInt("offline_check", -1) != 0;
 		StopWaitGeneratorCoroutine();
-		waitForGenerator = StartCoroutine(GeneratorWait(CurrentGenerator.ShowGenerator, forUi));
+		waitForGenerator = StartCoroutine(GeneratorWait(CurrentGenerator.ShowGenerator, startLevel));
 	}
 	public bool IsBoosterLevel(int index)
 	{
@@ -102,7 +98,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 			waitForGenerator = null;
 		}
 	}
-	private IEnumerator GeneratorWait(Action onGeneratorReady, bool onStart = true)
+	private IEnumerator GeneratorWait(Action onGeneratorReady, bool startLevel = true)
 	{
 		CurrentGenerator.playerLink.StopAndReset();
 		CurrentGenerator.playerLink.GetComponentInParent<PlayerHolder>().ActivatePlayerHolder(activate: false);
@@ -120,7 +116,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 			yield return null;
 		}
 		StopWaitGeneratorCoroutine();
-		if (onStart)
+		if (startLevel)
 		{
 			if (ApplicationManager.IsTutorialCompleted)
 			{
@@ -144,24 +140,22 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		{
 			return null;
 		}
-		List<ProgressHelper> list = new List<ProgressHelper>();
-		LevelFlow[] array = predefFlow.ToArray();
-		foreach (LevelFlow levelFlow in array)
+		List<ProgressHelper> progress = new List<ProgressHelper>();
+		foreach (LevelFlow flow in predefFlow.ToArray())
 		{
-			list.Add(new ProgressHelper(levelFlow));
+			progress.Add(new ProgressHelper(flow));
 		}
-		list.Add(new ProgressHelper(ApplicationManager.Instance.Config.uiConfig.label));
+		progress.Add(new ProgressHelper(ApplicationManager.Instance.Config.uiConfig.label));
 		if (roundStepLevels.Count == 0)
 		{
-			return list;
+			return progress;
 		}
-		LevelFlow levelFlow2 = roundStepLevels[ApplicationManager.CurrentPlayerWorldLevelStep];
-		LevelFlow[] array2 = levelFlow2.GetPrefabFlow().ToArray();
-		foreach (LevelFlow levelFlow3 in array2)
+		LevelFlow stepFlow = roundStepLevels[ApplicationManager.CurrentPlayerWorldLevelStep];
+		foreach (LevelFlow prefabFlow in stepFlow.GetPrefabFlow().ToArray())
 		{
-			list.Add(new ProgressHelper(levelFlow3));
+			progress.Add(new ProgressHelper(prefabFlow));
 		}
-		return list;
+		return progress;
 	}
 	public int GetCurrentWorld(bool forUi)
 	{
@@ -187,92 +181,92 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	}
 	public int LevelAfterRestart()
 	{
-		int num = 1;
-		int num2 = Mathf.RoundToInt((float)CurrentLevelConfig.progressPerLevel / (float)CurrentLevelConfig.levelsBeforeYellow);
-		int num3 = Mathf.RoundToInt((float)CurrentLevelConfig.progressPerLevel / (float)CurrentLevelConfig.levelsBeforeRed);
-		int count = PredefFlowConfig.Count;
-		for (int i = 0; i < count; i++)
+		int level = 1;
+		int yellowProgress = Mathf.RoundToInt((float)CurrentLevelConfig.progressPerLevel / CurrentLevelConfig.levelsBeforeYellow);
+		int redProgress = Mathf.RoundToInt((float)CurrentLevelConfig.progressPerLevel / CurrentLevelConfig.levelsBeforeRed);
+		int predefCount = PredefFlowConfig.Count;
+		for (int i = 0; i < predefCount; i++)
 		{
 			if (ApplicationManager.CurrentPlayedWorld == i)
 			{
-				return num;
+				return level;
 			}
-			num += PredefFlowConfig[i].Lenght;
+			level += PredefFlowConfig[i].Lenght;
 		}
 		for (int j = 0; j < RandomFlowConfig.Count + 1; j++)
 		{
-			int num4 = 0;
+			int roundLevels = 0;
 			for (int k = 0; k < RandomFlowConfig.Count; k++)
 			{
-				if (ApplicationManager.CurrentPlayedWorld - count == j)
+				if (ApplicationManager.CurrentPlayedWorld - predefCount == j)
 				{
-					if (num4 == ApplicationManager.CurrentPlayerWorldLevelStep)
+					if (roundLevels == ApplicationManager.CurrentPlayerWorldLevelStep)
 					{
 						break;
 					}
-					num += randomFlow[k].Lenght;
-					num4++;
-					if (num4 < CurrentLevelConfig.levelsBeforeYellow)
+					level += randomFlow[k].Lenght;
+					roundLevels++;
+					if (roundLevels < CurrentLevelConfig.levelsBeforeYellow)
 					{
 						continue;
 					}
-					if (ApplicationManager.CurrentProgress < num2)
+					if (ApplicationManager.CurrentProgress < yellowProgress)
 					{
 						continue;
 					}
-					num += CurrentLevelConfig.addYellowRoads;
-					num4 += CurrentLevelConfig.addYellowRoads;
-					if (num4 < CurrentLevelConfig.levelsBeforeRed)
+					level += CurrentLevelConfig.addYellowRoads;
+					roundLevels += CurrentLevelConfig.addYellowRoads;
+					if (roundLevels < CurrentLevelConfig.levelsBeforeRed)
 					{
 						continue;
 					}
-					if (ApplicationManager.CurrentProgress >= num3)
+					if (ApplicationManager.CurrentProgress >= redProgress)
 					{
-						num += CurrentLevelConfig.addRedRoads;
-						num4 += CurrentLevelConfig.addRedRoads;
+						level += CurrentLevelConfig.addRedRoads;
+						roundLevels += CurrentLevelConfig.addRedRoads;
 					}
-					else if (ApplicationManager.CurrentProgress >= num2)
+					else if (ApplicationManager.CurrentProgress >= yellowProgress)
 					{
-						num += CurrentLevelConfig.addYellowRoads;
-						num4 += CurrentLevelConfig.addYellowRoads;
+						level += CurrentLevelConfig.addYellowRoads;
+						roundLevels += CurrentLevelConfig.addYellowRoads;
 					}
 				}
 				else
 				{
-					num4 += randomFlow[k].Lenght;
-					num += randomFlow[k].Lenght;
-					if (num4 < CurrentLevelConfig.levelsBeforeYellow)
+					roundLevels += randomFlow[k].Lenght;
+					level += randomFlow[k].Lenght;
+					if (roundLevels < CurrentLevelConfig.levelsBeforeYellow)
 					{
 						continue;
 					}
-					if (ApplicationManager.CurrentProgress < num2)
+					if (ApplicationManager.CurrentProgress < yellowProgress)
 					{
 						continue;
 					}
-					num += CurrentLevelConfig.addYellowRoads;
-					num4 += CurrentLevelConfig.addYellowRoads;
-					if (num4 < CurrentLevelConfig.levelsBeforeRed)
+					level += CurrentLevelConfig.addYellowRoads;
+					roundLevels += CurrentLevelConfig.addYellowRoads;
+					if (roundLevels < CurrentLevelConfig.levelsBeforeRed)
 					{
 						continue;
 					}
-					if (ApplicationManager.CurrentProgress >= num3)
+					if (ApplicationManager.CurrentProgress >= redProgress)
 					{
-						num += CurrentLevelConfig.addRedRoads;
-						num4 += CurrentLevelConfig.addRedRoads;
+						level += CurrentLevelConfig.addRedRoads;
+						roundLevels += CurrentLevelConfig.addRedRoads;
 					}
-					else if (ApplicationManager.CurrentProgress >= num2)
+					else if (ApplicationManager.CurrentProgress >= yellowProgress)
 					{
-						num += CurrentLevelConfig.addYellowRoads;
-						num4 += CurrentLevelConfig.addYellowRoads;
+						level += CurrentLevelConfig.addYellowRoads;
+						roundLevels += CurrentLevelConfig.addYellowRoads;
 					}
 				}
 			}
-			if (ApplicationManager.CurrentPlayedWorld - count == j)
+			if (ApplicationManager.CurrentPlayedWorld - predefCount == j)
 			{
-				return num;
+				return level;
 			}
 		}
-		return num;
+		return level;
 	}
 	private LevelFlow GetFlowForCurrentLevel()
 	{
@@ -281,25 +275,25 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		{
 			return roundStepLevels[0];
 		}
-		int count = predefFlow.Count;
-		if (ApplicationManager.Instance.CurrentLevel <= count)
+		int predefCount = predefFlow.Count;
+		if (ApplicationManager.Instance.CurrentLevel <= predefCount)
 		{
 			return predefFlowConfig[ApplicationManager.Instance.CurrentLevel - 1];
 		}
 		for (int i = 0; i < randomFlow.Count + 1; i++)
 		{
-			if (ApplicationManager.CurrentPlayedWorld - count == i)
+			if (ApplicationManager.CurrentPlayedWorld - predefCount == i)
 			{
 				if (ApplicationManager.CurrentProgress == 0)
 				{
 					int index = UnityEngine.Random.Range(0, randomFlow.Count);
 					levelFlow = RandomFlowConfig[index];
-					int lenght = levelFlow.Lenght;
+					int flowLength = levelFlow.Lenght;
 					roundStepLevels.Add(levelFlow);
-					int num = 0;
-					for (int j = 0; j < lenght; j++)
+					int roundLevels = 0;
+					for (int j = 0; j < flowLength; j++)
 					{
-						if (j >= lenght)
+						if (j >= flowLength)
 						{
 							continue;
 						}
@@ -309,9 +303,8 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 							continue;
 						}
 						roundStepLevels.Add(levelFlow);
-						int num2 = num + 1;
-						num = num2;
-						if (num2 >= CurrentLevelConfig.levelsBeforeYellow)
+						roundLevels++;
+						if (roundLevels >= CurrentLevelConfig.levelsBeforeYellow)
 						{
 							if (ApplicationManager.CurrentProgress < CurrentLevelConfig.yellowRoadStrat)
 							{
@@ -319,9 +312,8 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 							}
 							int addYellowRoads = CurrentLevelConfig.addYellowRoads;
 							roundStepLevels[^1].AddPartsAndLinning(addYellowRoads, 0);
-							num2 = num + addYellowRoads;
-							num = num2;
-							if (num2 >= CurrentLevelConfig.levelsBeforeRed && ApplicationManager.CurrentProgress >= CurrentLevelConfig.redRoadStrat)
+							roundLevels += addYellowRoads;
+							if (roundLevels >= CurrentLevelConfig.levelsBeforeRed && ApplicationManager.CurrentProgress >= CurrentLevelConfig.redRoadStrat)
 							{
 								int addRedRoads = CurrentLevelConfig.addRedRoads;
 								roundStepLevels[^1].AddPartsAndLinning(0, addRedRoads);
@@ -339,39 +331,37 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 		}
 		if (levelFlow == null)
 		{
-			int index2 = UnityEngine.Random.Range(0, randomFlow.Count);
-			levelFlow = RandomFlowConfig[index2];
+			int index = UnityEngine.Random.Range(0, randomFlow.Count);
+			levelFlow = RandomFlowConfig[index];
 			roundStepLevels.Add(levelFlow);
-			int lenght2 = levelFlow.Lenght;
-			int num3 = 0;
-			for (int k = 0; k < lenght2; k++)
+			int flowLength = levelFlow.Lenght;
+			int roundLevels = 0;
+			for (int k = 0; k < flowLength; k++)
 			{
-				if (k >= lenght2)
+				if (k >= flowLength)
 				{
 					continue;
 				}
-				levelFlow = RandomFlowConfig[index2];
+				levelFlow = RandomFlowConfig[index];
 				if (k >= levelFlow.Lenght)
 				{
 					continue;
 				}
 				roundStepLevels.Add(levelFlow);
-				int num4 = num3 + 1;
-				num3 = num4;
-				if (num4 >= CurrentLevelConfig.levelsBeforeYellow)
+				roundLevels++;
+				if (roundLevels >= CurrentLevelConfig.levelsBeforeYellow)
 				{
 					if (ApplicationManager.CurrentProgress < CurrentLevelConfig.yellowRoadStrat)
 					{
 						continue;
 					}
-					int addYellowRoads2 = CurrentLevelConfig.addYellowRoads;
-					roundStepLevels[^1].AddPartsAndLinning(addYellowRoads2, 0);
-					num4 = num3 + addYellowRoads2;
-					num3 = num4;
-					if (num4 >= CurrentLevelConfig.levelsBeforeRed && ApplicationManager.CurrentProgress >= CurrentLevelConfig.redRoadStrat)
+					int addYellowRoads = CurrentLevelConfig.addYellowRoads;
+					roundStepLevels[^1].AddPartsAndLinning(addYellowRoads, 0);
+					roundLevels += addYellowRoads;
+					if (roundLevels >= CurrentLevelConfig.levelsBeforeRed && ApplicationManager.CurrentProgress >= CurrentLevelConfig.redRoadStrat)
 					{
-						int addRedRoads2 = CurrentLevelConfig.addRedRoads;
-						roundStepLevels[^1].AddPartsAndLinning(0, addRedRoads2);
+						int addRedRoads = CurrentLevelConfig.addRedRoads;
+						roundStepLevels[^1].AddPartsAndLinning(0, addRedRoads);
 					}
 				}
 				else
@@ -433,8 +423,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	}
 	public void ChangeSpawnAhead(bool inGame)
 	{
-		int num = (inGame ? 1 : 2);
-		CurrentGenerator.graph.spawnDistance = num;
+		CurrentGenerator.graph.spawnDistance = inGame ? SpawnAheadInGame : DefaultSpawnAhead;
 	}
 	public void ChangeGeneratorSequence(SequenceName nextSequence)
 	{
@@ -445,9 +434,8 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 	}
 	private void ChangeSequenceTo(SequenceName seqName)
 	{
-		foreach (Transform item in CurrentGenerator.transform)
+		foreach (Transform current in CurrentGenerator.transform)
 		{
-			Transform current = item;
 			if (current == null)
 			{
 				continue;
@@ -456,14 +444,14 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 			{
 			case SequenceName.Finish:
 			{
-				bool activeInHierarchy2 = current.transform.name.Equals(nameof(SequenceName.Finish));
-				current.gameObject.SetActive(activeInHierarchy2);
+				bool isFinishSequence = current.transform.name.Equals(nameof(SequenceName.Finish));
+				current.gameObject.SetActive(isFinishSequence);
 				break;
 			}
 			case SequenceName.Level:
 			{
-				bool activeInHierarchy = current.transform.name.Equals(nameof(SequenceName.Level));
-				current.gameObject.SetActive(activeInHierarchy);
+				bool isLevelSequence = current.transform.name.Equals(nameof(SequenceName.Level));
+				current.gameObject.SetActive(isLevelSequence);
 				break;
 			}
 			case SequenceName.EnemyBase:

@@ -13,13 +13,13 @@ public class ShopTabCars : ShopTabBase
 		}
 	}
 
-	private List<CarPageType> PTypes
+	private List<CarPageType> PageTypes
 	{
 		get
 		{
-			if (this.pType == null)
+			if (this.pageTypes == null)
 			{
-				this.pType = new List<CarPageType>
+				this.pageTypes = new List<CarPageType>
 				{
 					CarPageType.WorkShop,
 					CarPageType.Simple,
@@ -29,17 +29,17 @@ public class ShopTabCars : ShopTabBase
 					CarPageType.Special
 				};
 			}
-			return this.pType;
+			return this.pageTypes;
 		}
 	}
 
-	private List<int> PCost
+	private List<int> PageCosts
 	{
 		get
 		{
-			if (this.pCost == null)
+			if (this.pageCosts == null)
 			{
-				this.pCost = new List<int>
+				this.pageCosts = new List<int>
 				{
 					5000,
 					0,
@@ -49,7 +49,7 @@ public class ShopTabCars : ShopTabBase
 					10000
 				};
 			}
-			return this.pCost;
+			return this.pageCosts;
 		}
 	}
 
@@ -99,38 +99,38 @@ public class ShopTabCars : ShopTabBase
 
 	private void RecalculateHp()
 	{
-		float num = 0f;
+		float maxHealthBonus = 0f;
 		for (int i = 0; i < this._allItems.Count; i++)
 		{
 			int slotId = this._allItems[i].SlotId;
 			if (this._scrollSnap.Items[i].IsUnlock)
 			{
-				if ((float)this._scrollSnap.PageItems[slotId].ItemsHealthBonuses[this._scrollSnap.PageItems[slotId].CurrentIndex] > num)
+				if (this._scrollSnap.PageItems[slotId].ItemsHealthBonuses[this._scrollSnap.PageItems[slotId].CurrentIndex] > maxHealthBonus)
 				{
-					num = (float)this._scrollSnap.PageItems[slotId].ItemsHealthBonuses[this._scrollSnap.PageItems[slotId].CurrentIndex];
+					maxHealthBonus = this._scrollSnap.PageItems[slotId].ItemsHealthBonuses[this._scrollSnap.PageItems[slotId].CurrentIndex];
 				}
 			}
 		}
-		this.healthRoot.gameObject.SetActive(num > 0f);
-		this.totalHealthUp.text = string.Format("{0}%", num);
+		this.healthRoot.gameObject.SetActive(maxHealthBonus > 0f);
+		this.totalHealthUp.text = string.Format("{0}%", maxHealthBonus);
 	}
 
 	private CarPageType GetCarPageType(int index)
 	{
-		if (index >= this.PTypes.Count)
+		if (index >= this.PageTypes.Count)
 		{
 			return CarPageType.Simple;
 		}
-		return this.PTypes[index];
+		return this.PageTypes[index];
 	}
 
 	private int GetCarPageCost(int index)
 	{
-		if (index >= this.PCost.Count)
+		if (index >= this.PageCosts.Count)
 		{
 			return 0;
 		}
-		return this.PCost[index];
+		return this.PageCosts[index];
 	}
 
 	private void RefreshContentSize()
@@ -155,7 +155,7 @@ public class ShopTabCars : ShopTabBase
 			this.unlockBtnRoot.gameObject.SetActive(true);
 			this.carCostText.text = this._scrollSnap.PageItems[page].UnlockCost.ToString();
 			this.hintsRoot.gameObject.SetActive(true);
-			bool flag = false;
+			bool hintAdded = false;
 			this.pageHintText.text = string.Empty;
 			for (int i = 0; i < this._scrollSnap.ItemsForUnlock.Length; i++)
 			{
@@ -163,10 +163,10 @@ public class ShopTabCars : ShopTabBase
 				if (this._scrollSnap.ItemsForUnlock[i].SlotId == this._scrollSnap.PageItems[page].Id)
 				{
 					this.pageHintText.text += GameData.GetString(this._scrollSnap.PageItems[this._scrollSnap.ItemsForUnlock[i].GetRequiredIndex].PageId_ZeroBased) + "\n";
-					flag = true;
+					hintAdded = true;
 				}
 			}
-			if (!flag)
+			if (!hintAdded)
 			{
 				for (int j = 0; j < this._scrollSnap.ItemsForUnlock.Length; j++)
 				{
@@ -231,9 +231,9 @@ public class ShopTabCars : ShopTabBase
 		List<CarSelectItem> allCarSelectItems = GarageManager.GetAllCarSelectItems();
 		for (int i = 0; i < this._scrollSnap.PageItems.Count; i++)
 		{
-			this._scrollSnap.ItemsForUnlock = Enumerable.ToArray<CarSelectItem>(Enumerable.OrderBy<CarSelectItem, int>(Enumerable.Where<CarSelectItem>(allCarSelectItems, (CarSelectItem itemsPage) => itemsPage.SlotId == i), delegate(CarSelectItem itemsPage)
+			this._scrollSnap.ItemsForUnlock = Enumerable.ToArray<CarSelectItem>(Enumerable.OrderBy<CarSelectItem, int>(Enumerable.Where<CarSelectItem>(allCarSelectItems, (CarSelectItem item) => item.SlotId == i), delegate(CarSelectItem item)
 			{
-				return itemsPage.CarSlotOrder;
+				return item.CarSlotOrder;
 			}));
 			for (int j = 0; j < this._scrollSnap.ItemsForUnlock.Length; j++)
 			{
@@ -261,11 +261,11 @@ public class ShopTabCars : ShopTabBase
 		}
 		this._allItems = Enumerable.ToList<CarSelectItem>(this._scrollSnap.Items);
 		this.pageName.text = GameData.GetString(this._scrollSnap.PageItems[0].PageId_ZeroBased);
-		int num = 0;
+		int garageSplit = 0;
 		for (int m = 0; m < this._allItems.Count; m++)
 		{
 			CarSelectItem slotItem = this._allItems[m];
-			if (Enumerable.Any<PlayerCarWithDecor>(Enumerable.Where<PlayerCarWithDecor>(GarageManager.instance.GaragePackData.PlayerCars, (PlayerCarWithDecor x) => x.GarageSplit == num && x.PowerupIndex == slotItem.SlotId - 2 && x.GarageAssemblyOrder == slotItem.PageCarOrder)))
+			if (Enumerable.Any<PlayerCarWithDecor>(Enumerable.Where<PlayerCarWithDecor>(GarageManager.instance.GaragePackData.PlayerCars, (PlayerCarWithDecor x) => x.GarageSplit == garageSplit && x.PowerupIndex == slotItem.SlotId - 2 && x.GarageAssemblyOrder == slotItem.PageCarOrder)))
 			{
 				this._scrollSnap.Items[m].SetState(CarState.Unlock);
 				this._scrollSnap.PageItems[this._scrollSnap.Items[m].SlotId].PlusCar();
@@ -289,7 +289,7 @@ public class ShopTabCars : ShopTabBase
 	{
 		if (PlayerData.GetData().GetCoins() >= this._scrollSnap.PageItems[this.currentPage].UnlockCost)
 		{
-			PlayerData.GetData().MinusCoins((double)this._scrollSnap.PageItems[this.currentPage].UnlockCost);
+			PlayerData.GetData().MinusCoins(this._scrollSnap.PageItems[this.currentPage].UnlockCost);
 			this.UnlockNewCar(this._scrollSnap.PageItems[this.currentPage].UnlockCost, this.currentPage);
 		}
 	}
@@ -344,7 +344,7 @@ public class ShopTabCars : ShopTabBase
 
 	private int currentPage;
 
-	private List<CarPageType> pType;
+	private List<CarPageType> pageTypes;
 
-	private List<int> pCost;
+	private List<int> pageCosts;
 }

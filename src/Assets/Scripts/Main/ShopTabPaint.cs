@@ -106,26 +106,26 @@ public class ShopTabPaint : ShopTabBase
 
 	private void UpdateCost()
 	{
-		bool on;
+		bool showPaintButton;
 		if (this.lastClicked == null)
 		{
-			on = false;
+			showPaintButton = false;
 		}
 		else
 		{
-			on = (this.lastClicked.SelectedIndex != this.currentSelectedColorIndex && !this.IsCurrentColor());
+			showPaintButton = (this.lastClicked.SelectedIndex != this.currentSelectedColorIndex && !this.IsCurrentColor());
 		}
-		this.paintBtnRoot.gameObject.SetActive(on);
-		bool on2;
+		this.paintBtnRoot.gameObject.SetActive(showPaintButton);
+		bool showCost;
 		if (this.lastClicked == null)
 		{
-			on2 = false;
+			showCost = false;
 		}
 		else
 		{
-			on2 = (this.lastClicked.SelectedIndex != this.currentSelectedColorIndex && !this.IsCurrentColor());
+			showCost = (this.lastClicked.SelectedIndex != this.currentSelectedColorIndex && !this.IsCurrentColor());
 		}
-		this.paintCost.gameObject.SetActive(on2);
+		this.paintCost.gameObject.SetActive(showCost);
 		if (this.lastClicked == null)
 		{
 			return;
@@ -134,30 +134,30 @@ public class ShopTabPaint : ShopTabBase
 		{
 			return;
 		}
-		int num = 0;
+		int cost = 0;
 		if (this.currentSelectedColorIndex > 1)
 		{
-			num = int.Parse(this._allItems[this.currentSelectedColorIndex].name.Split(new char[]
+			cost = int.Parse(this._allItems[this.currentSelectedColorIndex].name.Split(new char[]
 			{
 				'_'
 			})[1].Replace(" ", string.Empty));
 		}
-		this.paintCost.text = num.ToString();
+		this.paintCost.text = cost.ToString();
 	}
 
 	public void OnPaintClick()
 	{
-		int num = 0;
+		int cost = 0;
 		if (this.currentSelectedColorIndex > 1)
 		{
-			num = int.Parse(this._allItems[this.currentSelectedColorIndex].name.Split(new char[]
+			cost = int.Parse(this._allItems[this.currentSelectedColorIndex].name.Split(new char[]
 			{
 				'_'
 			})[1].Replace(" ", string.Empty));
 		}
-		if (PlayerData.GetData().GetCoins() >= (double)num)
+		if (PlayerData.GetData().GetCoins() >= cost)
 		{
-			PlayerData.GetData().MinusCoins((double)num);
+			PlayerData.GetData().MinusCoins(cost);
 			VehicleDecorsData.globalAmount += 2;
 			GarageManager.instance.PlayerMenuMoney.MoneyText.text = NumberBeautifier.Beautify(PlayerData.GetData().GetCoins(), " ");
 			this.SelectPair();

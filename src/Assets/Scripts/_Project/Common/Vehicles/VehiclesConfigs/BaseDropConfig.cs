@@ -13,8 +13,7 @@ public class BaseDropConfig
 	{
 		get
 		{
-			float result = default(float);
-			return result;
+			return default(float);
 		}
 	}
 }

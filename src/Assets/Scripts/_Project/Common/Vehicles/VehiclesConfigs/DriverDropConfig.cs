@@ -12,8 +12,7 @@ public class DriverDropConfig
 	{
 		get
 		{
-			float result = default(float);
-			return result;
+			return default(float);
 		}
 	}
 }

@@ -17,10 +17,10 @@ public class PlayerCar : MonoBehaviour
         {
             var items = PlayerManager.Instance.CurrentData.VehicleItems;
             var health = items.Find(x => x.Type == BoosterType.Health);
-            var vehiclePic = items.Find(x => x.Type == BoosterType.Vehicle);
+            var vehicleBooster = items.Find(x => x.Type == BoosterType.Vehicle);
             float hpBooster = 0;
             if (health != null) hpBooster = health.BoostersAmount;
-            if (vehiclePic != null) hpBooster += (float)vehiclePic.BoostersAmount / 2;
+            if (vehicleBooster != null) hpBooster += (float)vehicleBooster.BoostersAmount / 2;
             return hpBooster;
         }
     }

@@ -118,11 +118,11 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
         }
 
         var health = CurrentData.VehicleItems.Find(x => x.Type == BoosterType.Health);
-        var vehiclePic = CurrentData.VehicleItems.Find(x => x.Type == BoosterType.Vehicle);
+        var vehicleBooster = CurrentData.VehicleItems.Find(x => x.Type == BoosterType.Vehicle);
         float hpBooster = 0;
 
         if (health != null) hpBooster = health.BoostersAmount;
-        if (vehiclePic != null) hpBooster += (float)vehiclePic.BoostersAmount / 2;
+        if (vehicleBooster != null) hpBooster += (float)vehicleBooster.BoostersAmount / 2;
 
         MonoBehaviourSingleton<PlayerMotion>.Instance.Car.UI.HealthSystemManager.CalculateNewHpPercent();
 
@@ -201,12 +201,12 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
         }
         else
         {
-            var armorItem2 = CurrentData.VehicleItems.Find(x => x.Type == BoosterType.Armor);
-            if (armorItem2 != null && armorItem2.BoostersAmount > 0)
+            var armorItem = CurrentData.VehicleItems.Find(x => x.Type == BoosterType.Armor);
+            if (armorItem != null && armorItem.BoostersAmount > 0)
             {
-                var armorEffect = armorItem2.BoostersAmount * (3f / 5f);
-                armorItem2.BoostersAmount -= Mathf.RoundToInt(armorEffect);
-                if (armorItem2.BoostersAmount < 0) armorItem2.BoostersAmount = 0;
+                var armorEffect = armorItem.BoostersAmount * (3f / 5f);
+                armorItem.BoostersAmount -= Mathf.RoundToInt(armorEffect);
+                if (armorItem.BoostersAmount < 0) armorItem.BoostersAmount = 0;
                 Debug.LogWarning("Armor booster deducted by 3/5!");
             }
         }
@@ -221,9 +221,9 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
             CurrentData.VehicleHealth = Mathf.RoundToInt(CurrentData.VehicleHealth - damage);
             if (MonoBehaviourSingleton<PlayerMotion>.Instance.CarDecorators.Find(x => x.Name == CurrentData.VehicleName).ShieldsPositions.FindAll(x => x.activeSelf == false).Count > 0)
             {
-                var num = Mathf.RoundToInt((1f + MonoBehaviourSingleton<PlayerMotion>.Instance.Car.CurrentHpBooster) * CurrentData.VehiclesList.DefaultTypeArmor) - CurrentData.VehicleHealth;
-                Debug.LogWarning($"SHIELD collect armor: {num}");
-                if (num >= MonoBehaviourSingleton<PlayerMotion>.Instance.CarDecorators.Find(x => x.Name == CurrentData.VehicleName).ShieldsPositions.FindAll(x => x.activeSelf == false)[0].GetComponent<Shield>().Armor)
+                var lostHp = Mathf.RoundToInt((1f + MonoBehaviourSingleton<PlayerMotion>.Instance.Car.CurrentHpBooster) * CurrentData.VehiclesList.DefaultTypeArmor) - CurrentData.VehicleHealth;
+                Debug.LogWarning($"SHIELD collect armor: {lostHp}");
+                if (lostHp >= MonoBehaviourSingleton<PlayerMotion>.Instance.CarDecorators.Find(x => x.Name == CurrentData.VehicleName).ShieldsPositions.FindAll(x => x.activeSelf == false)[0].GetComponent<Shield>().Armor)
                 {
                     MonoBehaviourSingleton<PlayerMotion>.Instance.CarDecorators.Find(x => x.Name == CurrentData.VehicleName).SetRealIndicatorsVisibility(false);
                     MonoBehaviourSingleton<PlayerMotion>.Instance.CarDecorators.Find(x => x.Name == CurrentData.VehicleName).ShieldsPositions.FindAll(x => x.activeSelf == false)[0].SetActive(true);
@@ -245,9 +245,9 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
 
     public void AddHealth(int amount)
     {
-        var maxDamage = Mathf.RoundToInt((1f + MonoBehaviourSingleton<PlayerMotion>.Instance.Car.CurrentHpBooster) * MonoBehaviourSingleton<PlayerMotion>.Instance.Car.Data.DefaultTypeArmor);
+        var maxHealth = Mathf.RoundToInt((1f + MonoBehaviourSingleton<PlayerMotion>.Instance.Car.CurrentHpBooster) * MonoBehaviourSingleton<PlayerMotion>.Instance.Car.Data.DefaultTypeArmor);
 
-        if (CurrentData.VehicleHealth + amount > maxDamage) CurrentData.VehicleHealth = maxDamage;
+        if (CurrentData.VehicleHealth + amount > maxHealth) CurrentData.VehicleHealth = maxHealth;
         else CurrentData.VehicleHealth += amount;
 
         MonoBehaviourSingleton<PlayerMotion>.Instance.Car.UI.HealthSystemManager.UpdateHpText(CurrentData.VehicleHealth, MonoBehaviourSingleton<PlayerMotion>.Instance.Car.UI.HealthSystemManager.HpLines.Count);

@@ -72,9 +72,8 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
         Coins = PlayerPrefs.GetInt(COINS_KEY, 1000);
         TotalKeys = PlayerPrefs.GetInt(KEYS_KEY, 0);        
         CurrentData = JsonConvert.DeserializeObject<PlayerData>(PlayerPrefs.GetString(CURRENT_DATA, "{}"));
-        var levelsHardComplete = DifficultyLevelsComplete;
 
-        if (levelsHardComplete == 0 && PlayerLevel > 1)
+        if (DifficultyLevelsComplete == 0 && PlayerLevel > 1)
         {
             DifficultyLevelsComplete = Mathf.Max(PlayerLevel - 1, 0);
         }

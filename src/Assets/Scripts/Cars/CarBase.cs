@@ -98,9 +98,9 @@ public class CarBase : BaseMonoBehaviour
     public virtual void CreateCarView(List<CarViewBase> viewLinks, CarHealth cfg)
     {
         CurrentCarView = new List<CarViewBase>();
-        foreach (var cvl in viewLinks)
+        foreach (var viewLink in viewLinks)
         {
-            var newCarView = ZPool.Create(cvl.Str, Transform);
+            var newCarView = ZPool.Create(viewLink.Str, Transform);
             newCarView.Transform.localPosition = Vector3.zero;
             newCarView.Transform.localRotation = Quaternion.identity;
             newCarView.transform.localRotation = Quaternion.Euler(Vector3.zero);
@@ -132,14 +132,14 @@ public class CarBase : BaseMonoBehaviour
     }
     public bool IsAllCarsDestroyed()
     {
-        var bol = true;
+        var allDestroyed = true;
         foreach (var car in CurrentCarView)
         {
-            bol = car.IsCarDestroyed();
-            if(bol == false)
+            allDestroyed = car.IsCarDestroyed();
+            if(allDestroyed == false)
                 break;
         }
-        return bol;
+        return allDestroyed;
     }
 
     public virtual void EnableViews(bool enable)

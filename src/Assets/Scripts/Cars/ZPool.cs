@@ -6,7 +6,7 @@ public class ZPool : BaseMonoBehaviour
     private static readonly Dictionary<string, GameObject> links = new Dictionary<string, GameObject>();
     private static readonly Dictionary<string, Stack<ZPool>> pools = new Dictionary<string, Stack<ZPool>>();
 
-    private string str;
+    private string linkName;
 
     public Transform Transform => CachedTransform;
 
@@ -18,9 +18,9 @@ public class ZPool : BaseMonoBehaviour
         return link.name;
     }
 
-    public static ZPool Create(string str, Transform parent)
+    public static ZPool Create(string linkName, Transform parent)
     {
-        var pool = Pool(str);
+        var pool = Pool(linkName);
         while (pool.Count > 0)
         {
             var item = pool.Pop();
@@ -31,21 +31,21 @@ public class ZPool : BaseMonoBehaviour
             return item;
         }
 
-        var created = Instantiate(links[str], parent).AddComponent<ZPool>();
-        created.str = str;
+        var created = Instantiate(links[linkName], parent).AddComponent<ZPool>();
+        created.linkName = linkName;
         return created;
     }
 
     public void Release()
     {
         gameObject.SetActive(false);
-        Pool(str).Push(this);
+        Pool(linkName).Push(this);
     }
 
-    private static Stack<ZPool> Pool(string str)
+    private static Stack<ZPool> Pool(string linkName)
     {
-        if (!pools.TryGetValue(str, out var pool))
-            pools[str] = pool = new Stack<ZPool>();
+        if (!pools.TryGetValue(linkName, out var pool))
+            pools[linkName] = pool = new Stack<ZPool>();
         return pool;
     }
 }

@@ -115,8 +115,8 @@ public partial class UnlockGunSlot : BaseMonoBehaviour
 			return;
 
 		ShowEffect(EffectType.ZoomIn);
-		int minVal = (int)unlockTextFields[0].fontSize;
-		int maxVal = (int)unlockTextFields[2].fontSize;
+		int minVal = unlockTextFields[0].fontSize;
+		int maxVal = unlockTextFields[2].fontSize;
 		SetFontSize(minVal, maxVal);
 
 		freeTakeButtonRoot.gameObject.SetActive(true);
@@ -143,7 +143,7 @@ public partial class UnlockGunSlot : BaseMonoBehaviour
 					TakeGun();
 					return;
 				}
-				int val = (int)unlockTextFields[0].fontSize;
+				int val = unlockTextFields[0].fontSize;
 				SetFontSize(val, 50);
 
 				freeTakeButtonRoot.gameObject.SetActive(false);
@@ -166,7 +166,7 @@ public partial class UnlockGunSlot : BaseMonoBehaviour
 			}
 			else
 			{
-				int val = ((int)unlockTextFields[0].fontSize);
+				int val = unlockTextFields[0].fontSize;
 				SetFontSize(val, 50);
 				videoTakeButtonRoot.gameObject.SetActive(false);
 				switch (GlobalController.WatchRewardType)

@@ -74,7 +74,7 @@ public class CameraResize : MonoBehaviour
             else
             {
                 if (cur.width > cur.height)
-                    cur.height = cur.width * (float)Screen.height / Screen.width;
+                    cur.height = cur.width * Screen.height / Screen.width;
                 else
                     cur.width = cur.height / native;
             }
@@ -95,7 +95,7 @@ public class CameraResize : MonoBehaviour
             {
                 var b = -1f * (defaultHeight * scaleheight - defaultHeight);
 
-                MainCamera.orthographicSize = (float)defaultHeight / 2 - b;
+                MainCamera.orthographicSize = defaultHeight / 2 - b;
                 CameraPos = new Vector3(0, -1 * (b - 0), -10);
             }
         }
@@ -105,7 +105,7 @@ public class CameraResize : MonoBehaviour
             if (scaleheight < 1f)
             {
                 var b = -defaultWidth * (1f / scaleheight * (defaultHeight / defaultWidth) - (defaultHeight / defaultWidth));
-                MainCamera.orthographicSize = (float)defaultHeight / 2 + b;
+                MainCamera.orthographicSize = defaultHeight / 2 + b;
                 CameraPos = new Vector3(0, b - 0, -10);
             }
         }
@@ -115,8 +115,7 @@ public class CameraResize : MonoBehaviour
             if (native > 1.7f)
             {
                 float addy = (20f * (2f - native)) / 2f;
-                float diffY = 0f;
-                diffY = 15f;
+                float diffY = 15f;
                 transform.localPosition = new Vector3(0f, addy - diffY, -9f);
             }
         }

@@ -93,10 +93,10 @@ public class CameraResize : MonoBehaviour
         {
             if (scaleheight <= 1f)
             {
-                var b = -1f * (defaultHeight * scaleheight - defaultHeight);
+                var sizeOffset = -1f * (defaultHeight * scaleheight - defaultHeight);
 
-                MainCamera.orthographicSize = defaultHeight / 2 - b;
-                CameraPos = new Vector3(0, -1 * (b - 0), -10);
+                MainCamera.orthographicSize = defaultHeight / 2 - sizeOffset;
+                CameraPos = new Vector3(0, -1 * (sizeOffset - 0), -10);
             }
         }
         // Увеличиваем высоту до требуемых размеров
@@ -104,9 +104,9 @@ public class CameraResize : MonoBehaviour
         {
             if (scaleheight < 1f)
             {
-                var b = -defaultWidth * (1f / scaleheight * (defaultHeight / defaultWidth) - (defaultHeight / defaultWidth));
-                MainCamera.orthographicSize = defaultHeight / 2 + b;
-                CameraPos = new Vector3(0, b - 0, -10);
+                var sizeOffset = -defaultWidth * (1f / scaleheight * (defaultHeight / defaultWidth) - (defaultHeight / defaultWidth));
+                MainCamera.orthographicSize = defaultHeight / 2 + sizeOffset;
+                CameraPos = new Vector3(0, sizeOffset - 0, -10);
             }
         }
 

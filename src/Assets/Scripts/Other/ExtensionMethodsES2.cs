@@ -62,14 +62,14 @@ public static class ExtensionMethods
 		Vector3 curPos = new Vector3(rt.transform.localPosition.x, rt.transform.localPosition.y, rt.transform.localPosition.z);
 		Vector3 pos = new Vector3(curPos.x + bounce.x, curPos.y + bounce.y, curPos.z + bounce.z);
 
-		Hashtable hash = new Hashtable
+		Hashtable bounceArgs = new Hashtable
 		{
 			{ "position", pos },
 			{ "time", duration * 0.5f},
 			{ "easetype", iTween.EaseType.easeOutBack},
 			{ "islocal", true }
 		};
-		Hashtable hash2 = new Hashtable
+		Hashtable returnArgs = new Hashtable
 		{ 
 			{ "position", curPos },
 			{ "time", duration * 0.5f},
@@ -78,16 +78,16 @@ public static class ExtensionMethods
 		};
 
 		if (onComplete != null)
-			hash2.Add("oncomplete", onComplete);
-		hash2.Add("delay", delay + duration * 0.5f);
+			returnArgs.Add("oncomplete", onComplete);
+		returnArgs.Add("delay", delay + duration * 0.5f);
 
 		if (delay > 0)
 		{
-			hash.Add("delay", delay);
+			bounceArgs.Add("delay", delay);
 		}
 
-		iTween.MoveTo(rt.gameObject, hash);
-		iTween.MoveTo(rt.gameObject, hash2);
+		iTween.MoveTo(rt.gameObject, bounceArgs);
+		iTween.MoveTo(rt.gameObject, returnArgs);
 	}
 
 	/// <summary>
@@ -110,14 +110,14 @@ public static class ExtensionMethods
 		Vector3 curPos = new Vector3(tr.localPosition.x, tr.localPosition.y, tr.localPosition.z);
 		Vector3 pos = new Vector3(curPos.x, curPos.y + 4f, curPos.z);
 
-		Hashtable hash = new Hashtable
+		Hashtable bounceArgs = new Hashtable
 		{
 			{ "position", pos },
 			{ "time", 0.05f},
 			{ "easetype", iTween.EaseType.linear},
 			{ "islocal", true }
 		};
-		Hashtable hash2 = new Hashtable
+		Hashtable returnArgs = new Hashtable
 		{
 			{ "position", curPos },
 			{ "time", 0.05f},
@@ -126,8 +126,8 @@ public static class ExtensionMethods
 			{ "islocal", true }
 		};
 
-		iTween.MoveTo(tr.gameObject, hash);
-		iTween.MoveTo(tr.gameObject, hash2);
+		iTween.MoveTo(tr.gameObject, bounceArgs);
+		iTween.MoveTo(tr.gameObject, returnArgs);
 	}
 
 	#endregion

@@ -118,8 +118,7 @@ public partial class MissionManager : MonoBehaviourSingleton<MissionManager>
 
         if (allCompleted)
         {
-            int commonReward = 0;
-            commonReward = 45000;
+            int commonReward = 45000;
             foreach (MissionConfig config in CurrentMissions)
             {
                 commonReward += config.reward;
@@ -149,9 +148,7 @@ public partial class MissionManager : MonoBehaviourSingleton<MissionManager>
 
         newMission.targetValue = GetHintValueByType(newMission.type) * (int)newMission.difficulty * 3;
 
-        int reward = GetRewardForDifficulty(newMission.difficulty);
-
-        newMission.reward = reward;
+        newMission.reward = GetRewardForDifficulty(newMission.difficulty);
 
         // Add a hint
         newMission.hint = GetMissionHintByType(newMission, newMission.targetValue);
@@ -181,8 +178,7 @@ public partial class MissionManager : MonoBehaviourSingleton<MissionManager>
     public string GetMissionHintByType(MissionConfig cfg, int value)
     {
         int hintValue = GetHintValueByType(cfg.type);
-        double rounded = Math.Round(value / (double)hintValue);
-        int hintCount = (int)rounded;
+        int hintCount = (int)Math.Round(value / (double)hintValue);
         return $"{cfg.type} " + hintCount + " " + (hintCount > 1 || hintCount == 0 ? $"{cfg.type}S" : $"{cfg.type}") + $" SKILL X{hintCount}";
     }
 }

@@ -96,9 +96,7 @@ public class PresetManager : MonoBehaviourSingleton<PresetManager>
 
         int randIndex = UnityEngine.Random.Range(0, presets.Count);
 
-        var material = botColorVariants[randIndex];
-
-        return material;
+        return botColorVariants[randIndex];
     }
 
     void GenerateAvailableColors()
@@ -125,9 +123,7 @@ public class PresetManager : MonoBehaviourSingleton<PresetManager>
 
         int randIndex = UnityEngine.Random.Range(0, charPresets.Count);
 
-        var material = botCharColorVariants[randIndex];
-
-        return material;
+        return botCharColorVariants[randIndex];
     }
 
     void GenerateAvailableCharColors()

@@ -111,13 +111,13 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 
 	private Transform GetNextPosIndex()
 	{
-		Transform index = shootPoses[currentShotIndex];
+		Transform pose = shootPoses[currentShotIndex];
 		currentShotIndex++;
 
 		if (currentShotIndex > shootPoses.Count - 1)
 			currentShotIndex = 0;
 
-		return index;
+		return pose;
 	}
 
 
@@ -140,15 +140,15 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 		if (currentShotIndex == 0)
 		{
 			if (isFirstShot)
-				StartCoroutine(Delay(StartBullet, (shootPoses[currentShotIndex].forward.normalized * shootCd) + (Vector3)view.Rb.velocity));
+				StartCoroutine(Delay(StartBullet, (shootPoses[currentShotIndex].forward.normalized * shootCd) + view.Rb.velocity));
 			else
-				StartBullet((shootPoses[currentShotIndex].forward.normalized * shootCd) + (Vector3)view.Rb.velocity);
+				StartBullet((shootPoses[currentShotIndex].forward.normalized * shootCd) + view.Rb.velocity);
 
 			isFirstShot = false;
 		}
 		else
 		{
-			StartBullet((shootPoses[currentShotIndex].forward.normalized * shootCd) + (Vector3)view.Rb.velocity);
+			StartBullet((shootPoses[currentShotIndex].forward.normalized * shootCd) + view.Rb.velocity);
 		}
 	}
 
@@ -176,7 +176,7 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 			Instantiate(_bulletLink, pose.position, pose.rotation);
 
 		item.gameObject.SetActive(false);
-		item.SetTarget(target).SetDirection((pose.forward.normalized * shootCd) + (Vector3)view.Rb.velocity).ClaimBullet(view);
+		item.SetTarget(target).SetDirection((pose.forward.normalized * shootCd) + view.Rb.velocity).ClaimBullet(view);
 		item.transform.position = pose.position;
 
 		item.gameObject.SetActive(true);

@@ -228,8 +228,8 @@ public class CarEnemy : CarBase
 				{
 					if (!isPlayerDead)
 					{
-						var dic = PlayerSkillsConfig.Instance.lightPierceAdditionalDamageChance;
-						bool hasLightPierce = dic[PlayerSkillManager.Instance.lightPierce];
+						var hasLightPierceByLevel = PlayerSkillsConfig.Instance.lightPierceAdditionalDamageChance;
+						bool hasLightPierce = hasLightPierceByLevel[PlayerSkillManager.Instance.lightPierce];
 						if (hasLightPierce)
 						{
 							for (int i = 0; i < count; i++)
@@ -263,8 +263,8 @@ public class CarEnemy : CarBase
 			{
 				if (!isPlayerDead)
 				{
-					var dic = PlayerSkillsConfig.Instance.lightPierceAdditionalDamageChance;
-					bool hasLightPierce = dic[PlayerSkillManager.Instance.lightPierce];
+					var hasLightPierceByLevel = PlayerSkillsConfig.Instance.lightPierceAdditionalDamageChance;
+					bool hasLightPierce = hasLightPierceByLevel[PlayerSkillManager.Instance.lightPierce];
 					if (hasLightPierce)
 					{
 						PoolsHandlerView.Instance.ReactionFlash("FLASH!", Vector3.zero, 
@@ -374,11 +374,11 @@ public class CarEnemy : CarBase
 				{
 					if (gun == GunType.Gun2)
 					{
-						Vector3 pos2 = driverLink.position - exhaustEffect.position;
+						Vector3 dir = driverLink.position - exhaustEffect.position;
 						Vector3 offset = driverLink.position;
-						offset += pos2 * StaticVariables.GUN2_WIDTH;
+						offset += dir * StaticVariables.GUN2_WIDTH;
 						PoolsHandlerView.Instance.LineParticlesHit(offset, 0.5f, 
-							pos2);
+							dir);
 					}
 					else
 					{

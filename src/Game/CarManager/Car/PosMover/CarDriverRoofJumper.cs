@@ -112,12 +112,12 @@ public class CarDriverRoofJumper : CarDriverBase
         transform.localScale = Vector3.one * 1.3f;
         RaycastHit2D[] results = new RaycastHit2D[3];
         int targetMask = 1 << LayerMask.NameToLayer("CarTarget");
-        int shield = 1 << LayerMask.NameToLayer("Shield");
-        int fullCollider = playerMask | targetMask | shield;
+        int shieldMask = 1 << LayerMask.NameToLayer("Shield");
+        int castMask = playerMask | targetMask | shieldMask;
         ContactFilter2D filter
             = new ContactFilter2D()
                 .NoFilter();
-        filter.SetLayerMask(fullCollider);
+        filter.SetLayerMask(castMask);
         while (!hitted)
         {
             int hits = bodyCollider.Cast(Vector2.right, filter, results, 0.25f);

@@ -86,11 +86,11 @@ public class CarDriverBigBoss : CarDriverBase
 	
 	private Vector3 LookAtCarPos()
 	{
-		var fakePart = ConnectedToCar.Parts.LastOrDefault(x => x.CurrentStage < x.MaxStages) ??
+		var targetPart = ConnectedToCar.Parts.LastOrDefault(x => x.CurrentStage < x.MaxStages) ??
 		                 ConnectedToCar.Parts.Last();
 
-		if (fakePart)
-			return fakePart.transform.position;
+		if (targetPart)
+			return targetPart.transform.position;
 
 		return transform.position + transform.forward;
 	}

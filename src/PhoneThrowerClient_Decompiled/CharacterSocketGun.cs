@@ -46,11 +46,11 @@ public class CharacterSocketGun : CharacterSocketBase
         base.OnCarCreated(view, socketChar);
 
         // Get lenght of road and length of character.
-        float troadLenght = GameController.Instance.CarTakera.TimingDistance;
-        float charLenght = GameController.Instance.CarTakera.OffsetBtwChars;
+        float roadLength = GameController.Instance.CarTakera.TimingDistance;
+        float charLength = GameController.Instance.CarTakera.OffsetBtwChars;
 
         // Get amount of checking spaces.
-        int entitiesCount = Mathf.CeilToInt(troadLenght / charLenght);
+        int entitiesCount = Mathf.CeilToInt(roadLength / charLength);
 
         // Convert amount of checking spaces to shoot cd.
         shootCd = entitiesCount / 45f;
@@ -104,7 +104,7 @@ public class CharacterSocketGun : CharacterSocketBase
     Transform GetNextPosIndex()
     {
         // Next position index.
-        int nextPos = currentShotIndex;
+        int posIndex = currentShotIndex;
 
         // Go deep in shoot position list.
         currentShotIndex++;
@@ -116,7 +116,7 @@ public class CharacterSocketGun : CharacterSocketBase
         }
 
         // Return shooting pos by index.
-        return shootPoses[nextPos];
+        return shootPoses[posIndex];
     }
 
     void StopShootCoroutine()
@@ -166,27 +166,27 @@ public class CharacterSocketGun : CharacterSocketBase
         if (IsPlayedDead)
             return;
 
-        var t = _bulletsPool.Count == 0 ? Instantiate(_bulletLink) : _bulletsPool.Pop();
-        t.gameObject.SetActive(true);
+        var bullet = _bulletsPool.Count == 0 ? Instantiate(_bulletLink) : _bulletsPool.Pop();
+        bullet.gameObject.SetActive(true);
 
         fakeGun.localPosition = new Vector3(UnityEngine.Random.Range(-0.74f, 0.95f), UnityEngine.Random.Range(-0.51f, -0.34f), UnityEngine.Random.Range(1.7f, 2.02f));
 
-        var gun = t.transform;
-        gun.position = fakeGun.position;
-        gun.rotation = fakeGun.rotation;
-        gun.DOLocalJump(nextPos, 1, 1, 0.5f + UnityEngine.Random.value * 0.1f).OnComplete(delegate {
+        var bulletTransform = bullet.transform;
+        bulletTransform.position = fakeGun.position;
+        bulletTransform.rotation = fakeGun.rotation;
+        bulletTransform.DOLocalJump(nextPos, 1, 1, 0.5f + UnityEngine.Random.value * 0.1f).OnComplete(delegate {
             // Clear target car reference
-            var targetPlayer = t.GetOwnerPlayer();
+            var targetPlayer = bullet.GetOwnerPlayer();
             if (targetPlayer != null)
             {
-                targetPlayer.ClearOwner(t);
+                targetPlayer.ClearOwner(bullet);
             }
 
-            t.gameObject.SetActive(false);
+            bullet.gameObject.SetActive(false);
             if (this != null)
-                _bulletsPool.Push(t);
+                _bulletsPool.Push(bullet);
             else
-                Destroy(t.gameObject);
+                Destroy(bullet.gameObject);
         });
     }
 }

@@ -327,23 +327,23 @@ public class CarViewBase : BaseMonoBehaviour
     {
         for (var i = 0; i < charSlots.Count; i++)
         {
-            var c = charSlots[i];
-            if (!c.IsHit) continue;
+            var slot = charSlots[i];
+            if (!slot.IsHit) continue;
 
-            c.SetHit(false);
+            slot.SetHit(false);
 
-            var d = _generatedChars[i];
-            if (!d || d.Health <= 0) continue;
+            var driver = _generatedChars[i];
+            if (!driver || driver.Health <= 0) continue;
 
-            var node = d.Class.Health;
-            var driverHit = node - GameController.Instance.playerCustomization.DamageReducedByCharacter;
+            var driverHealth = driver.Class.Health;
+            var driverHit = driverHealth - GameController.Instance.playerCustomization.DamageReducedByCharacter;
             if (driverHit <= 0) driverHit = 1;
-            d.TakeHit(d.CurrentHpPercent * driverHit);
+            driver.TakeHit(driver.CurrentHpPercent * driverHit);
 
             try
             {
-                if (d.Class.Health <= 0)
-                    d.DropCar();
+                if (driver.Class.Health <= 0)
+                    driver.DropCar();
             }
             catch (Exception e)
             {

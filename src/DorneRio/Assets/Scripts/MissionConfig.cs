@@ -25,8 +25,8 @@ public class MissionConfig
     {
         get
         {
-            if (IsComplete) return (float)targetValue/ (float)targetValue;
-            else return (float)value / (float)targetValue;
+            if (IsComplete) return (float)targetValue/ targetValue;
+            else return (float)value / targetValue;
         }
     }
 }

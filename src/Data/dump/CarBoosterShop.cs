@@ -61,12 +61,12 @@ public class CarBoosterShop : CarBase
 	{
 		offsetMain = OverrideCarViewLink.StartPos;
 		defPosMain = OverrideCarViewLink.EndPos;
-		Vector3 Offset = offsetMain;
-		DOTween.To(() => Offset, delegate (Vector3 x)
+		Vector3 offset = offsetMain;
+		DOTween.To(() => offset, delegate (Vector3 x)
 		{
-			Offset = x;
-			OverrideCarViewLink.StartPos = Offset;
-		}, defPosMain, 0.1f).ChangeStartValue(Offset).SetDelay(delay)
+			offset = x;
+			OverrideCarViewLink.StartPos = offset;
+		}, defPosMain, 0.1f).ChangeStartValue(offset).SetDelay(delay)
 			.OnStart(delegate
 			{
 				if (onStart != null)
@@ -85,13 +85,13 @@ public class CarBoosterShop : CarBase
 
 	private void OnBoosterShopClosed()
 	{
-		float num = 0.25f;
+		float moveEndTime = 0.25f;
 		Vector3 offset = offsetMain;
 		DOTween.To(() => offset, delegate (Vector3 x)
 		{
 			offset = x;
 			OverrideCarViewLink.StartPos = offset;
-		}, offset, 0.1f).ChangeStartValue(defPosMain).SetDelay(num - 0.1f)
+		}, offset, 0.1f).ChangeStartValue(defPosMain).SetDelay(moveEndTime - 0.1f)
 			.OnStart(delegate
 			{
 				OverrideCarViewLink.CarWalk();

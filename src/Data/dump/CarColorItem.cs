@@ -74,9 +74,8 @@ public class CarColorItem : ShopItemBase
 			backImage.DOColor (notSelectBack, 0.2f);
 			costRoot.gameObject.SetActive (true);
 			costText.text = (currentCfg.cost >= 0) ? currentCfg.cost.ToString() : "free";
-			RectTransform rectTransform;
-			(rectTransform = costRoot).DOPause();
-			DOTween.Sequence().Append(rectTransform.DOScale(1.1f, 0.2f)).Append(rectTransform.DOScale(1f, 0.2f)).SetLoops(-1).SetDelay(1f);
+			costRoot.DOPause();
+			DOTween.Sequence().Append(costRoot.DOScale(1.1f, 0.2f)).Append(costRoot.DOScale(1f, 0.2f)).SetLoops(-1).SetDelay(1f);
 		}
 	}
 

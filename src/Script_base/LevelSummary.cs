@@ -17,17 +17,17 @@ public class LevelSummary {
         if (GSave.Instance.Tutorial.NotFinished) {
             return;
         }
-        var gunCount = 0;
+        var gunsCostLeft = 0;
         var gunConfigs = GunsManager.Instance.GetAllLockedGuns();
         if (gunConfigs.Count > 0) {
             foreach (var gun in gunConfigs) {
-                gunCount += gun.cost - (int)gun.Progress.Progress;
+                gunsCostLeft += gun.cost - (int)gun.Progress.Progress;
             }
         }
         AnalyticsManager.SendLevelSummaryEvent(
             win ?"win" : "lose",
             GSave.Instance.level,
-            gunCount,
+            gunsCostLeft,
             CurrencyManager.GetCoins(), 
             GeneratedJson());
     }

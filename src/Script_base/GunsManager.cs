@@ -18,13 +18,13 @@ public class GunsManager : MonoBehaviourSingleton<GunsManager> {
    private List<GunType> unlockedGuns;
    public List<GunType> UnlockedGuns { get => unlockedGuns; private set => unlockedGuns = value; }
    private List<GunConfig> GunsConfig => _gunConfigs;
-   private List<GunConfig> gunsConfig = new List<GunConfig>();
+   private List<GunConfig> linkedGunConfigs = new List<GunConfig>();
    private Coroutine gunsCdCoroutine;
 
    private void Awake() {
       foreach (var gun in GunsConfig) {
          var link = allGuns.First(x => x.type == gun.type);
-         gunsConfig.Add( new GunConfig(gun.type, gun.cost, gun.cooldown, link));
+         linkedGunConfigs.Add( new GunConfig(gun.type, gun.cost, gun.cooldown, link));
       }
       var json = GSave.Instance.PlayerDataProvider.Get(UNLOCKED_GUNS);
       UnlockedGuns = string.IsNullOrEmpty(json) 
@@ -69,7 +69,7 @@ public class GunsManager : MonoBehaviourSingleton<GunsManager> {
       yield return null;
       while (onCd.Count > 0) {
          var type = onCd[0].type;
-         var time = this.gunsConfig.First(x => x.type == type).cooldown;
+         var time = this.linkedGunConfigs.First(x => x.type == type).cooldown;
          for (var i = 0; i < 10; i++) {
             OnCooldownProgress?.Invoke(type, true, (float)i / 10);
             yield return new WaitForSeconds(time / 10);   

@@ -50,8 +50,8 @@ public class BoostersManager : MonoBehaviourSingleton<BoostersManager>
 
     public BoosterUIColor GetColorPresetByGunType(GunType type)
     {
-        var bt = BoostersCfg.FirstOrDefault(x => x.Condition.Gun == type);
-        return _boosterUiColors.FirstOrDefault(x => x.Type == bt.Condition.Type);
+        var boosterConfig = BoostersCfg.FirstOrDefault(x => x.Condition.Gun == type);
+        return _boosterUiColors.FirstOrDefault(x => x.Type == boosterConfig.Condition.Type);
     }
 
     public bool IsGunBooster(BoosterType type)
@@ -67,9 +67,9 @@ public class BoostersManager : MonoBehaviourSingleton<BoostersManager>
     public Dictionary<BoosterConfig, int> GetRandomBoosters()
     {
         var bList = BoostersCfg.Where(x => x.Condition.Type.CheckBoosterAvailable());
-        var bListCount = Mathf.Min(GameConstants.BoostersToSpawn, bList.Count());
+        var drawCount = Mathf.Min(GameConstants.BoostersToSpawn, bList.Count());
         var res = new Dictionary<BoosterConfig, int>();
-        while(res.Count < bListCount)
+        while(res.Count < drawCount)
         {
             var rand = Random.Range(0, bList.Count());
             var b = bList.ElementAtOrDefault(rand);

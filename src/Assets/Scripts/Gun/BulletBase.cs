@@ -26,9 +26,9 @@ public class BulletBase : BaseMonoBehaviour
             Transform.position += Transform.up * GameConstants.BulletFlySpeed * Time.deltaTime;
             currentTimer += Time.deltaTime;
             wPos = Transform.position;
-            var wPos2D = Camera.main.WorldToScreenPoint(wPos);
-            if (wPos2D.x <= 0f || wPos2D.x >= Screen.width ||
-                wPos2D.y <= 0f || wPos2D.y >= Screen.height)
+            var screenPos = Camera.main.WorldToScreenPoint(wPos);
+            if (screenPos.x <= 0f || screenPos.x >= Screen.width ||
+                screenPos.y <= 0f || screenPos.y >= Screen.height)
             {
                 break;
             }

@@ -32,16 +32,16 @@ public class LevelConfig {
             carNumbers.Add(carConfigSO.type, CarsManager.Instance.Cars[carConfigSO.type].Count);
         }
 
-        var counter = 0;
+        var typesWithCars = 0;
         foreach (var car in carNumbers)
         {
             if (car.Value > 0)
             {
-                counter++;
+                typesWithCars++;
             }
         }
 
-        if (counter <= 1)
+        if (typesWithCars <= 1)
         {
             foreach (var carSeq in Seq.Instance.Sequence)
             {
@@ -56,13 +56,13 @@ public class LevelConfig {
             }
         }
 
-        var number = Random.Range(0, counter);
+        var pickedIndex = Random.Range(0, typesWithCars);
         var i = 0;
         foreach (var car in carNumbers)
         {
             if (car.Value > 0)
             {
-                if (i == number)
+                if (i == pickedIndex)
                 {
                     CurrentCarType = car.Key;   
                 }

@@ -101,7 +101,7 @@ public class CharacterSocketGun : CharacterSocketBase
         StopBehaviour();
     }
 
-    Transform GetNextPosIndex()
+    Transform GetNextShootPose()
     {
         // Next position index.
         int posIndex = currentShotIndex;
@@ -153,7 +153,7 @@ public class CharacterSocketGun : CharacterSocketBase
                     isFirstShot = false;
 
                 // Fire bullet.
-                StartBullet(GetNextPosIndex().position);
+                StartBullet(GetNextShootPose().position);
 
                 // Clean timer.
                 shootCdTimer = 0;

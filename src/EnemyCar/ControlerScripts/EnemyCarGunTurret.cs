@@ -109,7 +109,7 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 		StopBehaviour();
 	}
 
-	private Transform GetNextPosIndex()
+	private Transform GetNextShootPose()
 	{
 		Transform pose = shootPoses[currentShotIndex];
 		currentShotIndex++;
@@ -170,7 +170,7 @@ public class EnemyCarGunTurret : EnemyCarGunBase
 	{
 		if (EnemyCarViewController.Instance.Views.Count == 0 || !AnyOneIsAlive()) return;
 
-		Transform pose = GetNextPosIndex();
+		Transform pose = GetNextShootPose();
 		BulletBase item = (_bulletsPool != null && _bulletsPool.Count != 0) ?
 			_bulletsPool.Pop() :
 			Instantiate(_bulletLink, pose.position, pose.rotation);

@@ -55,7 +55,7 @@ public class CarDriverBigBoss : CarDriverBase
 		StopShootCoroutine();
 	}
 
-	private Transform GetNextPosIndex()
+	private Transform GetNextShootPose()
 	{
 		if (currentShotIndex >= shootPoses.Count)
 			currentShotIndex = 0;
@@ -105,7 +105,7 @@ public class CarDriverBigBoss : CarDriverBase
 			_bulletsPool.Pop() : 
 			Instantiate(_bulletLink.gameObject).GetComponent<BulletBase>();
 		
-		bullet.StartAim(GetNextPosIndex().position, nextPos);
+		bullet.StartAim(GetNextShootPose().position, nextPos);
 	}
 
 	public override void DropDriver(DriverDropType type)

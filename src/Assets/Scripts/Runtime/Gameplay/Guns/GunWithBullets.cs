@@ -23,7 +23,7 @@ public class GunWithBullets : GunBase
 		return null;
 	}
 
-	protected virtual Transform GetNextPosIndex()
+	protected virtual Transform GetNextShootPose()
 	{
 		return null;
 	}

@@ -84,7 +84,7 @@ public class CarBase : BaseMonoBehaviour
     public virtual void CreateCarView(CarViewBase carViewLink, CarHealth cfg)
     {
         CurrentCarView = new List<CarViewBase>();
-        var newCarView = ZPool.Create(carViewLink.Str, Transform);
+        var newCarView = ZPool.Create(carViewLink.LinkName, Transform);
         newCarView.Transform.localPosition = Vector3.zero;
         newCarView.Transform.localRotation = Quaternion.identity;
         newCarView.transform.localRotation = Quaternion.Euler(Vector3.zero);
@@ -100,7 +100,7 @@ public class CarBase : BaseMonoBehaviour
         CurrentCarView = new List<CarViewBase>();
         foreach (var viewLink in viewLinks)
         {
-            var newCarView = ZPool.Create(viewLink.Str, Transform);
+            var newCarView = ZPool.Create(viewLink.LinkName, Transform);
             newCarView.Transform.localPosition = Vector3.zero;
             newCarView.Transform.localRotation = Quaternion.identity;
             newCarView.transform.localRotation = Quaternion.Euler(Vector3.zero);

@@ -111,7 +111,7 @@ public class CarViewBase : BaseMonoBehaviour
     public Transform CarModel => carModel;
     public Rigidbody Rb => rb;
     public Transform Transform => CachedTransform;
-    public string Str => ZPool.Link(gameObject);
+    public string LinkName => ZPool.Link(gameObject);
     public Vector3 EndPos => endPos;
     [SerializeField] private Vector2 offsetMove;
     public Vector2 GetOffsetMove() => offsetMove;

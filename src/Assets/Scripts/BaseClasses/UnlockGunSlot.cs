@@ -138,7 +138,7 @@ public partial class UnlockGunSlot : BaseMonoBehaviour
 			}
 			else
 			{
-				if (UnityEngine.Random.Range(0f, 1f) < Constants.UnlockGunFreeTakeChange)
+				if (UnityEngine.Random.Range(0f, 1f) < Constants.UnlockGunFreeTakeChance)
 				{
 					TakeGun();
 					return;

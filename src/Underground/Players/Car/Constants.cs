@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class Constants
 {
-	public const float UnlockGunFreeTakeChange = 0.5f;
+	public const float UnlockGunFreeTakeChance = 0.5f;
 
 	public static class UI
 	{

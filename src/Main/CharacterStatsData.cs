@@ -2,7 +2,7 @@ public class CharacterStatsData
 {
 	public static readonly CharacterStatsData Instance = new CharacterStatsData();
 
-	public GBalance CalcClist
+	public GBalance GemsBalance
 	{
 		get
 		{

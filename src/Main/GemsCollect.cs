@@ -97,7 +97,7 @@ public class GemsCollect : MonoBehaviourSingleton<GemsCollect>
 		Destroy(temp.gameObject);
 
 		this.coinTemplateLink.transform.localPosition = from;
-		float gems = CharacterStatsData.Instance.CalcClist.GetGems();
+		float gems = CharacterStatsData.Instance.GemsBalance.GetGems();
 		
 		for (int i = 0; i < count; i++)
 		{

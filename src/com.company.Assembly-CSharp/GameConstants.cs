@@ -19,7 +19,7 @@ public static class GameConstants
     public class OutcomePlaces
     {
         public static string DecorShop = "DECOR_SHOP";
-        public static string DecopUpgradeShop = "DECOR_UPGRADE";
+        public static string DecorUpgradeShop = "DECOR_UPGRADE";
         public static string PaintCar = "PAINT_CAR";
         public static string GarageBuyCar = "GARAGE_BUY_CAR";
     }

@@ -477,7 +477,7 @@ public class CarEnemy : CarBase
 			if (gunType == GunType.Gun2)
 			{
 				PoolsHandlerView.Instance.ReactionFlash("TARGET!!!", 
-                    TargetPop.tp.effectLink.transform.position, SoundScript.Instance.text_red);
+                    TargetPop.Instance.effectLink.transform.position, SoundScript.Instance.text_red);
 			}
 			TargetPop.Instance.DestroyTarget();
 			

@@ -7,8 +7,6 @@ public class TargetPop : MonoBehaviourSingleton<TargetPop>
 	[SerializeField]
 	private GameObject target;
 
-	public static TargetPop tp => Instance;
-
 	public void DestroyTarget()
 	{
 		target.SetActive(false);

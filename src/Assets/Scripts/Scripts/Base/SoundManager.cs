@@ -21,11 +21,11 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
 	{
 		get
 		{
-			return PlayerPrefs.GetInt("soundOn", 1) == 1;
+			return PlayerPrefs.GetInt(SOUND_KEY, 1) == 1;
 		}
 		set
 		{
-			PlayerPrefs.SetInt("soundOn", value ? 1 : 0);
+			PlayerPrefs.SetInt(SOUND_KEY, value ? 1 : 0);
 			Action<bool> onSoundOn = SoundManager.OnSoundOn;
 			if (onSoundOn != null)
 			{
@@ -38,11 +38,11 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
 	{
 		get
 		{
-			return PlayerPrefs.GetInt("musicOn", 1) == 1;
+			return PlayerPrefs.GetInt(MUSIC_KEY, 1) == 1;
 		}
 		set
 		{
-			PlayerPrefs.SetInt("musicOn", value ? 1 : 0);
+			PlayerPrefs.SetInt(MUSIC_KEY, value ? 1 : 0);
 			Action<bool> onMusicOn = SoundManager.OnMusicOn;
 			if (onMusicOn != null)
 			{

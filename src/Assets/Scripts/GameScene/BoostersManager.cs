@@ -6,7 +6,7 @@ using Random = UnityEngine.Random;
 
 public class BoostersManager : MonoBehaviourSingleton<BoostersManager>
 {
-    #region outspectorVariables
+    #region inspectorVariables
     [SerializeField] private List<BoosterConfig> _boosterConfigs;
     [SerializeField] private List<BoosterUIColor> _boosterUiColors;
     #endregion

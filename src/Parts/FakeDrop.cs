@@ -19,6 +19,7 @@ public class FakeDrop : BaseMonoBehaviour
     private ShootListener listener;
     private UnityEngine.Rigidbody partBody;
     private UnityEngine.Collider partCollider;
+    protected Transform dropParent;
 
     protected virtual void Start()
     {
@@ -100,6 +101,7 @@ public class FakeDrop : BaseMonoBehaviour
     {
         DropFX();
 
+        dropParent = transform.parent;
         transform.SetParent(null);
         gameObject.SetActive(true);
 
@@ -348,7 +350,6 @@ public class FakeDropEnemyBaseGasCan : FakeDrop
     [SerializeField] private Transform blowFxRoot;
     private Coroutine blowCoroutine;
     private bool blowed;
-    private Transform dropParent;
 
     protected override void Start()
     {
@@ -359,7 +360,6 @@ public class FakeDropEnemyBaseGasCan : FakeDrop
 
     public override void DropPart(Vector3 carCenter, bool onFinish = false)
     {
-        dropParent = transform.parent;
         base.DropPart(carCenter, onFinish);
     }
 
@@ -445,7 +445,6 @@ public class FakeDropGasCan : FakeDrop
     [SerializeField] private float damageHp = 1f;
     [SerializeField] private Transform blowFxRoot;
     private Coroutine blowCoroutine;
-    private Transform dropParent;
 
     protected override void Start()
     {
@@ -457,7 +456,6 @@ public class FakeDropGasCan : FakeDrop
     public override void DropPart(Vector3 carCenter, bool onFinish = false)
     {
         var car = ConnectedToCar;
-        dropParent = transform.parent;
         base.DropPart(carCenter, onFinish);
         if (FaceControler.Instance != null && car.outOfControl && car.overHit)
         {
